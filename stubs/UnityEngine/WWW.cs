@@ -1,0 +1,64 @@
+// Stand-in for Unity's WWW and WWWForm: real HTTP through .NET's HttpClient (which honours
+// HTTP_PROXY), a GET, or a form POST; a coroutine that yields it waits until it is done.
+using System;
+using System.Collections.Generic;
+using System.Net.Http;
+using System.Threading.Tasks;
+
+namespace UnityEngine
+{
+	public class WWWForm
+	{
+		readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
+		public void AddField(string name, string value) { fields.Add(new KeyValuePair<string, string>(name, value)); }
+		public void AddField(string name, int value) { AddField(name, value.ToString()); }
+		internal HttpContent Content() { return new FormUrlEncodedContent(fields); }
+		public byte[] data { get { return Content().ReadAsByteArrayAsync().Result; } }
+	}
+
+	public class WWW : IDisposable
+	{
+		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(20) };
+		readonly Task task;
+		byte[] body;
+		string failure;
+		public string url { get; private set; }
+
+		public WWW(string url) : this(url, null) { }
+		public WWW(string url, WWWForm form)
+		{
+			this.url = url;
+			task = Fetch(form);
+		}
+
+		async Task Fetch(WWWForm form)
+		{
+			try
+			{
+				using (HttpResponseMessage r = form == null ? await client.GetAsync(url) : await client.PostAsync(url, form.Content()))
+				{
+					body = await r.Content.ReadAsByteArrayAsync();
+					if (!r.IsSuccessStatusCode) failure = (int)r.StatusCode + " " + r.ReasonPhrase;
+				}
+			}
+			catch (Exception e) { failure = e.GetBaseException().Message; body = new byte[0]; }
+		}
+
+		public bool isDone { get { return task.IsCompleted; } }
+		public string error { get { task.Wait(); return failure; } }
+		public byte[] bytes { get { task.Wait(); return body; } }
+		public string text { get { return System.Text.Encoding.UTF8.GetString(bytes); } }
+		// The downloaded image as a texture (the stand-in keeps its bytes, not its pixels).
+		public Texture2D texture
+		{
+			get
+			{
+				Texture2D t = new Texture2D(4, 4);
+				t.name = url;
+				t.LoadImage(bytes);
+				return t;
+			}
+		}
+		public void Dispose() { }
+	}
+}
