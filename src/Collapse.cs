@@ -92,7 +92,7 @@ public class Collapse : MonoBehaviour {
 		// Only one side is driven locally: the host or offline game controls player1, a network
 		// client controls player2.
 		if (this.name == "player1" && !Network.isClient || Network.isClient&&this.name=="player2") {
-			if(!gamemanage.Lock){
+			if(!gamemanage_Lite.Lock){
 				float xaxis = peredvijv2.osx;
 				float yaxis = peredvijv2.osy;		
 				// Stick values are centred on 0.5 horizontally, so 0.51 and 0.49 leave a small

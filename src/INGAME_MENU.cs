@@ -197,7 +197,7 @@ public class INGAME_MENU : MonoBehaviour
         {
             menu_active = false;
             Timer.Restart();
-            gamemanage.Lock = false;
+            gamemanage_Lite.Lock = false;
             Time.timeScale = 1;
             if (!Quality_Control.isLite)
             {
@@ -243,7 +243,7 @@ public class INGAME_MENU : MonoBehaviour
         {
             // When win is 1 this side waits for the other player's choice instead of offering a
             // rematch.
-            if (gamemanage.win != 1)
+            if (gamemanage_Lite.win != 1)
             {
                 if (GUI.Button(resume, language.rematch, button))
                 {
@@ -294,14 +294,14 @@ public class INGAME_MENU : MonoBehaviour
 
             // Outside arcade, or after an arcade loss, the button reloads the same level. After an
             // arcade win it advances instead.
-            if (Viborpers.rejim != "arcad" || gamemanage.win != 1)
+            if (Viborpers.rejim != "arcad" || gamemanage_Lite.win != 1)
             {
                 if (GUI.Button(resume, language.rematch, button))
                 {
                     menu_active = false;
                     cutscenes.poryadok = 0;
                     playersclam.clamp = true;
-                    gamemanage.Lock = false;
+                    gamemanage_Lite.Lock = false;
                     Timer.time = 180;
                     Timer.start = false;
                     CCamera.Reset = false;
@@ -312,14 +312,14 @@ public class INGAME_MENU : MonoBehaviour
             }
             else
             {
-                if (Viborpers.rejim == "arcad" && gamemanage.win == 1)
+                if (Viborpers.rejim == "arcad" && gamemanage_Lite.win == 1)
                 {
                     if (GUI.Button(resume, language.next, button))
                     {
                         menu_active = false;
                         cutscenes.poryadok = 0;
                         playersclam.clamp = true;
-                        gamemanage.Lock = false;
+                        gamemanage_Lite.Lock = false;
                         Timer.time = 180;
                         Timer.start = false;
                         CCamera.Reset = false;
@@ -339,7 +339,7 @@ public class INGAME_MENU : MonoBehaviour
             if (Viborpers.rejim == "arcad")
             {
                 // Quitting after an arcade win still counts the stage as passed.
-                if (gamemanage.win == 1)
+                if (gamemanage_Lite.win == 1)
                 {
                     ArcadeManager.poryadok++;
                 }

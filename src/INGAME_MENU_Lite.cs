@@ -183,7 +183,7 @@ public class INGAME_MENU_Lite : MonoBehaviour
 				if (DisplayEF.Zatemnenie () > 0.5) {
 						menu_active = false;
 						Timer.Restart();
-						gamemanage.Lock = false;
+						gamemanage_Lite.Lock = false;
 						Time.timeScale = 1f;
 						Application.LoadLevel ("mainmenu2_Lite");
 						Time.fixedDeltaTime = 0.025f;
@@ -224,7 +224,7 @@ public class INGAME_MENU_Lite : MonoBehaviour
 						}
 				} else {
 						// On a win this side shows a waiting message instead of a Rematch button.
-						if (gamemanage.win != 1) {
+						if (gamemanage_Lite.win != 1) {
 								if (GUI.Button (resume, language.rematch, button)) {
 										// AllBuffered also runs Rematch on this side, so both
 										// peers reload the same level.
@@ -276,13 +276,13 @@ public class INGAME_MENU_Lite : MonoBehaviour
 			
 						}
 				} else {
-						if (!(Viborpers_Lite.rejim == "arcad" && gamemanage.win == 1)) {
+						if (!(Viborpers_Lite.rejim == "arcad" && gamemanage_Lite.win == 1)) {
 								if (GUI.Button (resume, language.rematch, button)) {
 										menu_active = false;
 										INGAME_MENU.menu_active = menu_active;
 										cutscenes.poryadok = 0;
 										playersclam.clamp = true;
-										gamemanage.Lock = false;
+										gamemanage_Lite.Lock = false;
 										Timer.time = 180;
 										Timer.start = false;
 										CCamera.Reset = false;
@@ -293,13 +293,13 @@ public class INGAME_MENU_Lite : MonoBehaviour
 					
 								}
 						} else {
-								if (Viborpers_Lite.rejim == "arcad" && gamemanage.win == 1) {
+								if (Viborpers_Lite.rejim == "arcad" && gamemanage_Lite.win == 1) {
 										if (GUI.Button (resume, language.next, button)) {
 												menu_active = false;
 												INGAME_MENU.menu_active = menu_active;
 												cutscenes.poryadok = 0;
 												playersclam.clamp = true;
-												gamemanage.Lock = false;
+												gamemanage_Lite.Lock = false;
 												Timer.time = 180;
 												Timer.start = false;
 												CCamera.Reset = false;
@@ -321,7 +321,7 @@ public class INGAME_MENU_Lite : MonoBehaviour
 				if (GUI.Button (exit, language.quit, button)) {
 						InvokeRepeating ("Quit", 0, Time.timeScale / 15);
 						// Quitting after an arcade win still counts the stage as passed.
-						if (Viborpers_Lite.rejim == "arcad" && gamemanage.win == 1) {
+						if (Viborpers_Lite.rejim == "arcad" && gamemanage_Lite.win == 1) {
 								ArcadeManager.poryadok++;
 						}
 			

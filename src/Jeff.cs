@@ -314,7 +314,7 @@ void pruka(){
 	if ((name=="player1" && !Network.isClient) || (Network.isClient && name=="player2"))
 	{
 	// блок движения
-	if (!gamemanage.Lock){
+	if (!gamemanage_Lite.Lock){
 	
 	// Touch stick axes are centred on 0.5 for x and 0 for y. Values near the centre (0.49 to 0.51,
 	// or within ±0.2 on y) count as neutral.

@@ -111,7 +111,7 @@ public class LeeWay : MonoBehaviour
 		}
 		// Only the fighter owned by this peer reads input: player1 on host or offline, player2 on
 		// a network client.
-		if(name=="player1" && !Network.isClient || Network.isClient && name=="player2")if(!gamemanage.Lock){
+		if(name=="player1" && !Network.isClient || Network.isClient && name=="player2")if(!gamemanage_Lite.Lock){
 
 		
 		float xf = peredvijv2.osx;

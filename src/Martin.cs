@@ -241,7 +241,7 @@ public class Martin : MonoBehaviour {
 		// && binds tighter than ||: (player1 and not a client) or (client and player2). Only the
 		// locally owned fighter reads input.
 		if(name=="player1"&&Network.isClient==false||Network.isClient==true&&name=="player2") {
-			if(gamemanage.Lock==false) {
+			if(gamemanage_Lite.Lock==false) {
 				// osx rests at 0.5 (see line 248), leaving a dead band of 0.49–0.51. Keyboard keys
 				// bypass the usl test. At 60 fps, Time.deltaTime*5 ≈ 0.083 moves vpered about 8%
 				// toward the target each frame.

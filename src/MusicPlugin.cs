@@ -39,14 +39,14 @@ public class MusicPlugin : MonoBehaviour {
 
 		// First frame of a locked match with a winner: plays the click once and stops track
 		// changes until unlocked.
-		if(gamemanage.Lock && gamemanage.win != 0 && !konchita)
+		if(gamemanage_Lite.Lock && gamemanage_Lite.win != 0 && !konchita)
 		{
 		Audio.pitch = 1;
 		Enable = false;
 		Audio.PlayOneShot(InGameClick);
 		konchita = true;
 		}
-		else if(!gamemanage.Lock && gamemanage.win != 0)
+		else if(!gamemanage_Lite.Lock && gamemanage_Lite.win != 0)
 		{
 		konchita = false;
 		// Ramps back in over two seconds from when music was paused, capped at the music setting.
@@ -124,7 +124,7 @@ public class MusicPlugin : MonoBehaviour {
 	[RPC]
 	void MultMUSIC(int MUSICCC)
 	{
-		if(gamemanage.win == 0)
+		if(gamemanage_Lite.win == 0)
 		{Enable = true;}
 		Audio.clip = InGameTracks[MUSICCC];
 		Audio.Play();

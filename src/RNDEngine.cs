@@ -7,7 +7,7 @@ public class RNDEngine : MonoBehaviour {
 	static int LastId;
 	public static void FixedUpdate () {
 	}
-	public static int Value(int[] RND) {
+	public static int Value(params int[] RND) {
 		// Random.Range with int bounds excludes the upper bound, so any index is valid; an empty
 		// array throws.
 		return RND[Random.Range(0,RND.Length)];

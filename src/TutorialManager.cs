@@ -45,7 +45,7 @@ public Animator animop;
     public GameObject GameManager;
     private bool fight;
 	private bool done;
-    private MartinAI mart;
+    private valter_ai_rec mart;
 
 	public Color Colorr;
 
@@ -64,7 +64,7 @@ public Animator animop;
 		skin.window.fontSize = Screen.width/26;
 		style2.fontSize = Screen.width/36;
 		Viborpers.Difficult = 2;
-        mart = animop.GetComponent<MartinAI>();
+        mart = animop.GetComponent<valter_ai_rec>();
 
 		// Renderer.material gives each renderer its own material instance, so the rim settings
 		// touch only this fighter.
@@ -832,7 +832,7 @@ public Animator animop;
 		}
 
 		// Starts the practice fight: step 13 draws no windows, the game UI is shown, music is
-		// turned back on, and Update begins enabling MartinAI.
+		// turned back on, and Update begins enabling valter_ai_rec.
 		if (GUI.Button(new Rect(Screen.width / 6f, Screen.height /2.5f, Screen.width / 8f, Screen.height / 17f), language.start))
 		{
 			poryadok += 1;

@@ -337,7 +337,7 @@ public static int Difficult=2;
 	      multwin.ready = false;
 	      playersclam.clamp = true;
 	      rejim = string.Empty;
-	      gamemanage.Lock = false;
+	      gamemanage_Lite.Lock = false;
 	      Timer.time = 180;
 	      Timer.start = false;
          Network.Disconnect();

@@ -293,7 +293,7 @@ public class Viborpers_Lite : MonoBehaviour
 		multwin_Lite.ready = false;
 		playersclam.clamp = true;
 		rejim = string.Empty;
-		gamemanage.Lock = false;
+		gamemanage_Lite.Lock = false;
 		Timer.time = 180f;
 		Timer.start = false;
 		Network.Disconnect();
@@ -632,6 +632,8 @@ public class Viborpers_Lite : MonoBehaviour
 	{
 		Viborpers.rejim = rejim;
 		Viborpers.Difficult = Difficult;
+		Viborpers.p1 = p1;
+		Viborpers.p2 = p2;
 		DisplayEF.Zatemnenie(0.7f, true,false);
 		if (DisplayEF.Zatemnenie() >= 0.7f) {
 			if (inst == 0) {Instantiate(VSClick); inst += 1;}

@@ -272,6 +272,18 @@ public class blok : MonoBehaviour {
 				whatever.tag = "empty";
 		}
 	}
+	/// <summary>
+	/// As in the strike helpers, tells the opponent's Animator that the side is left.
+	/// </summary>
+	void left () {
+		if (animop == null)
+			animop = GameObject.Find (name == "player1" ? "player2" : "player1").GetComponent<Animator> ();
+		animop.SetBool("right",false);
+		animop.SetBool("top",false);
+		animop.SetBool("down",false);
+		animop.SetBool("front",false);
+		animop.SetBool("left",true);
+	}
 	void	penadol () {
 		foreach(GameObject whatever in GameObject.FindGameObjectsWithTag("empty"))
 		{

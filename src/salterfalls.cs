@@ -714,7 +714,7 @@ public class salterfalls : MonoBehaviour
     {
         // While locked, forward input eases to 0.5 and down input eases to 0 at rate 5 per second.
         // Otherwise only player1 or the locally owned copy reads player input.
-        if (gamemanage.Lock)
+        if (gamemanage_Lite.Lock)
         {
             anim.SetInteger("hits", 0);
             anim.SetInteger("hits2", 0);

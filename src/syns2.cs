@@ -76,8 +76,8 @@ public class syns2 : MonoBehaviour {
 		// fixedDeltaTime of the gap is closed each step.
 		if (!view.isMine) anim.transform.position = Vector3.Lerp (anim.transform.position, Lerp, Time.fixedDeltaTime *5);
 
-		// Position updates stop while gamemanage.Lock is set.
-		if (!gamemanage.Lock && view.isMine) view.RPC ("Move", RPCMode.Others, pos);
+		// Position updates stop while gamemanage_Lite.Lock is set.
+		if (!gamemanage_Lite.Lock && view.isMine) view.RPC ("Move", RPCMode.Others, pos);
 
 	}
 	

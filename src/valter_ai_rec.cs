@@ -24,7 +24,7 @@ public class valter_ai_rec : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// Disabling takes effect after this frame, so the rest of this Update still runs once.
-		if (gamemanage.Lock) {
+		if (gamemanage_Lite.Lock) {
 			enabled = false;
 				}
 		stat = anim.GetCurrentAnimatorStateInfo (0);

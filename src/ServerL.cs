@@ -1,0 +1,18 @@
+/// <summary>
+/// A game server found on the local network.
+/// </summary>
+public class ServerL {
+	public string GameName;
+	public string ip;
+	public string players;
+	public bool open;
+	public float time;
+
+	public ServerL (string GameName, string ip, string players, bool open, float time) {
+		this.GameName = GameName;
+		this.ip = ip;
+		this.players = players;
+		this.open = open;
+		this.time = time;
+	}
+}
