@@ -1,0 +1,105 @@
+// The player's hands and eyes on the host: taps, presses of what is on screen, keys, waiting,
+// and the screen as text (enabled GUI texts, and what OnGUI drew).
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using UnityEngine;
+
+public static class Player
+{
+	/// <summary>A tap at screen pixels x, y from the top left: the finger goes down (a click for
+	/// the GUI) and comes up in the next frame.</summary>
+	public static void Tap(float x, float y)
+	{
+		Vector2 p = new Vector2(x, UnityEngine.Screen.height - y);
+		Input.AddTouch(0, p, TouchPhase.Began);
+		GUI.Click(x, y);
+		Host.Frame();
+		Input.AddTouch(0, p, TouchPhase.Ended);
+		Host.Frame();
+	}
+
+	/// <summary>Taps what the screen shows with this text (a button, toggle, or a toolbar or grid cell).</summary>
+	public static bool Press(string text)
+	{
+		GUI.Item item = Find(text);
+		if (item == null) return false;
+		Rect r = item.Rect;
+		if (item.Kind == "Toolbar" || item.Kind == "SelectionGrid")
+		{
+			string[] cells = Cells(item.Text);
+			int index = Array.IndexOf(cells, text), cols = item.Kind == "Toolbar" ? cells.Length : Math.Max(1, (int)Math.Round(r.width / Math.Max(1, r.height)));
+			if (item.Kind == "SelectionGrid") cols = Math.Min(cells.Length, cols);
+			int rows = (cells.Length + cols - 1) / cols;
+			Tap(r.x + (index % cols + 0.5f) * r.width / cols, r.y + (index / cols + 0.5f) * r.height / rows);
+		}
+		else Tap(r.x + r.width / 2, r.y + r.height / 2);
+		return true;
+	}
+
+	static string[] Cells(string shown)
+	{
+		if (shown.StartsWith("(")) shown = shown.Substring(shown.IndexOf(") ", StringComparison.Ordinal) + 2);
+		return shown.Split('|');
+	}
+
+	/// <summary>The visible control with this text: the one drawn last, as it is on top.</summary>
+	public static GUI.Item Find(string text)
+	{
+		GUI.Item found = null;
+		foreach (GUI.Item it in GUI.Drawn)
+		{
+			if (it.Alpha < 0.05f || it.Kind == "Label" || it.Kind == "Texture" || it.Kind == "Box" || it.Kind == "Window") continue;
+			bool match = it.Text == text || it.Text.StartsWith(text + " [", StringComparison.Ordinal)
+				|| ((it.Kind == "Toolbar" || it.Kind == "SelectionGrid") && Array.IndexOf(Cells(it.Text), text) >= 0);
+			if (match) found = it;
+		}
+		return found;
+	}
+
+	/// <summary>A key pressed for one frame.</summary>
+	public static void Key(KeyCode k)
+	{
+		Input.Tap(k);
+		Host.Frame();
+	}
+
+	public static void Wait(int frames)
+	{
+		for (int i = 0; i < frames && !Host.QuitRequested; i++) Host.Frame();
+	}
+
+	/// <summary>Waits until the condition holds, at most the seconds given; returns whether it held.</summary>
+	public static bool WaitFor(Func<bool> condition, float seconds = 30)
+	{
+		int frames = (int)(seconds / Host.FrameTime);
+		for (int i = 0; i < frames && !Host.QuitRequested; i++)
+		{
+			if (condition()) return true;
+			Host.Frame();
+		}
+		return condition();
+	}
+
+	/// <summary>What the screen shows: the enabled GUI texts, then what OnGUI drew, a line each.</summary>
+	public static List<string> Screen()
+	{
+		List<string> lines = new List<string>();
+		foreach (GUIText t in UnityEngine.Object.FindObjectsOfType<GUIText>())
+			if (t.enabled && t.text != "") lines.Add("text     \"" + t.text + "\"");
+		foreach (GUI.Item it in GUI.Drawn)
+		{
+			if (it.Alpha < 0.05f || it.Text == "" || it.Kind == "Texture") continue;
+			lines.Add(it.Kind.ToLowerInvariant().PadRight(8) + " \"" + it.Text.Replace("\n", " ") + "\"");
+		}
+		return lines;
+	}
+
+	/// <summary>The scene's name and what the screen shows.</summary>
+	public static string Show()
+	{
+		string head = "== " + Application.loadedLevelName + " (" + Time.time.ToString("0.00", CultureInfo.InvariantCulture) + " s)";
+		List<string> lines = Screen();
+		return lines.Count == 0 ? head : head + "\n  " + string.Join("\n  ", lines);
+	}
+}

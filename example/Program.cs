@@ -1,0 +1,100 @@
+// The start: does the host's part (the Unity player on a phone). It registers the scenes, loads
+// the boot scene and runs the game frame by frame; the player's input comes from standard
+// input, one command a line, and after each the screen is printed:
+//   click X Y    tap at screen pixels (from the top left)
+//   press TEXT   tap the button, toggle or cell showing TEXT
+//   key K        press key K (a letter, or a Unity KeyCode name) for one frame
+//   wait N       let N frames pass (50 a second)
+//   quit         end
+// Options: --lite (the Lite edition), --lang Russian (the phone's language).
+using System;
+using System.IO;
+using UnityEngine;
+
+public static class Program
+{
+	public static int Main(string[] args)
+	{
+		bool lite = Array.IndexOf(args, "--lite") >= 0;
+		int lang = Array.IndexOf(args, "--lang");
+		if (lang >= 0 && lang + 1 < args.Length) Application.systemLanguage = (SystemLanguage)Enum.Parse(typeof(SystemLanguage), args[lang + 1], true);
+		// The phone's external storage, where Google Play puts the expansion file.
+		if (Environment.GetEnvironmentVariable("EXTERNAL_STORAGE") == null)
+			Environment.SetEnvironmentVariable("EXTERNAL_STORAGE", Path.Combine(AppContext.BaseDirectory, "sdcard"));
+		Host.LogWriter = line => Console.WriteLine("  log: " + line);
+
+		Scenes.Register(lite);
+		Host.LoadScene("Start");
+		Host.Frame();
+		Console.WriteLine(Player.Show());
+		Settle();
+
+		bool any = false;
+		string line;
+		while (!Host.QuitRequested && (line = Console.ReadLine()) != null)
+		{
+			line = line.Trim();
+			if (line == "" || line.StartsWith("#")) continue;
+			any = true;
+			Console.WriteLine("> " + line);
+			if (!Run(line)) break;
+			Console.WriteLine(Player.Show());
+		}
+		// With no input at all the player taps Start on the licence notice, if it is shown.
+		if (!any && !Host.QuitRequested && Player.Find(Application.systemLanguage == SystemLanguage.Russian ? "Начать" : "Start") != null)
+		{
+			Console.WriteLine("> press Start (the licence notice)");
+			Player.Press(Application.systemLanguage == SystemLanguage.Russian ? "Начать" : "Start");
+			Settle();
+		}
+		PlayerPrefs.Save();
+		if (Host.QuitRequested) Console.WriteLine("== quit");
+		return 0;
+	}
+
+	// Runs frames until the screen has not changed for 5 s (at most 30 s), printing it
+	// whenever the scene changes.
+	static void Settle()
+	{
+		string last = Player.Show(), scene = Application.loadedLevelName;
+		int still = 0;
+		for (int i = 0; i < 1500 && still < 250 && !Host.QuitRequested; i++)
+		{
+			Host.Frame();
+			string now = Player.Show();
+			if (Application.loadedLevelName != scene) { scene = Application.loadedLevelName; Console.WriteLine(now); }
+			still = Strip(now) == Strip(last) ? still + 1 : 0;
+			last = now;
+		}
+		Console.WriteLine(last);
+	}
+
+	static string Strip(string shown) { return shown.Substring(shown.IndexOf(')') + 1); }
+
+	static bool Run(string line)
+	{
+		string[] w = line.Split(new[] { ' ' }, 2);
+		string rest = w.Length > 1 ? w[1].Trim() : "";
+		switch (w[0])
+		{
+			case "quit": return false;
+			case "click":
+				string[] xy = rest.Split(' ');
+				Player.Tap(float.Parse(xy[0]), float.Parse(xy[1]));
+				break;
+			case "press":
+				if (!Player.Press(rest)) Console.WriteLine("  (nothing on screen shows \"" + rest + "\")");
+				break;
+			case "key":
+				Player.Key((KeyCode)Enum.Parse(typeof(KeyCode), rest, true));
+				break;
+			case "wait":
+				Player.Wait(rest == "" ? 50 : int.Parse(rest));
+				break;
+			default:
+				Console.WriteLine("  commands: click X Y, press TEXT, key K, wait N, quit");
+				break;
+		}
+		return true;
+	}
+}

@@ -1,0 +1,123 @@
+// The scenes the scripts load, as the host registers them: each builder creates only the
+// objects that the scripts look up, with their scripts and inspector fields.
+using UnityEngine;
+
+public static partial class Scenes
+{
+	/// <summary>The edition: Quality_Control.LiteVersion in the boot scene.</summary>
+	public static bool Lite;
+
+	public static void Register(bool lite)
+	{
+		Lite = lite;
+		Host.RegisterScene("Start", Boot);
+		Host.RegisterScene("Mainmenu2", () => Menu(false));
+		Host.RegisterScene("Mainmenu2_Lite", () => Menu(true));
+		RegisterMore();
+	}
+
+	// Scenes that other parts of the example add.
+	static partial void RegisterMore();
+
+	/// <summary>The boot screen: "Loading...", the logo with its intro movie, the fade overlay, the
+	/// expansion-file notice and the music player, which stays for the whole game.</summary>
+	static void Boot()
+	{
+		GameObject cam = Build.Obj("Main Camera", tag: "MainCamera");
+		cam.AddComponent<Camera>();
+		Build.GuiText(Build.Obj("load"));
+		GameObject logo = Build.Obj("LOGO", position: new Vector3(0.5f, 0.5f, 0));
+		Build.GuiTex(logo, new Rect(-128, -128, 256, 256));
+		Build.Add<VideoTexture_Lite>(logo);
+		GameObject fade = Build.Obj("Fade", position: new Vector3(0, 0, 10));
+		Build.GuiTex(fade, new Rect(0, 0, 0, 0), "black");
+		Build.Add<DisplayEF>(fade);
+		Build.Add<Quality_Control>(Build.Obj("Quality"), q => q.LiteVersion = Lite);
+		GameObject obb = Build.Obj("OBB", position: new Vector3(0.5f, 0.5f, 0));
+		Build.GuiTex(obb, new Rect(-Screen.width / 2, -Screen.height / 2, Screen.width, Screen.height)).enabled = false;
+		Build.Add<OBBNOTALLOW>(obb);
+		GameObject music = Build.Obj("Music");
+		AudioClip theme = Build.Clip("Main theme");
+		music.AddComponent<AudioSource>().clip = theme;
+		music.AddComponent<NetworkView>();
+		Build.Add<MusicPlugin>(music, m =>
+		{
+			m.MainMenuTheme = theme;
+			m.InGameTracks = new[] { Build.Clip("The Reptiles - Storm Wind", 150), Build.Clip("Fight track 2", 150), Build.Clip("Fight track 3", 150) };
+		});
+	}
+
+	/// <summary>The main menu: the camera that glides between viewpoints, the menu buttons (GUI
+	/// textures tagged "menuitem" with their scripts), and the windows they open.</summary>
+	static void Menu(bool lite)
+	{
+		GameObject cam = Build.Obj("Main Camera", tag: "MainCamera");
+		cam.AddComponent<Camera>();
+		Build.Add<Camerago>(cam);
+		for (int i = 1; i <= 8; i++)
+		{
+			GameObject pos = Build.Obj("campos" + i, position: new Vector3(i * 10, 2, 0));
+			pos.transform.forward = Quaternion.Euler(0, i * 45, 0) * Vector3.forward;
+		}
+		Build.Add<zvuk>(Build.Obj("zvuk"));
+
+		Build.Add<singlePlayer>(Item("singlePlayer"));
+		if (lite) Build.Add<arcade_Lite>(Item("arcade"));
+		else Build.Add<arcade>(Item("arcade"));
+		GameObject avtori = Item("avtori");
+		Build.Add<avtory>(avtori);
+		Build.Add<avtoriii>(avtori).enabled = false;
+		GameObject mult = Item("multipleer");
+		mult.AddComponent<NetworkView>();
+		Build.Add<broadCASTLAN>(mult);
+		if (lite)
+		{
+			Build.Add<multipleer_Lite>(mult);
+			Build.Add<multwin_Lite>(mult).enabled = false;
+		}
+		else
+		{
+			Build.Add<multipleer>(mult);
+			Build.Add<multwin>(mult).enabled = false;
+		}
+		GameObject nastroyki = Item("nastroyki");
+		Build.Add<nastr>(nastroyki);
+		Build.Add<nastoykigui>(nastroyki).enabled = false;
+		// After the settings, whose Awake reads the saved language that russian.cs's Awake uses.
+		Build.Add<russian>(Build.Obj("language"));
+		Build.Add<odin>(Item("odin"));
+		GameObject vihodObj = Item("vihod");
+		Build.Add<vihod>(vihodObj);
+		Build.Add<gui>(vihodObj).enabled = false;
+		Build.Add<backMenu>(Item("back"));
+		Build.Add<tutorial>(Item("tutorial"));
+		Build.Add<survi>(Item("survival"));
+
+		GameObject windows = Build.Obj("windows");
+		Build.Add<SurvWindow>(windows);
+		Build.Add<tutwin>(windows);
+		if (lite)
+		{
+			Build.Add<BuyMenu>(windows);
+			Build.Add<BuyButton>(windows);
+		}
+		else Build.Add<RateUs>(windows);
+
+		GameObject fights = Build.Obj("FightNum", tag: "menuitem", position: new Vector3(0.5f, 0.5f, 0));
+		Build.GuiTex(fights, new Rect(0, 0, 0, 0));
+		Build.GuiText(fights);
+		Build.Add<FightNum>(fights);
+		MenuMore(lite);
+	}
+
+	// What other parts of the example add to the menu (fight setup, modes, multiplayer).
+	static partial void MenuMore(bool lite);
+
+	/// <summary>A menu button: a GUI texture tagged "menuitem" (its colour is the button's fade).</summary>
+	static GameObject Item(string name)
+	{
+		GameObject go = Build.Obj(name, tag: "menuitem", position: new Vector3(0.5f, 0.5f, 0));
+		Build.GuiTex(go, new Rect(0, 0, 0, 0));
+		return go;
+	}
+}

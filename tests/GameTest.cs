@@ -1,0 +1,83 @@
+// Each test starts the program afresh: the game's static state as it is when the program
+// starts, the engine stand-in reset, its own PlayerPrefs file and phone storage, and the
+// example's scenes registered. The engine is one per process, so tests run one at a time.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public abstract class GameTest : IDisposable
+{
+	static readonly List<KeyValuePair<FieldInfo, object>> initial = Snapshot();
+	protected readonly string Dir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+
+	static List<KeyValuePair<FieldInfo, object>> Snapshot()
+	{
+		List<KeyValuePair<FieldInfo, object>> list = new List<KeyValuePair<FieldInfo, object>>();
+		foreach (Assembly a in new[] { typeof(Quality_Control).Assembly, typeof(iTween).Assembly, typeof(Scenes).Assembly, typeof(GameObject).Assembly })
+			foreach (Type t in a.GetTypes())
+			{
+				if (t.IsGenericTypeDefinition) continue;
+				bool engine = t.Assembly == typeof(GameObject).Assembly;
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if (!f.IsLiteral && !f.IsInitOnly && (!engine || f.IsPublic) && !f.Name.Contains("<"))
+						list.Add(new KeyValuePair<FieldInfo, object>(f, Copy(f.GetValue(null))));
+			}
+		return list;
+	}
+
+	static object Copy(object v)
+	{
+		if (v is Array) return ((Array)v).Clone();
+		if (v is IList && v.GetType().IsGenericType) return Activator.CreateInstance(v.GetType(), v);
+		return v;
+	}
+
+	/// <summary>Starts the program: the boot scene of the edition given is loaded.</summary>
+	protected void Start(bool lite = false, bool expansionFile = true, string scene = "Start")
+	{
+		Directory.CreateDirectory(Dir);
+		Restart();
+		if (expansionFile)
+		{
+			string obb = Path.Combine(Dir, "sdcard", "Android", "obb", Application.bundleIdentifier);
+			Directory.CreateDirectory(obb);
+			File.WriteAllText(Path.Combine(obb, "main.1." + Application.bundleIdentifier + ".obb"), "data");
+		}
+		Environment.SetEnvironmentVariable("EXTERNAL_STORAGE", Path.Combine(Dir, "sdcard"));
+		Scenes.Register(lite);
+		Host.LoadScene(scene);
+	}
+
+	/// <summary>The program stops and starts again; PlayerPrefs stay, as on the phone.</summary>
+	protected void Restart()
+	{
+		Host.Reset();
+		foreach (var kv in initial) kv.Key.SetValue(null, Copy(kv.Value));
+		PlayerPrefs.FilePath = Path.Combine(Dir, "prefs.txt");
+	}
+
+	/// <summary>Runs the boot and taps Start on the licence notice if it shows, up to the menu.</summary>
+	protected void BootToMenu(bool lite = false)
+	{
+		Start(lite);
+		string menu = lite ? "Mainmenu2_Lite" : "Mainmenu2";
+		Assert.True(Player.WaitFor(() => Application.loadedLevelName == menu || Player.Find("Start") != null, 20));
+		if (Application.loadedLevelName != menu) Player.Press("Start");
+		Assert.True(Player.WaitFor(() => Application.loadedLevelName == menu, 5));
+		Assert.True(Player.WaitFor(() => DisplayEF.Loading, 5));
+	}
+
+	protected static string Shown() { return string.Join("\n", Player.Screen()); }
+
+	public void Dispose()
+	{
+		Host.Reset();
+		try { Directory.Delete(Dir, true); } catch (IOException) { }
+	}
+}
