@@ -13,11 +13,7 @@ public static partial class Scenes
 		Host.RegisterScene("Start", Boot);
 		Host.RegisterScene("Mainmenu2", () => Menu(false));
 		Host.RegisterScene("Mainmenu2_Lite", () => Menu(true));
-		RegisterMore();
 	}
-
-	// Scenes that other parts of the example add.
-	static partial void RegisterMore();
 
 	/// <summary>The boot screen: "Loading...", the logo with its intro movie, the fade overlay, the
 	/// expansion-file notice and the music player, which stays for the whole game.</summary>
@@ -107,11 +103,7 @@ public static partial class Scenes
 		Build.GuiTex(fights, new Rect(0, 0, 0, 0));
 		Build.GuiText(fights);
 		Build.Add<FightNum>(fights);
-		MenuMore(lite);
 	}
-
-	// What other parts of the example add to the menu (fight setup, modes, multiplayer).
-	static partial void MenuMore(bool lite);
 
 	/// <summary>A menu button: a GUI texture tagged "menuitem" (its colour is the button's fade).</summary>
 	static GameObject Item(string name)
