@@ -165,6 +165,7 @@ public class gamemanage_Lite : MonoBehaviour
 						else
 						{
 							INGAME_MENU_Lite.menu_active = true;			
+							INGAME_MENU.menu_active = true;
 						}
 						// A large poryadok value keeps the cutscenes.poryadok > 3 gate open and
 						// stops Again from calling startup.

@@ -22,9 +22,12 @@ namespace UnityEngine
 		public sealed class State { public string Name, Tag = ""; public float Length = 1; public bool Loop; }
 		public readonly Dictionary<string, State> States = new Dictionary<string, State>();
 		public int layerCount = 1;
+		/// <summary>The state the base layer starts in: the first one added, as in Unity's editor.</summary>
+		public string DefaultState;
 		public void Add(string fullName, string tag = "", float length = 1, bool loop = false)
 		{
 			States[fullName] = new State { Name = fullName, Tag = tag, Length = length, Loop = loop };
+			if (DefaultState == null) DefaultState = fullName;
 		}
 		internal State Find(string name)
 		{
@@ -92,9 +95,11 @@ namespace UnityEngine
 			return hash;
 		}
 
+		// The base layer starts in the controller's default state.
 		Layer L(int i)
 		{
-			while (layers.Count <= i) layers.Add(new Layer());
+			while (layers.Count <= i)
+				layers.Add(new Layer { current = layers.Count == 0 && runtimeAnimatorController != null && runtimeAnimatorController.DefaultState != null ? runtimeAnimatorController.Find(runtimeAnimatorController.DefaultState) : null });
 			return layers[i];
 		}
 
@@ -182,6 +187,7 @@ namespace UnityEngine
 
 		internal void Advance(float dt)
 		{
+			if (layers.Count == 0 && runtimeAnimatorController != null) L(0);
 			foreach (Layer l in layers)
 			{
 				if (l.current == null) continue;

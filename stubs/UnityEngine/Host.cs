@@ -376,10 +376,12 @@ namespace UnityEngine
 			if (pendingLevel != null) DoLoad(true);
 		}
 
+		// Level names match whatever their case, as in Unity ("mainmenu2" loads "Mainmenu2").
 		internal static void RequestLoad(string name)
 		{
-			if (!scenes.ContainsKey(name)) { Debug.LogError("Level '" + name + "' (-1) couldn't be loaded because it has not been added to the build settings."); return; }
-			pendingLevel = name;
+			string found = sceneNames.Find(n => string.Equals(n, name, StringComparison.OrdinalIgnoreCase));
+			if (found == null) { Debug.LogError("Level '" + name + "' (-1) couldn't be loaded because it has not been added to the build settings."); return; }
+			pendingLevel = found;
 		}
 		internal static void RequestLoad(int index)
 		{
