@@ -111,8 +111,8 @@ public static class FightScene
 
 	/// <summary>A fighter prefab: Animator, network view, body, the Bip01 bones the scripts find by path
 	/// (limbs with "empty" strikers that carry a Hitter, the "nos" rigidbody, the Spine3 collider, the
-	/// blood projector), the camera anchors, and its scripts. The computer opponent's script sits on
-	/// it switched off, as on the tutorial's opponent.</summary>
+	/// blood projector), the camera anchors, and its scripts. The computer opponent's script (and the test
+	/// opponent's) sits on it switched off, as on the tutorial's opponent.</summary>
 	public static GameObject Prefab(Fighter f, RuntimeAnimatorController controller)
 	{
 		GameObject go = Build.Obj(f.Key);
@@ -163,6 +163,7 @@ public static class FightScene
 		if (f.Intro != null) Build.Fill((Component)go.AddComponent(f.Intro));
 		Build.Add<auido>(go);
 		Build.Add<valter_ai_rec>(go).enabled = false;
+		Build.Add<valter_rec>(go).enabled = false;
 		return go;
 	}
 
@@ -195,8 +196,8 @@ public static class FightScene
 		GameObject centre = Build.Obj("centre");
 		Build.Obj("start1", position: new Vector3(-1.5f, 0, 0));
 		Build.Obj("start2", position: new Vector3(1.5f, 0, 0)).transform.rotation = Quaternion.Euler(0, 180, 0);
-		Build.Obj("cut1", position: new Vector3(-1, 0, 1)).transform.rotation = Quaternion.Euler(0, 180, 0);
-		Build.Obj("cut2", position: new Vector3(1, 0, 1)).transform.rotation = Quaternion.Euler(0, 180, 0);
+		Build.Obj("cut1", position: new Vector3(-1, 0, 0));
+		Build.Obj("cut2", position: new Vector3(1, 0, 0));
 		Build.Obj("clamp1", position: new Vector3(6, 0, 0));
 		Build.Obj("clamp2", position: new Vector3(-6, 0, 0));
 
@@ -229,7 +230,7 @@ public static class FightScene
 		Build.GuiText(timer);
 		Build.Add<Timer>(timer);
 		foreach (string banner in new[] { "ready", "fight", "draw", "winner", "lose" })
-			Build.GuiTex(Build.Obj(banner, position: new Vector3(0.5f, 0.5f, 1)), new Rect(-64, -32, 128, 64)).enabled = banner != "ready" && banner != "draw";
+			Build.GuiTex(Build.Obj(banner, position: new Vector3(0.5f, 0.5f, 1)), new Rect(-64, -32, 128, 64)).enabled = false;
 
 		// The fight's interface, shown from the first round: health bars and the touch pads.
 		GameObject ui = Build.Obj("UIgame");

@@ -35,9 +35,9 @@ public class valter_rec : MonoBehaviour {
 				}
 		// Within 2 units the opponent attacks with hits 1 to 6 and still moves.
 		if (dist <= 2) {
+						move ();
 						anim.SetInteger ("hits", Random.Range (1, 7));
 						anim.SetInteger ("hits2", 0);
-						move ();
 				}
 	}
 
