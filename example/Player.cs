@@ -28,8 +28,7 @@ public static class Player
 		if (item.Kind == "Toolbar" || item.Kind == "SelectionGrid")
 		{
 			string[] cells = Cells(item.Text);
-			int index = Array.IndexOf(cells, text), cols = item.Kind == "Toolbar" ? cells.Length : Math.Max(1, (int)Math.Round(r.width / Math.Max(1, r.height)));
-			if (item.Kind == "SelectionGrid") cols = Math.Min(cells.Length, cols);
+			int index = Array.IndexOf(cells, text), cols = item.Columns;
 			int rows = (cells.Length + cols - 1) / cols;
 			Tap(r.x + (index % cols + 0.5f) * r.width / cols, r.y + (index / cols + 0.5f) * r.height / rows);
 		}

@@ -103,6 +103,7 @@ public static partial class Scenes
 		Build.GuiTex(fights, new Rect(0, 0, 0, 0));
 		Build.GuiText(fights);
 		Build.Add<FightNum>(fights);
+		SetupScreens(lite);
 	}
 
 	/// <summary>A menu button: a GUI texture tagged "menuitem" (its colour is the button's fade).</summary>

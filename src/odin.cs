@@ -39,6 +39,7 @@ public class odin : MonoBehaviour {
 				Viborpers.rejim = "odin";
 				vihod.globalgui = 5f;
 				Viborpers.w1 = true;
+				if (Quality_Control.isLite) { Viborpers_Lite.rejim = "odin"; Viborpers_Lite.w1 = true; }
 			}
 		}
 		GUI.color = guiTexture.color;

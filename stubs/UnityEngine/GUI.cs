@@ -94,7 +94,7 @@ namespace UnityEngine
 			public string Kind, Text;
 			public Rect Rect;
 			public float Alpha;
-			public int Window;
+			public int Window, Columns;
 			public override string ToString() { return Kind + " \"" + Text + "\""; }
 		}
 
@@ -228,8 +228,9 @@ namespace UnityEngine
 			int n = texts.Length;
 			string shown = string.Join("|", texts);
 			Vector2? hit = Record(xCount >= n ? "Toolbar" : "SelectionGrid", r, (selected >= 0 && selected < n ? "(" + texts[selected] + ") " : "") + shown);
-			if (!hit.HasValue || n == 0) return selected;
 			int cols = Mathf.Max(1, Mathf.Min(xCount, n)), rows = (n + cols - 1) / cols;
+			drawing[drawing.Count - 1].Columns = cols;
+			if (!hit.HasValue || n == 0) return selected;
 			int col = Mathf.Clamp((int)(hit.Value.x / (r.width / cols)), 0, cols - 1);
 			int row = Mathf.Clamp((int)(hit.Value.y / (r.height / rows)), 0, rows - 1);
 			int index = row * cols + col;
