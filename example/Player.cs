@@ -42,7 +42,8 @@ public static class Player
 		return shown.Split('|');
 	}
 
-	/// <summary>The visible control with this text: the one drawn last, as it is on top.</summary>
+	/// <summary>The visible control with this text: the one drawn last, as it is on top (a window's
+	/// controls are above the others).</summary>
 	public static GUI.Item Find(string text)
 	{
 		GUI.Item found = null;
@@ -51,7 +52,7 @@ public static class Player
 			if (it.Alpha < 0.05f || it.Kind == "Label" || it.Kind == "Texture" || it.Kind == "Box" || it.Kind == "Window") continue;
 			bool match = it.Text == text || it.Text.StartsWith(text + " [", StringComparison.Ordinal)
 				|| ((it.Kind == "Toolbar" || it.Kind == "SelectionGrid") && Array.IndexOf(Cells(it.Text), text) >= 0);
-			if (match) found = it;
+			if (match && (found == null || it.Window > 0 || found.Window == 0)) found = it;
 		}
 		return found;
 	}

@@ -56,6 +56,7 @@ public static partial class Scenes
 			pos.transform.forward = Quaternion.Euler(0, i * 45, 0) * Vector3.forward;
 		}
 		Build.Add<zvuk>(Build.Obj("zvuk"));
+		SetupScreens(lite);
 
 		Build.Add<singlePlayer>(Item("singlePlayer"));
 		if (lite) Build.Add<arcade_Lite>(Item("arcade"));
@@ -103,7 +104,6 @@ public static partial class Scenes
 		Build.GuiTex(fights, new Rect(0, 0, 0, 0));
 		Build.GuiText(fights);
 		Build.Add<FightNum>(fights);
-		SetupScreens(lite);
 	}
 
 	/// <summary>A menu button: a GUI texture tagged "menuitem" (its colour is the button's fade).</summary>

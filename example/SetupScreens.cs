@@ -12,6 +12,8 @@ public static partial class Scenes
 	/// <summary>The arena cards in the order of the level names that Update gives kartinom.</summary>
 	static readonly string[] Arenas = { "123", "roof", "poedaa", "most", "nature", "ring", "stal", "graves", "8stars" };
 
+	/// <summary>Built before singlePlayer, whose Start hides the submenu items (arcade, odin) that
+	/// the setup screens' Start looks up.</summary>
 	static void SetupScreens(bool lite)
 	{
 		GameObject go = Build.Obj("Viborpers");

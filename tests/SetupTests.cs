@@ -1,0 +1,108 @@
+using UnityEngine;
+using Xunit;
+
+public class SetupTests : GameTest
+{
+	// Single player, then Versus CPU: the fighter window opens.
+	static void OpenSetup()
+	{
+		Player.Press(language.singleplayer);
+		Player.Wait(100);
+		Player.Press(language.single);
+		Assert.True(Player.WaitFor(() => Shown().Contains(language.choosefi), 2));
+	}
+
+	// The arena window's left or right arrow (blank buttons beside the cards).
+	static void Arrow(bool right)
+	{
+		Player.Tap(Screen.width / 25 + (right ? Screen.width / 1.9f : Screen.width / 12) + Screen.width / 20, Screen.width / 15 + Screen.height / 9 + Screen.height / 4.4f);
+	}
+
+	[Fact]
+	public void FullSetupPicksFighterOpponentArenaAndLoadsIt()
+	{
+		BootToMenu();
+		Host.RegisterScene("123", () => Build.Obj("arena"));
+		OpenSetup();
+		Player.Press("[NA]");
+		Assert.Contains(language.openPersArcade, Shown());
+		Assert.Null(Player.Find(language.next));
+		Player.Press("[br]");
+		Player.Press(language.next);
+		Assert.Contains(language.chooseficpu, Shown());
+		Player.Press("[salt]");
+		Player.Press(language.diff);
+		Player.Press(language.hard);
+		Player.Press(language.next);
+		Assert.Contains(language.choosemap, Shown());
+		Arrow(true);
+		Assert.Contains(language.openLocatArcade, Shown());
+		Assert.Null(Player.Find(language.start));
+		Arrow(false);
+		Assert.Contains(language.ruins, Shown());
+		Player.Press(language.start);
+		Assert.True(Player.WaitFor(() => GameObject.FindGameObjectsWithTag("PersVS").Length == 2, 3));
+		Assert.Equal("Mainmenu2", Application.loadedLevelName);
+		Assert.True(Player.WaitFor(() => Application.loadedLevelName == "123", 10));
+		Assert.Single(GameObject.FindGameObjectsWithTag("VS"));
+		Assert.Equal(new object[] { "br", "salt", "odin", 3 }, new object[] { Viborpers.p1, Viborpers.p2, Viborpers.rejim, Viborpers.Difficult });
+	}
+
+	[Fact]
+	public void LiteSetupKeepsItsLocksAndHandsTheFightersOn()
+	{
+		BootToMenu(lite: true);
+		Host.RegisterScene("123_Lite", () => Build.Obj("arena"));
+		OpenSetup();
+		Assert.Contains("[salt]|[NA]|[NA]|[br]|[NA]|[random]|[NA]|[NA]|[NA]|[random]", Shown());
+		Player.Press("[NA]");
+		Assert.Contains(language.foropenFullVers, Shown());
+		Assert.Null(Player.Find(language.next));
+		Player.Press("[br]");
+		Player.Press(language.next);
+		Player.Press("[br]");
+		Player.Press(language.diff);
+		Player.Press(language.easy);
+		Player.Press(language.next);
+		Arrow(true);
+		Assert.Contains(language.foropenFullVers, Shown());
+		Assert.Null(Player.Find(language.start));
+		Arrow(false);
+		Player.Press(language.start);
+		Assert.True(Player.WaitFor(() => Application.loadedLevelName == "123_Lite", 10));
+		Assert.Equal(new object[] { "br", "br", "odin", 1 }, new object[] { Viborpers.p1, Viborpers.p2, Viborpers.rejim, Viborpers.Difficult });
+	}
+
+	[Fact]
+	public void ArcadeProgressOpensFightersAndArenas_TheLastBySurvivalOrFights()
+	{
+		BootToMenu();
+		OpenSetup();
+		// A random cell draws again until it hits a fighter that is open.
+		Player.Press("[random]");
+		for (int i = 0; i < 50; i++)
+		{
+			Host.Frame();
+			Assert.Contains(Viborpers.p1, new[] { "salt", "br" });
+		}
+		Player.Press(language.cancel);
+		Assert.DoesNotContain(language.choosefi, Shown());
+		Viborpers v = MenuWith("arcado", 8);
+		Assert.DoesNotContain(v.boyci, t => t.name == "NA");
+		Assert.Equal("graves", v.karti[7].name);
+		Assert.Equal("NA", v.karti[8].name);
+		Assert.Equal("8stars", MenuWith("FN", 150).karti[8].name);
+		PlayerPrefs.SetInt("FN", 149);
+		Assert.Equal("8stars", MenuWith("SurvCount", 8).karti[8].name);
+		Assert.Equal("NA", MenuWith("SurvCount", 7).karti[8].name);
+	}
+
+	// Progress is saved in a fight and shows when the menu loads again.
+	static Viborpers MenuWith(string key, int value)
+	{
+		PlayerPrefs.SetInt(key, value);
+		Application.LoadLevel("Mainmenu2");
+		Player.Wait(2);
+		return (Viborpers)Object.FindObjectOfType(typeof(Viborpers));
+	}
+}
