@@ -288,7 +288,8 @@ namespace UnityEngine
 		static bool Waiting(object w)
 		{
 			if (w is WaitForSeconds) return Time.time < ((WaitForSeconds)w).seconds;
-			if (w is WWW) return !((WWW)w).isDone;
+			// A frame with a download in flight lasts its real time, as on the device.
+			if (w is WWW) return !((WWW)w).Wait(FrameTime);
 			if (w is Coroutine) return !((Coroutine)w).done;
 			return false;
 		}

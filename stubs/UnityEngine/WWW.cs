@@ -1,7 +1,9 @@
-// Stand-in for Unity's WWW and WWWForm: real HTTP through .NET's HttpClient (which honours
-// HTTP_PROXY), a GET, or a form POST; a coroutine that yields it waits until it is done.
+// Stand-in for Unity's WWW and WWWForm: real HTTP through .NET's HttpClient, a GET, or a form
+// POST; a coroutine that yields it waits until it is done. The proxy is HttpClient.DefaultProxy
+// (HTTP_PROXY) as it is at each request, so a host may point it elsewhere at any time.
 using System;
 using System.Collections.Generic;
+using System.Net;
 using System.Net.Http;
 using System.Threading.Tasks;
 
@@ -18,7 +20,14 @@ namespace UnityEngine
 
 	public class WWW : IDisposable
 	{
-		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(20) };
+		static readonly HttpClient client = new HttpClient(new HttpClientHandler { Proxy = new CurrentProxy() }) { Timeout = TimeSpan.FromSeconds(20) };
+
+		sealed class CurrentProxy : IWebProxy
+		{
+			public ICredentials Credentials { get; set; }
+			public Uri GetProxy(Uri destination) { return HttpClient.DefaultProxy.GetProxy(destination); }
+			public bool IsBypassed(Uri host) { return HttpClient.DefaultProxy.IsBypassed(host); }
+		}
 		readonly Task task;
 		byte[] body;
 		string failure;
@@ -45,6 +54,7 @@ namespace UnityEngine
 		}
 
 		public bool isDone { get { return task.IsCompleted; } }
+		internal bool Wait(float seconds) { return task.Wait(TimeSpan.FromSeconds(seconds)); }
 		public string error { get { task.Wait(); return failure; } }
 		public byte[] bytes { get { task.Wait(); return body; } }
 		public string text { get { return System.Text.Encoding.UTF8.GetString(bytes); } }
