@@ -66,11 +66,12 @@ if(dtime>10f && pr5){
 }
 // The saved IDD key marks a successful upload, so it is sent once per device and level; Delete
 // clears it.
-if(dtime>11f && !PlayerPrefs.HasKey(IDD)){
+if(dtime>11f && pr6 && !PlayerPrefs.HasKey(IDD)){
 // Averages five single-frame samples taken at 2, 4, 6, 8 and 10 seconds, e.g. 30, 28, 32, 30, 30
 // gives 30.
 dfps=(f1+f2+f3+f4+f5)/5;
-// Keeps starting Go every frame until a request succeeds and sets the key.
+// Starts Go once (pr6), like the samples above; a failed upload is tried again the next time the level runs.
+pr6=false;
 StartCoroutine("Go");
 }
 
