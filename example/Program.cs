@@ -5,10 +5,15 @@
 //   press TEXT   tap the button, toggle or cell showing TEXT
 //   key K        press key K (a letter, or a Unity KeyCode name) for one frame
 //   wait N       let N frames pass (50 a second)
+//   hover NAME   the mouse goes over the object NAME (it gets OnMouseEnter)
+//   where NAME   where the object NAME is and how it is turned
 //   quit         end
-// Options: --lite (the Lite edition), --lang Russian (the phone's language).
+// Options: --lite (the Lite edition), --lang Russian (the phone's language), --scene NAME (start
+// in that scene instead of the boot, e.g. "iTween samples", "Web posters", "Debug", "Network test").
 using System;
 using System.IO;
+using System.Net;
+using System.Net.Http;
 using UnityEngine;
 
 public static class Program
@@ -16,15 +21,19 @@ public static class Program
 	public static int Main(string[] args)
 	{
 		bool lite = Array.IndexOf(args, "--lite") >= 0;
-		int lang = Array.IndexOf(args, "--lang");
+		int lang = Array.IndexOf(args, "--lang"), scene = Array.IndexOf(args, "--scene");
 		if (lang >= 0 && lang + 1 < args.Length) Application.systemLanguage = (SystemLanguage)Enum.Parse(typeof(SystemLanguage), args[lang + 1], true);
 		// The phone's external storage, where Google Play puts the expansion file.
 		if (Environment.GetEnvironmentVariable("EXTERNAL_STORAGE") == null)
 			Environment.SetEnvironmentVariable("EXTERNAL_STORAGE", Path.Combine(AppContext.BaseDirectory, "sdcard"));
+		// Web requests go to a local server: the one in HTTP_PROXY, or 127.0.0.1:8080 without one,
+		// never to the hosts that the scripts name.
+		if (Environment.GetEnvironmentVariable("HTTP_PROXY") == null && Environment.GetEnvironmentVariable("http_proxy") == null)
+			HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:8080");
 		Host.LogWriter = line => Console.WriteLine("  log: " + line);
 
 		Scenes.Register(lite);
-		Host.LoadScene("Start");
+		Host.LoadScene(scene >= 0 && scene + 1 < args.Length ? args[scene + 1] : "Start");
 		Host.Frame();
 		Console.WriteLine(Player.Show());
 		Settle();
@@ -91,8 +100,18 @@ public static class Program
 			case "wait":
 				Player.Wait(rest == "" ? 50 : int.Parse(rest));
 				break;
+			case "hover":
+				GameObject over = GameObject.Find(rest);
+				if (over != null) over.SendMessage("OnMouseEnter", SendMessageOptions.DontRequireReceiver);
+				else Console.WriteLine("  (no object \"" + rest + "\")");
+				Host.Frame();
+				break;
+			case "where":
+				GameObject at = GameObject.Find(rest);
+				Console.WriteLine(at == null ? "  (no object \"" + rest + "\")" : "  " + rest + " at " + at.transform.position + ", turned " + at.transform.eulerAngles);
+				break;
 			default:
-				Console.WriteLine("  commands: click X Y, press TEXT, key K, wait N, quit");
+				Console.WriteLine("  commands: click X Y, press TEXT, key K, wait N, hover NAME, where NAME, quit");
 				break;
 		}
 		return true;

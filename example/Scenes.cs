@@ -13,6 +13,7 @@ public static partial class Scenes
 		Host.RegisterScene("Start", Boot);
 		Host.RegisterScene("Mainmenu2", () => Menu(false));
 		Host.RegisterScene("Mainmenu2_Lite", () => Menu(true));
+		RegisterExtra();
 	}
 
 	/// <summary>The boot screen: "Loading...", the logo with its intro movie, the fade overlay, the

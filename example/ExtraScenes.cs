@@ -1,0 +1,89 @@
+// Scenes of their own for scripts that no scene loads by name (start one with --scene NAME):
+// the iTween samples, the web posters with the FPS statistics, and the debug and network test
+// scripts, with the objects those scripts look up and blank placeholders for art.
+using System.IO;
+using UnityEngine;
+
+public static partial class Scenes
+{
+	static void RegisterExtra()
+	{
+		Host.RegisterScene("iTween samples", ITweenSamples);
+		Host.RegisterScene("Web posters", WebPosters);
+		Host.RegisterScene("Debug", DebugScripts);
+		Host.RegisterScene("Network test", NetworkTest);
+	}
+
+	/// <summary>A cube bobbing (MoveSample), a cube rocking and wandering (RotateSample), the info text.</summary>
+	static void ITweenSamples()
+	{
+		Build.Add<MoveSample>(Textured(Build.Obj("MoveSample", position: new Vector3(-3, 0, 0))));
+		Build.Add<RotateSample>(Textured(Build.Obj("RotateSample")));
+		Build.Add<SampleInfo>(Build.Obj("SampleInfo"));
+	}
+
+	/// <summary>Two posters whose picture and link come from the web (the mouse over one opens the
+	/// link), and the FPS counter that uploads its statistics.</summary>
+	static void WebPosters()
+	{
+		GameObject poster1 = Textured(Build.Obj("poster1", position: new Vector3(-2, 2, 10)));
+		poster1.AddComponent<BoxCollider>();
+		Build.Add<sayt>(poster1);
+		GameObject poster2 = Textured(Build.Obj("poster2", position: new Vector3(2, 2, 10)));
+		poster2.AddComponent<BoxCollider>();
+		Build.Add<sayt2>(poster2);
+		GameObject fps = Build.Obj("FPS", position: new Vector3(0, 1, 0));
+		Build.GuiText(fps);
+		Build.Add<fpsss>(fps);
+	}
+
+	/// <summary>The debug scripts side by side: system info, keys, lightmap, a ray at "test", the
+	/// character's texture drawn and saved, the texture list, the turning arrow and cube, and a
+	/// server hosted at start.</summary>
+	static void DebugScripts()
+	{
+		Build.Add<systest>(Build.Obj("systest"));
+		Build.Add<videocard>(Build.Obj("videocard"));
+		Build.Add<KeyDetect>(Build.Obj("KeyDetect"));
+		LightmapSettings.lightmaps = new[] { new LightmapData { lightmapFar = Build.Tex("LightmapFar-0"), lightmapNear = Build.Tex("LightmapNear-0") } };
+		Build.Add<LightMap>(Build.Obj("LightMap"));
+		Textured(Build.Obj("test", position: new Vector3(3, 1, 8)));
+		Build.Add<raytest>(Build.Obj("raytest", position: new Vector3(0, 1, 0)));
+		GameObject player = Build.Obj("player1");
+		GameObject body = Textured(Build.Obj("salt_7", player.transform));
+		Textured(Build.Obj("Obuv", player.transform));
+		Build.Add<Renderr>(Build.Obj("Renderr"));
+		Build.Add<TexturesCheck>(Build.Obj("TexturesCheck"));
+		// The project's folder that SaveTex writes into.
+		Directory.CreateDirectory(Application.dataPath + "/persiki/Meshes");
+		Build.Add<SaveTex>(Build.Obj("SaveTex"), s => { s.TT = (Texture2D)body.renderer.sharedMaterial.mainTexture; s.Prefix = "debug_"; s.Name = "salt_7"; });
+		Build.Add<RotateArrowScript>(Build.Obj("RotateArrow"));
+		Build.Add<Rotate>(Textured(Build.Obj("Rotate", position: new Vector3(-3, 0, 5))));
+		Build.Add<string_check>(Build.Obj("string_check"));
+		GameObject server = Build.Obj("server");
+		Build.Add<autoserver>(server);
+		Build.Add<servermenu>(server);
+	}
+
+	/// <summary>The network test panels: create a server or connect, RPC buttons, and the
+	/// serialized health counters; the server's networked copy is "ins".</summary>
+	static void NetworkTest()
+	{
+		GameObject ins = Build.Obj("ins");
+		ins.AddComponent<NetworkView>();
+		Host.Prefab(ins);
+		GameObject panel = Build.Obj("network test");
+		panel.AddComponent<Animator>();
+		panel.AddComponent<NetworkView>().observed = Build.Add<serialize>(panel, s => s.ins = ins);
+		Build.Add<servertest>(panel);
+		GameObject health = Build.Obj("seri");
+		health.AddComponent<NetworkView>().observed = Build.Add<seri>(health);
+	}
+
+	/// <summary>A visible object: a renderer whose material has a blank texture named after it.</summary>
+	static GameObject Textured(GameObject go)
+	{
+		go.AddComponent<MeshRenderer>().sharedMaterial = new Material(Shader.Find("Diffuse")) { name = go.name, mainTexture = Build.Tex(go.name) };
+		return go;
+	}
+}
