@@ -1,0 +1,219 @@
+// The web posters and FPS statistics (J30), the debug and network test scripts (J31) and the
+// iTween samples (J32), each in the example's scene of its own. HTTP goes to a local server
+// acting as the proxy, so the hosts that the scripts name are never reached.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+public class MiscTests : GameTest
+{
+	/// <summary>A local HTTP proxy: answers each absolute URL from Routes (404 if missing) with
+	/// Status, and records the requests ("METHOD url body").</summary>
+	sealed class Proxy : IDisposable
+	{
+		readonly TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+		readonly IWebProxy saved = HttpClient.DefaultProxy;
+		public readonly Dictionary<string, string> Routes = new Dictionary<string, string>();
+		public readonly List<string> Requests = new List<string>();
+		public int Status = 200;
+
+		public Proxy()
+		{
+			listener.Start();
+			HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port);
+			new Thread(() =>
+			{
+				try { while (true) { TcpClient c = listener.AcceptTcpClient(); ThreadPool.QueueUserWorkItem(_ => Answer(c)); } }
+				catch (SocketException) { }
+				catch (ObjectDisposedException) { }
+			}) { IsBackground = true }.Start();
+		}
+
+		void Answer(TcpClient client)
+		{
+			using (client)
+			using (NetworkStream s = client.GetStream())
+			{
+				StringBuilder head = new StringBuilder();
+				while (!head.ToString().EndsWith("\r\n\r\n")) { int b = s.ReadByte(); if (b < 0) return; head.Append((char)b); }
+				string[] lines = head.ToString().Split("\r\n"), first = lines[0].Split(' ');
+				int length = 0;
+				foreach (string l in lines) if (l.StartsWith("Content-Length:", StringComparison.OrdinalIgnoreCase)) length = int.Parse(l.Substring(15).Trim());
+				byte[] body = new byte[length];
+				for (int n = 0, r; n < length && (r = s.Read(body, n, length - n)) > 0; n += r) { }
+				lock (Requests) Requests.Add(first[0] + " " + first[1] + " " + Encoding.UTF8.GetString(body));
+				string answer;
+				int status = Routes.TryGetValue(first[1], out answer) ? Status : 404;
+				byte[] reply = Encoding.UTF8.GetBytes(answer ?? "");
+				s.Write(Encoding.ASCII.GetBytes("HTTP/1.1 " + status + " Answer\r\nContent-Length: " + reply.Length + "\r\nConnection: close\r\n\r\n"));
+				s.Write(reply);
+			}
+		}
+
+		public int Count(string prefix) { lock (Requests) return Requests.FindAll(r => r.StartsWith(prefix, StringComparison.Ordinal)).Count; }
+
+		public void Dispose()
+		{
+			listener.Stop();
+			HttpClient.DefaultProxy = saved;
+		}
+	}
+
+	const string Stats = "POST http://stats.example/UF/FPS.php";
+	static string Texture(string poster) { return GameObject.Find(poster).renderer.sharedMaterial.mainTexture.name; }
+	static string FpsKey { get { return "ID : " + SystemInfo.deviceModel + "  Web posters"; } }
+
+	[Fact]
+	public void PostersShowTheirWebPictureAndOpenTheLinkAndTheFpsIsPostedOncePerDeviceAndLevel()
+	{
+		using (Proxy web = new Proxy())
+		{
+			web.Routes["http://posters.example/UF/news1.png"] = "picture";
+			web.Routes["http://posters.example/UF/news1.txt"] = " https://shop.example/item\n";
+			web.Routes["http://stats.example/UF/FPS.php"] = "ok";
+			Start(scene: "Web posters");
+			Assert.True(Player.WaitFor(() => Texture("poster1") == "http://posters.example/UF/news1.png", 5));
+			// news2.png is not there: the poster keeps its stand picture.
+			Assert.True(Player.WaitFor(() => Texture("poster2") == "stand", 5));
+			GameObject.Find("poster1").SendMessage("OnMouseEnter");
+			Assert.True(Player.WaitFor(() => Host.OpenedUrls.Count > 0, 5));
+			Assert.Equal(new[] { "https://shop.example/item" }, Host.OpenedUrls);
+
+			Assert.True(Player.WaitFor(() => PlayerPrefs.HasKey(FpsKey), 15));
+			Player.Wait(100);
+			Assert.Equal(1, web.Count(Stats));
+			Assert.Contains("FPS=FPS%3A+FPS+50+Mathf+FPS%3A+50&Location=Location%3A+Web+posters", web.Requests.Find(r => r.StartsWith(Stats)));
+			// The program starts again: this device and level were posted already.
+			Start(scene: "Web posters");
+			Player.Wait(700);
+			Assert.Equal(1, web.Count(Stats));
+		}
+	}
+
+	[Fact]
+	public void PostersOpenOnlyWebLinksThatDownloaded()
+	{
+		using (Proxy web = new Proxy())
+		{
+			web.Routes["http://posters.example/UF/news1.txt"] = "javascript:alert(1)";
+			Start(scene: "Web posters");
+			Host.Frame();
+			GameObject.Find("poster1").SendMessage("OnMouseEnter");
+			GameObject.Find("poster2").SendMessage("OnMouseEnter");
+			Assert.True(Player.WaitFor(() => web.Count("GET http://posters.example/UF/news2.txt") == 1, 5));
+			Player.Wait(20);
+			Assert.Equal(1, web.Count("GET http://posters.example/UF/news1.txt"));
+			Assert.Empty(Host.OpenedUrls);
+		}
+	}
+
+	[Fact]
+	public void AFailedFpsUploadIsNotRecordedAndIsSentAgainOnTheNextRun()
+	{
+		using (Proxy web = new Proxy())
+		{
+			web.Routes["http://stats.example/UF/FPS.php"] = "down";
+			web.Status = 500;
+			Start(scene: "Web posters");
+			Assert.True(Player.WaitFor(() => web.Count(Stats) == 1, 15));
+			Player.Wait(100);
+			Assert.False(PlayerPrefs.HasKey(FpsKey));
+			Assert.Equal(1, web.Count(Stats));
+			web.Status = 200;
+			Start(scene: "Web posters");
+			Assert.True(Player.WaitFor(() => PlayerPrefs.HasKey(FpsKey), 15));
+			Assert.Equal(2, web.Count(Stats));
+		}
+	}
+
+	[Fact]
+	public void DebugScriptsShowInfoLogKeysCastRaysListTexturesAndTheNetworkPanelsSendTheirRpcs()
+	{
+		Directory.CreateDirectory(Dir);
+		Restart();
+		Application.dataPath = Path.Combine(Dir, "data");
+		List<Ray> rays = new List<Ray>();
+		Physics.RaycastHandler = (ray, distance) => { rays.Add(ray); return null; };
+		Scenes.Register(false);
+		Host.LoadScene("Debug");
+		Host.Frame();
+		Assert.Contains("box      \"VideoCardName: stand-in\"", Shown());
+		Assert.Contains("box      \"MaxTextureSize: 4096\"", Shown());
+		Assert.Contains("OperatingSystem: " + SystemInfo.operatingSystem, Host.Log);
+		Assert.Contains("LightmapFar-0", Host.Log);
+		Assert.True(Network.isServer);
+		Assert.Equal(25000, Network.listenPort);
+
+		Player.Key(KeyCode.F5);
+		Assert.Contains("Detected key code: F5", Host.Log);
+		Assert.Contains("box      \"F5\"", Shown());
+		Vector3 aim = GameObject.Find("test").transform.position - GameObject.Find("raytest").transform.position;
+		Assert.True(rays.Count >= 2 && Vector3.Angle(rays[rays.Count - 1].direction, aim) < 0.1f);
+		Assert.Contains(GUI.Drawn, it => it.Kind == "Texture" && it.Text == "[salt_7]");
+		List<string> listed = ((TexturesCheck)UnityEngine.Object.FindObjectOfType(typeof(TexturesCheck))).all.ConvertAll(t => t.name);
+		listed.Sort(StringComparer.Ordinal);
+		Assert.Equal(new[] { "Obuv", "Rotate", "salt_7", "test" }, listed);
+		Assert.StartsWith("JPG 4x4", File.ReadAllText(Path.Combine(Application.dataPath, "persiki/Meshes/debug_salt_7.jpg")));
+
+		Transform cube = GameObject.Find("Rotate").transform;
+		float turned = cube.eulerAngles.y;
+		Assert.Equal(100, GUI.Drawn.Find(it => it.Text == "[tex]").Rect.width);
+		Player.Wait(50);
+		Assert.InRange(cube.eulerAngles.y - turned, 29.9f, 30.1f);
+		Assert.InRange(GUI.Drawn.Find(it => it.Text == "[tex]").Rect.width, 101, 105);
+
+		Start(scene: "Network test");
+		Host.Frame();
+		Player.Press("Create server");
+		Assert.Contains("box      \"init\"", Shown());
+		Assert.NotNull(GameObject.Find("ins(Clone)"));
+		Player.Press("Interger");
+		Player.Press("float");
+		Assert.Equal(new[] { "Instantiate", "inter", "floot" }, Network.Sent.ConvertAll(m => m.Name));
+		Assert.Equal(RPCMode.AllBuffered, Network.Sent[1].Mode);
+		Player.Tap(1075, 35);
+		Player.Tap(1075, 325);
+		Assert.Contains("box      \"Ping:3\"", Shown());
+		Assert.Contains("box      \"3\"", Shown());
+	}
+
+	[Fact]
+	public void ITweenSamplesMoveAndRotateTheirCubesWithTheKeysOfTheirHashes()
+	{
+		Start(scene: "iTween samples");
+		Transform mover = GameObject.Find("MoveSample").transform, rocker = GameObject.Find("RotateSample").transform;
+		// Frame i ends at 0.02 (i + 1) s.
+		List<float> y = new List<float>(), tilt = new List<float>();
+		for (int i = 0; i < 125; i++)
+		{
+			Host.Frame();
+			y.Add(mover.position.y);
+			tilt.Add(Vector3.Angle(rocker.up, Vector3.up));
+		}
+		// Up one unit after a 0.3 s delay, slow at first (easeInOutExpo), then back (pingPong).
+		Assert.Equal(0, y[13]);
+		Assert.InRange(y[27], 0.001f, 0.05f);
+		Assert.InRange(y.IndexOf(y.Max()), 60, 70);
+		Assert.InRange(y.Max(), 0.999f, 1);
+		Assert.True(y.GetRange(110, 12).Min() < 0.001f);
+		Assert.Equal(-3, mover.position.x);
+		// A quarter turn about x after 0.4 s, overshooting (easeInOutBack), then back; and wandering.
+		Assert.Equal(0, tilt[18]);
+		Assert.InRange(tilt.Max(), 95, 105);
+		Assert.True(tilt.GetRange(115, 10).Min() < 0.5f);
+		Assert.True(Vector3.Angle(rocker.right, Vector3.right) < 0.01f);
+		Vector3 p = rocker.position;
+		Assert.True(p.magnitude > 0.1f && Mathf.Max(Mathf.Abs(p.x), Mathf.Max(Mathf.Abs(p.y), Mathf.Abs(p.z))) <= 2);
+
+		Player.Press("http://itween.pixelplacement.com");
+		Assert.Equal(new[] { "http://itween.pixelplacement.com" }, Host.OpenedUrls);
+	}
+}
