@@ -80,7 +80,7 @@ public class nastoykigui : MonoBehaviour {
 						borders_sens.sens = risunki;					}
 					else
 					{
-						risunki = true;
+						risunki = false;
 						borders_sens.sens = risunki;					}
 				}
 
