@@ -266,7 +266,9 @@ namespace UnityEngine
 				Record("Window", r, title.text);
 				offset = new Vector2(r.x, r.y);
 				GUILayout.Begin(new Rect(0, 0, r.width, r.height), 6, 20);
-				func(id);
+				// An error in a window is logged, as one in OnGUI is (Host.Deliver).
+				try { func(id); }
+				catch (Exception e) { Debug.LogError(e.GetType().Name + ": " + e.Message + " (" + func.Method.DeclaringType.Name + "." + func.Method.Name + ")"); }
 				offset = saved;
 			}));
 			return r;

@@ -54,7 +54,7 @@ namespace UnityEngine
 			pendingLevel = null; loading = 0; QuitRequested = false; FrameCount = 0; FrameTime = 0.02f;
 			PlayerPrefs.Reload(); Time.Reset(); Input.Clear(); GUI.Reset(); Network.Reset();
 			Application.loadedLevel = -1; Application.loadedLevelName = "";
-			AudioListener.volume = 1; QualitySettings.level = 3; Resources.Clear();
+			AudioListener.volume = 1; QualitySettings.level = -1; Resources.Clear();
 		}
 
 		/// <summary>Loads a scene at once (the host's first load); scripts use Application.LoadLevel.</summary>
@@ -95,6 +95,7 @@ namespace UnityEngine
 			RunInvokes();
 			RunRoutines();
 			foreach (Animator a in Object.FindObjectsOfType<Animator>()) if (a.enabled) a.Advance(Time.deltaTime);
+			foreach (AudioSource s in Object.FindObjectsOfType<AudioSource>()) if (s.enabled) s.Advance(FrameTime);
 			Call("LateUpdate");
 			GUI.RunFrame();
 			EndOfFrame();
@@ -554,10 +555,15 @@ namespace UnityEngine
 
 	public static class QualitySettings
 	{
-		internal static int level = 3;
+		// Unity keeps the level chosen in PlayerPrefs, so it holds after a restart (3 until one is set).
+		internal static int level = -1;
 		public static string[] names = { "Fastest", "Fast", "Simple", "Good", "Beautiful", "Fantastic" };
-		public static int GetQualityLevel() { return level; }
-		public static void SetQualityLevel(int index, bool applyExpensiveChanges) { level = Mathf.Clamp(index, 0, names.Length - 1); }
+		public static int GetQualityLevel() { if (level < 0) level = PlayerPrefs.GetInt("UnityGraphicsQuality", 3); return level; }
+		public static void SetQualityLevel(int index, bool applyExpensiveChanges)
+		{
+			level = Mathf.Clamp(index, 0, names.Length - 1);
+			PlayerPrefs.SetInt("UnityGraphicsQuality", level);
+		}
 		public static void SetQualityLevel(int index) { SetQualityLevel(index, true); }
 	}
 
