@@ -30,9 +30,11 @@ public static partial class Scenes
 		Build.Add<DisplayEF>(fade);
 		Build.Add<Quality_Control>(Build.Obj("Quality"), q => q.LiteVersion = Lite);
 		GameObject obb = Build.Obj("OBB", position: new Vector3(0.5f, 0.5f, 0));
-		Build.GuiTex(obb, new Rect(-Screen.width / 2, -Screen.height / 2, Screen.width, Screen.height)).enabled = false;
+		// Blank until OBBNOTALLOW puts its notice (TT) on it.
+		Build.GuiTex(obb, new Rect(-Screen.width / 2, -Screen.height / 2, Screen.width, Screen.height)).texture = null;
 		Build.Add<OBBNOTALLOW>(obb);
-		GameObject music = Build.Obj("Music");
+		// Tagged, so that zvuk leaves the music's volume to MusicPlugin.
+		GameObject music = Build.Obj("Music", tag: "music");
 		AudioClip theme = Build.Clip("Main theme");
 		music.AddComponent<AudioSource>().clip = theme;
 		music.AddComponent<NetworkView>();
@@ -50,9 +52,11 @@ public static partial class Scenes
 		GameObject cam = Build.Obj("Main Camera", tag: "MainCamera");
 		cam.AddComponent<Camera>();
 		Build.Add<Camerago>(cam);
+		// The quit and multiplayer viewpoints (5, 2) lie within 5 units of the first, which the
+		// camera passes on its way to them (vihod, multipleer).
 		for (int i = 1; i <= 8; i++)
 		{
-			GameObject pos = Build.Obj("campos" + i, position: new Vector3(i * 10, 2, 0));
+			GameObject pos = Build.Obj("campos" + i, position: new Vector3(i == 2 || i == 5 ? 10 + i / 2 : i * 10, 2, 0));
 			pos.transform.forward = Quaternion.Euler(0, i * 45, 0) * Vector3.forward;
 		}
 		Build.Add<zvuk>(Build.Obj("zvuk"));
@@ -77,8 +81,10 @@ public static partial class Scenes
 			Build.Add<multwin>(mult).enabled = false;
 		}
 		GameObject nastroyki = Item("nastroyki");
+		// Enabled in the scene and first on the object: its Start reads the saved settings and its
+		// Update names the control modes, then nastr closes it.
+		Build.Add<nastoykigui>(nastroyki);
 		Build.Add<nastr>(nastroyki);
-		Build.Add<nastoykigui>(nastroyki).enabled = false;
 		// After the settings, whose Awake reads the saved language that russian.cs's Awake uses.
 		Build.Add<russian>(Build.Obj("language"));
 		Build.Add<odin>(Item("odin"));
@@ -97,7 +103,8 @@ public static partial class Scenes
 			Build.Add<BuyMenu>(windows);
 			Build.Add<BuyButton>(windows);
 		}
-		else Build.Add<RateUs>(windows);
+		// On its own object: it destroys it once "never show again" is kept.
+		else Build.Add<RateUs>(Build.Obj("RateUs"));
 
 		GameObject fights = Build.Obj("FightNum", tag: "menuitem", position: new Vector3(0.5f, 0.5f, 0));
 		Build.GuiTex(fights, new Rect(0, 0, 0, 0));
