@@ -266,9 +266,7 @@ namespace UnityEngine
 				Record("Window", r, title.text);
 				offset = new Vector2(r.x, r.y);
 				GUILayout.Begin(new Rect(0, 0, r.width, r.height), 6, 20);
-				// An error in a window is logged, as one in OnGUI is (Host.Deliver).
-				try { func(id); }
-				catch (Exception e) { Debug.LogError(e.GetType().Name + ": " + e.Message + " (" + func.Method.DeclaringType.Name + "." + func.Method.Name + ")"); }
+				func(id);
 				offset = saved;
 			}));
 			return r;
