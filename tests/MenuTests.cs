@@ -32,7 +32,7 @@ public class MenuTests : GameTest
 		Host.Frame();
 		Assert.Contains("text     \"Загрузка...\"", Shown());
 		Assert.True(Player.WaitFor(() => Player.Find("Начать") != null, 20));
-		Assert.DoesNotContain("OBB", Shown());
+		Assert.Null(Player.Find("Выйти..."));
 		Assert.Equal(2, QualitySettings.GetQualityLevel());
 		Assert.True(Player.Press(" [ ]"));
 		Player.Press("Начать");
