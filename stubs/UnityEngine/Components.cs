@@ -305,7 +305,9 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public float volume = 1, pitch = 1;
+		float vol = 1;
+		public float volume { get { return vol; } set { vol = Mathf.Clamp01(value); } }
+		public float pitch = 1;
 		public bool loop, playOnAwake = true, mute;
 		public bool isPlaying { get; private set; }
 		public float time;

@@ -267,7 +267,8 @@ namespace UnityEngine
 				Record("Window", r, title.text);
 				offset = new Vector2(r.x, r.y);
 				GUILayout.Begin(new Rect(0, 0, r.width, r.height), 6, 20);
-				func(id);
+				try { func(id); }
+				catch (Exception e) { Host.Report(e, "window " + id); }
 				offset = saved;
 			}));
 			return r;

@@ -219,13 +219,14 @@ namespace UnityEngine
 				object result = m.Invoke(m.IsStatic ? null : c, args);
 				if (result is IEnumerator && c is MonoBehaviour) StartCoroutine((MonoBehaviour)c, (IEnumerator)result);
 			}
-			catch (TargetInvocationException e)
-			{
-				Exception inner = e.InnerException;
-				if (inner is QuitException) throw inner;
-				Debug.LogError(inner.GetType().Name + ": " + inner.Message + " (" + c.GetType().Name + "." + method + ")\n" + inner.StackTrace);
-			}
+			catch (TargetInvocationException e) { Report(e.InnerException, c.GetType().Name + "." + method); }
 			return 1;
+		}
+
+		// A script's exception is logged, as Unity does, and the frame goes on.
+		internal static void Report(Exception e, string where)
+		{
+			Debug.LogError(e.GetType().Name + ": " + e.Message + " (" + where + ")\n" + e.StackTrace);
 		}
 
 		internal static int Deliver(GameObject go, string method, object value, bool hasValue)
@@ -476,8 +477,6 @@ namespace UnityEngine
 			return v;
 		}
 	}
-
-	internal sealed class QuitException : Exception { }
 
 	public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, IPhonePlayer, Android, LinuxPlayer }
 	public enum SystemLanguage { English, Russian, Ukrainian, Belarusian, German, French, Spanish, Unknown }
