@@ -57,6 +57,8 @@ public static partial class Scenes
 		}
 		Build.Add<zvuk>(Build.Obj("zvuk"));
 
+		// Before singlePlayer, whose Start hides the submenu buttons that the picker's Start finds.
+		Picker(lite);
 		Build.Add<singlePlayer>(Item("singlePlayer"));
 		if (lite) Build.Add<arcade_Lite>(Item("arcade"));
 		else Build.Add<arcade>(Item("arcade"));
@@ -65,7 +67,7 @@ public static partial class Scenes
 		Build.Add<avtoriii>(avtori).enabled = false;
 		GameObject mult = Item("multipleer");
 		mult.AddComponent<NetworkView>();
-		Build.Add<broadCASTLAN>(mult);
+		Build.Add<broadCASTLAN>(mult, b => b.broadcastIP = "127.0.0.1");
 		if (lite)
 		{
 			Build.Add<multipleer_Lite>(mult);

@@ -1,5 +1,6 @@
 /// <summary>
-/// A game server found on the local network.
+/// A game server found on the local network: open while it takes players, time when it was
+/// last heard (Time.time).
 /// </summary>
 public class ServerL {
 	public string GameName;
