@@ -180,7 +180,8 @@ namespace UnityEngine
 		internal static void EnabledChanged(Behaviour b)
 		{
 			if (b.go == null || !b.go.activeInHierarchy || !(b is MonoBehaviour)) return;
-			if (b.enabled && !awoken.Contains(b)) return;
+			// Before its Awake (a scene still being built) no OnEnable was sent, so no OnDisable is due.
+			if (!awoken.Contains(b)) return;
 			Deliver(b, b.enabled ? "OnEnable" : "OnDisable");
 			if (b.enabled && !started.Contains(b) && !awaiting.Contains(b)) awaiting.Add(b);
 		}
