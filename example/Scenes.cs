@@ -63,8 +63,7 @@ public static partial class Scenes
 		Build.Add<zvuk>(Build.Obj("zvuk"));
 		SetupScreens(lite);
 
-		// Before singlePlayer, whose Start hides the submenu buttons that the picker's Start finds.
-		Picker(lite);
+		// After the setup screens: singlePlayer.Start hides the submenu buttons their Start finds.
 		Build.Add<singlePlayer>(Item("singlePlayer"));
 		if (lite) Build.Add<arcade_Lite>(Item("arcade"));
 		else Build.Add<arcade>(Item("arcade"));
