@@ -28,8 +28,7 @@ public static class Player
 		if (item.Kind == "Toolbar" || item.Kind == "SelectionGrid")
 		{
 			string[] cells = Cells(item.Text);
-			int index = Array.IndexOf(cells, text), cols = item.Kind == "Toolbar" ? cells.Length : Math.Max(1, (int)Math.Round(r.width / Math.Max(1, r.height)));
-			if (item.Kind == "SelectionGrid") cols = Math.Min(cells.Length, cols);
+			int index = Array.IndexOf(cells, text), cols = item.Columns;
 			int rows = (cells.Length + cols - 1) / cols;
 			Tap(r.x + (index % cols + 0.5f) * r.width / cols, r.y + (index / cols + 0.5f) * r.height / rows);
 		}
@@ -43,7 +42,8 @@ public static class Player
 		return shown.Split('|');
 	}
 
-	/// <summary>The visible control with this text: the one drawn last, as it is on top.</summary>
+	/// <summary>The visible control with this text: the one drawn last, as it is on top (a window's
+	/// controls are above the others).</summary>
 	public static GUI.Item Find(string text)
 	{
 		GUI.Item found = null;
@@ -52,7 +52,7 @@ public static class Player
 			if (it.Alpha < 0.05f || it.Kind == "Label" || it.Kind == "Texture" || it.Kind == "Box" || it.Kind == "Window") continue;
 			bool match = it.Text == text || it.Text.StartsWith(text + " [", StringComparison.Ordinal)
 				|| ((it.Kind == "Toolbar" || it.Kind == "SelectionGrid") && Array.IndexOf(Cells(it.Text), text) >= 0);
-			if (match) found = it;
+			if (match && (found == null || it.Window > 0 || found.Window == 0)) found = it;
 		}
 		return found;
 	}

@@ -14,6 +14,7 @@ public static partial class Scenes
 		Host.RegisterScene("Mainmenu2", () => Menu(false));
 		Host.RegisterScene("Mainmenu2_Lite", () => Menu(true));
 		FightScene.Register();
+		RegisterExtra();
 	}
 
 	/// <summary>The boot screen: "Loading...", the logo with its intro movie, the fade overlay, the
@@ -31,9 +32,11 @@ public static partial class Scenes
 		Build.Add<DisplayEF>(fade);
 		Build.Add<Quality_Control>(Build.Obj("Quality"), q => q.LiteVersion = Lite);
 		GameObject obb = Build.Obj("OBB", position: new Vector3(0.5f, 0.5f, 0));
-		Build.GuiTex(obb, new Rect(-Screen.width / 2, -Screen.height / 2, Screen.width, Screen.height)).enabled = false;
+		// Blank until OBBNOTALLOW puts its notice (TT) on it.
+		Build.GuiTex(obb, new Rect(-Screen.width / 2, -Screen.height / 2, Screen.width, Screen.height)).texture = null;
 		Build.Add<OBBNOTALLOW>(obb);
-		GameObject music = Build.Obj("Music");
+		// Tagged, so that zvuk leaves the music's volume to MusicPlugin.
+		GameObject music = Build.Obj("Music", tag: "music");
 		AudioClip theme = Build.Clip("Main theme");
 		music.AddComponent<AudioSource>().clip = theme;
 		music.AddComponent<NetworkView>();
@@ -51,13 +54,17 @@ public static partial class Scenes
 		GameObject cam = Build.Obj("Main Camera", tag: "MainCamera");
 		cam.AddComponent<Camera>();
 		Build.Add<Camerago>(cam);
+		// The quit and multiplayer viewpoints (5, 2) lie within 5 units of the first, which the
+		// camera passes on its way to them (vihod, multipleer).
 		for (int i = 1; i <= 8; i++)
 		{
-			GameObject pos = Build.Obj("campos" + i, position: new Vector3(i * 10, 2, 0));
+			GameObject pos = Build.Obj("campos" + i, position: new Vector3(i == 2 || i == 5 ? 10 + i / 2 : i * 10, 2, 0));
 			pos.transform.forward = Quaternion.Euler(0, i * 45, 0) * Vector3.forward;
 		}
 		Build.Add<zvuk>(Build.Obj("zvuk"));
+		SetupScreens(lite);
 
+		// After the setup screens: singlePlayer.Start hides the submenu buttons their Start finds.
 		Build.Add<singlePlayer>(Item("singlePlayer"));
 		if (lite) Build.Add<arcade_Lite>(Item("arcade"));
 		else Build.Add<arcade>(Item("arcade"));
@@ -66,7 +73,7 @@ public static partial class Scenes
 		Build.Add<avtoriii>(avtori).enabled = false;
 		GameObject mult = Item("multipleer");
 		mult.AddComponent<NetworkView>();
-		Build.Add<broadCASTLAN>(mult);
+		Build.Add<broadCASTLAN>(mult, b => b.broadcastIP = "127.0.0.1");
 		if (lite)
 		{
 			Build.Add<multipleer_Lite>(mult);
@@ -78,8 +85,10 @@ public static partial class Scenes
 			Build.Add<multwin>(mult).enabled = false;
 		}
 		GameObject nastroyki = Item("nastroyki");
+		// Enabled in the scene and first on the object: its Start reads the saved settings and its
+		// Update names the control modes, then nastr closes it.
+		Build.Add<nastoykigui>(nastroyki);
 		Build.Add<nastr>(nastroyki);
-		Build.Add<nastoykigui>(nastroyki).enabled = false;
 		// After the settings, whose Awake reads the saved language that russian.cs's Awake uses.
 		Build.Add<russian>(Build.Obj("language"));
 		Build.Add<odin>(Item("odin"));
@@ -98,7 +107,8 @@ public static partial class Scenes
 			Build.Add<BuyMenu>(windows);
 			Build.Add<BuyButton>(windows);
 		}
-		else Build.Add<RateUs>(windows);
+		// On its own object: it destroys it once "never show again" is kept.
+		else Build.Add<RateUs>(Build.Obj("RateUs"));
 
 		GameObject fights = Build.Obj("FightNum", tag: "menuitem", position: new Vector3(0.5f, 0.5f, 0));
 		Build.GuiTex(fights, new Rect(0, 0, 0, 0));

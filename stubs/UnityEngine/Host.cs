@@ -54,7 +54,7 @@ namespace UnityEngine
 			pendingLevel = null; loading = 0; QuitRequested = false; FrameCount = 0; FrameTime = 0.02f;
 			PlayerPrefs.Reload(); Time.Reset(); Input.Clear(); GUI.Reset(); Network.Reset();
 			Application.loadedLevel = -1; Application.loadedLevelName = "";
-			AudioListener.volume = 1; QualitySettings.level = 3; Resources.Clear();
+			AudioListener.volume = 1; QualitySettings.level = -1; Resources.Clear();
 		}
 
 		/// <summary>Loads a scene at once (the host's first load); scripts use Application.LoadLevel.</summary>
@@ -95,6 +95,7 @@ namespace UnityEngine
 			RunInvokes();
 			RunRoutines();
 			foreach (Animator a in Object.FindObjectsOfType<Animator>()) if (a.enabled) a.Advance(Time.deltaTime);
+			foreach (AudioSource s in Object.FindObjectsOfType<AudioSource>()) if (s.enabled) s.Advance(FrameTime);
 			Call("LateUpdate");
 			GUI.RunFrame();
 			EndOfFrame();
@@ -180,7 +181,8 @@ namespace UnityEngine
 		internal static void EnabledChanged(Behaviour b)
 		{
 			if (b.go == null || !b.go.activeInHierarchy || !(b is MonoBehaviour)) return;
-			if (b.enabled && !awoken.Contains(b)) return;
+			// Before its Awake (a scene still being built) no OnEnable was sent, so no OnDisable is due.
+			if (!awoken.Contains(b)) return;
 			Deliver(b, b.enabled ? "OnEnable" : "OnDisable");
 			if (b.enabled && !started.Contains(b) && !awaiting.Contains(b)) awaiting.Add(b);
 		}
@@ -218,13 +220,14 @@ namespace UnityEngine
 				object result = m.Invoke(m.IsStatic ? null : c, args);
 				if (result is IEnumerator && c is MonoBehaviour) StartCoroutine((MonoBehaviour)c, (IEnumerator)result);
 			}
-			catch (TargetInvocationException e)
-			{
-				Exception inner = e.InnerException;
-				if (inner is QuitException) throw inner;
-				Debug.LogError(inner.GetType().Name + ": " + inner.Message + " (" + c.GetType().Name + "." + method + ")\n" + inner.StackTrace);
-			}
+			catch (TargetInvocationException e) { Report(e.InnerException, c.GetType().Name + "." + method); }
 			return 1;
+		}
+
+		// A script's exception is logged, as Unity does, and the frame goes on.
+		internal static void Report(Exception e, string where)
+		{
+			Debug.LogError(e.GetType().Name + ": " + e.Message + " (" + where + ")\n" + e.StackTrace);
 		}
 
 		internal static int Deliver(GameObject go, string method, object value, bool hasValue)
@@ -288,7 +291,8 @@ namespace UnityEngine
 		static bool Waiting(object w)
 		{
 			if (w is WaitForSeconds) return Time.time < ((WaitForSeconds)w).seconds;
-			if (w is WWW) return !((WWW)w).isDone;
+			// A frame with a download in flight lasts its real time, as on the device.
+			if (w is WWW) return !((WWW)w).Wait(FrameTime);
 			if (w is Coroutine) return !((Coroutine)w).done;
 			return false;
 		}
@@ -477,8 +481,6 @@ namespace UnityEngine
 		}
 	}
 
-	internal sealed class QuitException : Exception { }
-
 	public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, IPhonePlayer, Android, LinuxPlayer }
 	public enum SystemLanguage { English, Russian, Ukrainian, Belarusian, German, French, Spanish, Unknown }
 
@@ -556,10 +558,15 @@ namespace UnityEngine
 
 	public static class QualitySettings
 	{
-		internal static int level = 3;
+		// Unity keeps the level chosen in PlayerPrefs, so it holds after a restart (3 until one is set).
+		internal static int level = -1;
 		public static string[] names = { "Fastest", "Fast", "Simple", "Good", "Beautiful", "Fantastic" };
-		public static int GetQualityLevel() { return level; }
-		public static void SetQualityLevel(int index, bool applyExpensiveChanges) { level = Mathf.Clamp(index, 0, names.Length - 1); }
+		public static int GetQualityLevel() { if (level < 0) level = PlayerPrefs.GetInt("UnityGraphicsQuality", 3); return level; }
+		public static void SetQualityLevel(int index, bool applyExpensiveChanges)
+		{
+			level = Mathf.Clamp(index, 0, names.Length - 1);
+			PlayerPrefs.SetInt("UnityGraphicsQuality", level);
+		}
 		public static void SetQualityLevel(int index) { SetQualityLevel(index, true); }
 	}
 
