@@ -38,7 +38,8 @@ public static class FightScene
 	/// <summary>The fighters' animator controller, in one place: "tag: state, state" (full names
 	/// "Layer.State" on layer 0; "*" loops, "=n" lasts n seconds, else 1). The tags are those the
 	/// scripts check; 8 to 35 are the damage salterfalls reads off the striking opponent's state.
-	/// The first state is where a fighter starts.</summary>
+	/// The first state is where a fighter starts, and where a state that does not loop goes once it
+	/// has played, unless marked "!" (it holds its end).</summary>
 	public static readonly string[] StateTable =
 	{
 		"idle: Base.Idle*, catches.iidle",
@@ -63,7 +64,7 @@ public static class FightScene
 		"35: Base.cuts-br-zahod",
 		"pronosniylevoyrukoy: Base.pronosniylevoyrukoy, Base2.pronosniylevoyrukoy",
 		"pronosniypravoyrukoy: Base.pronosniypravoyrukoy, Base2.pronosniypravoyrukoy",
-		": Base.backroll, Base.vstal s jivota v pravo, Base.vstal-s-levogo-boka, Base.vstal-so-spini-v3, Base2.korpus-front-low, pack.DIE=2, pack.RISE=2",
+		": Base.backroll, Base.vstal s jivota v pravo, Base.vstal-s-levogo-boka, Base.vstal-so-spini-v3, Base2.korpus-front-low, pack.DIE=2!, pack.RISE=2",
 	};
 
 	/// <summary>Where the controller's "catches" transitions lead: the values the grab, intro and
@@ -93,11 +94,11 @@ public static class FightScene
 			int colon = row.IndexOf(':');
 			foreach (string s in row.Substring(colon + 1).Split(new[] { ", " }, StringSplitOptions.RemoveEmptyEntries))
 			{
-				string name = s.Trim().TrimEnd('*');
+				string name = s.Trim().TrimEnd('*', '!');
 				float length = 1;
 				int eq = name.IndexOf('=');
 				if (eq > 0) { length = float.Parse(name.Substring(eq + 1), System.Globalization.CultureInfo.InvariantCulture); name = name.Substring(0, eq); }
-				c.Add(name, row.Substring(0, colon), length, s.Trim().EndsWith("*"));
+				c.Add(name, row.Substring(0, colon), length, s.Trim().EndsWith("*"), s.Trim().EndsWith("!") ? null : "Base.Idle");
 			}
 		}
 		return c;

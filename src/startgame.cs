@@ -227,9 +227,9 @@ public class startgame : MonoBehaviour {
 	/// Round reset. It is called by message, so the name must not change.
 	/// </summary>
 	void startup(){	
-		// Before cutscene step 7, poses, positions and facing are fully reset; later, only a
+		// Before cutscene step 6, poses, positions and facing are fully reset; later, only a
 		// fighter lying in DIE is sent to RISE.
-		if(cutscenes.poryadok < 7 && Viborpers.rejim != "surv"){
+		if(cutscenes.poryadok < 6 && Viborpers.rejim != "surv"){
 			anim1.Play("env2", 0, 0);
 			anim2.Play("env2", 0, 0);
 			GameManager.SendMessage("Again");

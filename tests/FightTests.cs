@@ -122,18 +122,19 @@ public class FightTests : GameTest
 	{
 		Fight("br", "sold");
 		ToRound();
+		Assert.Equal(6, cutscenes.poryadok);   // where Again and startup once called each other for ever
+		Timer.time = 0.3f;
+		Assert.True(Player.WaitFor(() => GameObject.Find("draw").guiTexture.enabled, 1));
+		Assert.Equal(3, gamemanage_Lite.win);
+		Assert.True(Player.WaitFor(() => Timer.time == 180 && GameObject.Find("ready").guiTexture.enabled, 3));
+
+		ToRound();
 		A(1).SetFloat("hp", 60);
 		Timer.time = 0.3f;
 		Assert.True(Player.WaitFor(() => gamemanage_Lite.Lock, 1));
 		Assert.Equal(2, gamemanage_Lite.win);
 		Assert.Equal(0, A(1).GetFloat("hp"));
 		Assert.True(cutscenes.poryadok >= 30);
-
-		ToRound();
-		Timer.time = 0.3f;
-		Assert.True(Player.WaitFor(() => GameObject.Find("draw").guiTexture.enabled, 1));
-		Assert.Equal(3, gamemanage_Lite.win);
-		Assert.True(Player.WaitFor(() => Timer.time == 180 && GameObject.Find("ready").guiTexture.enabled, 3));
 	}
 
 	// The pause button: a blank square at the top centre.

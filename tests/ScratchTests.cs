@@ -10,17 +10,13 @@ public class ScratchTests : GameTest
 	[Fact]
 	public void Scratch()
 	{
-		BootToMenu();
-		Viborpers.p1 = "br"; Viborpers.p2 = "sold"; Viborpers.rejim = "odin";
-		Application.LoadLevel("ring");
-		Player.WaitFor(() => Application.loadedLevelName == "ring", 2);
+		BootToMenu(true);
+		Viborpers.p1 = "salt"; Viborpers.p2 = "br"; Viborpers.rejim = "odin";
+		Application.LoadLevel("123_Lite");
+		Player.WaitFor(() => Application.loadedLevelName == "123_Lite", 2);
 		Player.WaitFor(() => Timer.start, 40);
-		Animator a2 = startgame.player2.GetComponent<Animator>();
-		valter_rec rec = startgame.player2.GetComponent<valter_rec>();
-		rec.target = startgame.player1.transform;
-		rec.enabled = true;
-		Host.Log.Clear();
-		for (int k = 0; k < 5; k++) { Host.Frame(); o.WriteLine("hits " + a2.GetInteger("hits") + " " + a2.GetInteger("hits2") + " p1 " + startgame.player1.transform.position + " p2 " + startgame.player2.transform.position + " en " + rec.enabled); }
+		Animator a1 = startgame.player1.GetComponent<Animator>(), a2 = startgame.player2.GetComponent<Animator>();
+		for (int k = 0; k < 10; k++) { Player.Wait(10); o.WriteLine(Time.time + " por " + cutscenes.poryadok + " " + a1.GetCurrentAnimatorStateInfo(0).nameHash + " " + a1.GetCurrentAnimatorStateInfo(0).IsName("Base.Idle") + " " + a2.GetCurrentAnimatorStateInfo(0).IsName("Base.Idle")); }
 		foreach (string l in Host.Log) if (l.StartsWith("Error")) o.WriteLine(l);
 	}
 }

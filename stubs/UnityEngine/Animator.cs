@@ -1,7 +1,7 @@
 // Stand-in for Unity's Animator. There is no controller asset and no animation: parameters are
 // stored and read back; Play/CrossFade set the current state (by name or hash), whose
-// normalizedTime advances with time; the states' tags, lengths and loop flags come from the
-// RuntimeAnimatorController the host fills in. What a controller's transitions would do, the
+// normalizedTime advances with time; the states' tags, lengths, loop flags and exit-time
+// transitions come from the RuntimeAnimatorController the host fills in. What a controller's transitions would do, the
 // host does with Play or Transition. GetBoneTransform maps Unity's human bones to the Bip01 bones.
 using System;
 using System.Collections.Generic;
@@ -19,14 +19,15 @@ namespace UnityEngine
 	/// <summary>The host's controller: each state's full name ("Layer.State"), tag, length and loop.</summary>
 	public class RuntimeAnimatorController : Object
 	{
-		public sealed class State { public string Name, Tag = ""; public float Length = 1; public bool Loop; }
+		public sealed class State { public string Name, Tag = "", Exit; public float Length = 1; public bool Loop; }
 		public readonly Dictionary<string, State> States = new Dictionary<string, State>();
 		public int layerCount = 1;
 		/// <summary>The state the base layer starts in: the first one added, as in Unity's editor.</summary>
 		public string DefaultState;
-		public void Add(string fullName, string tag = "", float length = 1, bool loop = false)
+		/// <summary>A state; exit is where its exit-time transition leads once it has played (not looped).</summary>
+		public void Add(string fullName, string tag = "", float length = 1, bool loop = false, string exit = null)
 		{
-			States[fullName] = new State { Name = fullName, Tag = tag, Length = length, Loop = loop };
+			States[fullName] = new State { Name = fullName, Tag = tag, Length = length, Loop = loop, Exit = exit };
 			if (DefaultState == null) DefaultState = fullName;
 		}
 		internal State Find(string name)
@@ -192,6 +193,7 @@ namespace UnityEngine
 			{
 				if (l.current == null) continue;
 				l.time += dt * speed / Mathf.Max(l.current.Length, 1e-4f);
+				if (l.next == null && !l.current.Loop && l.current.Exit != null && l.time >= 1) { l.current = Resolve(l.current.Exit, 0); l.time = 0; }
 				if (l.next == null) continue;
 				l.transitionTime += dt * speed;
 				if (l.transitionTime < l.transitionLength) continue;
