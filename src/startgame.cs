@@ -258,7 +258,7 @@ public class startgame : MonoBehaviour {
 		salterfalls.ruki = true;
 
 		if(Viborpers.rejim == "odin"){
-
+			player2.GetComponent<valter_ai_rec>().enabled = true;
 		}
 
         else if(Viborpers.rejim == "mult" && cutscenes.poryadok < 8){

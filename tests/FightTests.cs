@@ -231,8 +231,9 @@ public class FightTests : GameTest
 	{
 		Fight("br", "sold");
 		ToRound();
+		// Each round's startup brings the computer opponent on in a fight against it.
 		valter_ai_rec ai = startgame.player2.GetComponent<valter_ai_rec>();
-		ai.enabled = true;
+		Assert.True(ai.enabled);
 		Assert.True(Player.WaitFor(() => A(2).GetFloat("vperedfl") > 0.65f, 5));
 		Assert.Equal(0, A(2).GetInteger("hits"));
 		startgame.player2.transform.localPosition = startgame.player1.transform.localPosition + new Vector3(1, 0, 0);
