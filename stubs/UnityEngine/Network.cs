@@ -174,6 +174,8 @@ namespace UnityEngine
 		}
 
 		public static NetworkViewID AllocateViewID() { return new NetworkViewID { id = ++nextViewId, ownerIndex = player.index }; }
+		/// <summary>Host: a view ID as the other peer's AllocateViewID gives it.</summary>
+		public static NetworkViewID OtherPeerViewID() { return new NetworkViewID { id = ++nextViewId, ownerIndex = 1 - player.index }; }
 
 		public static Object Instantiate(Object prefab, Vector3 position, Quaternion rotation, int group)
 		{

@@ -1,0 +1,81 @@
+// J28 the synced multiplayer fight, from the lobby into the arena. The legacy network is the
+// stand-in: what this phone sends lands in Network.Sent, and the other phone's RPCs are delivered
+// with NetworkView.Receive on the view it addresses (by name in the menu, by view ID on a fighter).
+using System;
+using UnityEngine;
+using Xunit;
+
+public class SyncTests : GameTest
+{
+	static NetworkView View(string name) { return GameObject.Find(name).networkView; }
+	static NetworkView View(NetworkViewID id) { return Array.Find(UnityEngine.Object.FindObjectsOfType<NetworkView>(), v => v.viewID == id); }
+	static Animator A(GameObject p) { return p.GetComponent<Animator>(); }
+	static Network.Message Sent(string name) { return Network.Sent.FindLast(m => m.Name == name); }
+	static AudioSource Music() { return GameObject.Find("Music").audio; }
+	static AudioClip Track(int i) { return GameObject.Find("Music").GetComponent<MusicPlugin>().InGameTracks[i]; }
+	static void TapPause() { Player.Tap(Screen.width / 2, Screen.height / 7 + Screen.width / 40); }
+
+	/// <summary>Hosts a game from the lobby: Create server, Jeff, the first arena; the other phone
+	/// reports ready, then sends its pick (Valter) when the arena comes.</summary>
+	void HostFight(bool lite = false)
+	{
+		BootToMenu(lite);
+		Player.Press("Multiplayer");
+		Player.Wait(5);
+		Player.Press("Create server");
+		Player.Press("[br]");
+		Player.Press("Next...");
+		Player.Press("Start!");
+		View("multipleer").Receive("Red");
+		Player.Wait(2);
+		View("Viborpers").Receive("forserver", "sold", 7);
+		Assert.True(Player.WaitFor(() => Application.loadedLevelName == (lite ? "123_Lite" : "123"), 10));
+	}
+
+	[Fact]
+	public void HostedFightSendsItsSideAndTakesTheOthers()
+	{
+		HostFight();
+		Assert.Equal(new object[] { "br", "123", 3 }, Sent("forclient").Args);
+		Assert.Equal("mult", Viborpers.rejim);
+		Host.Frame();
+		NetworkView v1 = startgame.player1.networkView, v2 = startgame.player2.networkView;
+		Assert.NotNull(startgame.player1.GetComponent<Jeff>());
+		Assert.NotNull(startgame.player2.GetComponent<salterupr>());
+		Assert.Equal(v1.viewID, (NetworkViewID)Sent("serik").Args[0]);
+		NetworkViewID other = Network.OtherPeerViewID();
+		View("Levelmanager").Receive("serik2", other);
+		Host.Frame();
+		Assert.Equal(other, v2.viewID);
+		Assert.True(v1.isMine && !v2.isMine);
+		Network.Message track = Sent("MultMUSIC");
+		Assert.Same(Track((int)track.Args[0]), Music().clip);
+		Assert.True(Music().isPlaying);
+
+		Assert.True(Player.WaitFor(() => Timer.start, 40));
+		Assert.NotNull(startgame.player2.GetComponent<syns2>());
+		Network.Sent.Clear();
+		Host.Frame();
+		Assert.Equal(v1.viewID, Sent("Move").View);
+		Assert.Equal(startgame.player1.transform.position, (Vector3)Sent("Move").Args[0]);
+		Assert.Equal(v2.viewID, Sent("HP").View);
+		View(other).Receive("Move", new Vector3(0, 0, 0));
+		View(other).Receive("ser", 0, 0f, 0.9f, 0f, false);
+		View(v1.viewID).Receive("HP", 40f);
+		Player.Wait(20);
+		Assert.InRange(startgame.player2.transform.position.x, 0, 0.3f);
+		Assert.Equal(0.9f, A(startgame.player2).GetFloat("vperedfl"));
+		Assert.Equal(40, A(startgame.player1).GetFloat("hp"));
+
+		TapPause();
+		Assert.Equal(new object[] { true }, Sent("PAUSE").Args);
+		Player.Press("Resume");
+		Assert.Equal(new object[] { false }, Sent("PAUSE").Args);
+		TapPause();
+		Player.Press("Quit");
+		Assert.NotNull(Sent("quitToMain"));
+		Assert.True(Player.WaitFor(() => Application.loadedLevelName == "Mainmenu2", 5));
+		Host.Frame();
+		Assert.False(Network.isServer);
+	}
+}
