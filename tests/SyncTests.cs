@@ -78,4 +78,107 @@ public class SyncTests : GameTest
 		Host.Frame();
 		Assert.False(Network.isServer);
 	}
+
+	[Fact]
+	public void JoinedClientTakesTheServersPicksAndPlaysPlayer2()
+	{
+		BootToMenu();
+		Player.Press("Multiplayer");
+		Player.Wait(5);
+		// Joined over Bluetooth, the shortest way in (J27); the server's version arrives.
+		BluetoothMultiplayerAndroid.BluetoothEnabled = true;
+		BluetoothMultiplayerAndroidManager.DevicePicked(new BluetoothDevice { address = "00:11:22:33:44:55" });
+		View("multipleer").Receive("VersionSend", multwin.VersionCode);
+		Player.Wait(5);
+		Player.Press("Next...");
+		Assert.NotNull(Sent("Red"));
+		View("Viborpers").Receive("Levload", "roof");
+		Assert.Equal(new object[] { "salt", 0 }, Sent("forserver").Args);
+		View("Viborpers").Receive("forclient", "br", "roof", 3);
+		Assert.True(Player.WaitFor(() => Application.loadedLevelName == "roof", 10));
+		Host.Frame();
+		Assert.NotNull(startgame.player1.GetComponent<Jeff>());
+		Assert.NotNull(startgame.player2.GetComponent<Martin>());
+		NetworkView v1 = startgame.player1.networkView, v2 = startgame.player2.networkView;
+		Assert.Equal(v2.viewID, (NetworkViewID)Sent("serik2").Args[0]);
+		View("Levelmanager").Receive("serik", Network.OtherPeerViewID());
+		Host.Frame();
+		Assert.True(v2.isMine && !v1.isMine);
+		Assert.Equal(-1, GameObject.Find("cam").transform.forward.z, 3);
+
+		// No track of its own: the server's comes, then its play position.
+		Assert.False(Music().isPlaying);
+		Assert.Null(Sent("MultMUSIC"));
+		View("Music").Receive("MultMUSIC", 2);
+		View("Music").Receive("MultSyncMUSIC", 30f);
+		Player.Wait(1);
+		Assert.Same(Track(2), Music().clip);
+		Assert.True(Music().isPlaying);
+		Assert.InRange(Music().time, 30, 30.1f);
+
+		Assert.True(Player.WaitFor(() => Timer.start, 40));
+		Network.Sent.Clear();
+		Host.Frame();
+		Assert.Equal(v2.viewID, Sent("Move").View);
+		Assert.Equal(v1.viewID, Sent("HP").View);
+		// Its own fighter is the one whose knockout loses the round.
+		A(startgame.player2).SetFloat("hp", 0);
+		Assert.True(Player.WaitFor(() => gamemanage_Lite.Lock, 1));
+		Assert.Equal(2, gamemanage_Lite.win);
+	}
+
+	[Theory, InlineData(false), InlineData(true)]
+	public void OtherPhonesPauseHoldsTheFightUntilItResumesButNotOverOwnPause(bool lite)
+	{
+		HostFight(lite);
+		Assert.True(Player.WaitFor(() => Timer.start, 40));
+		NetworkView menu = View("INGAME_MENU");
+		menu.Receive("PAUSE", true);
+		Host.Frame();
+		Assert.Equal(0.001f, Time.timeScale);
+		Assert.Contains("Waiting for the other player...", Shown());
+		Assert.Null(Player.Find("Resume"));
+		menu.Receive("PAUSE", false);
+		Host.Frame();
+		Assert.Equal(1, Time.timeScale);
+
+		TapPause();
+		menu.Receive("PAUSE", false);
+		Host.Frame();
+		Assert.Equal(0.001f, Time.timeScale);
+		Assert.NotNull(Player.Find("Resume"));
+	}
+
+	[Theory, InlineData(false), InlineData(true)]
+	public void MatchEndRematchesOnBothPhonesAndTheOthersQuitReturnsToTheMenu(bool lite)
+	{
+		HostFight(lite);
+		// The full edition's host wins and waits for the other phone's choice; the Lite one loses and offers the rematch.
+		GameObject loser = lite ? startgame.player1 : startgame.player2;
+		for (int round = 0; round < 2; round++)
+		{
+			Assert.True(Player.WaitFor(() => Timer.start, 40));
+			A(loser).SetFloat("hp", 0);
+			Assert.True(Player.WaitFor(() => gamemanage_Lite.Lock, 1));
+		}
+		Assert.True(Player.WaitFor(() => cutscenes.poryadok == 10000, 5));
+		Host.Frame();
+		if (lite) Player.Press(language.rematch);
+		else
+		{
+			Assert.Null(Player.Find(language.rematch));
+			Assert.Contains(language.WaitOtherPlayerSolution, Shown());
+			View("INGAME_MENU").Receive("Rematch");
+		}
+		Assert.Equal(lite, Sent("Rematch") != null);
+		Assert.Equal(0, cutscenes.poryadok);
+		Player.Wait(2);
+		Assert.Null(GameObject.Find("UIgame"));   // the arena loaded afresh
+		Assert.Equal(2, Network.Sent.FindAll(m => m.Name == "serik").Count);
+
+		View("INGAME_MENU").Receive("quitToMain");
+		Assert.True(Player.WaitFor(() => Application.loadedLevelName == (lite ? "Mainmenu2_Lite" : "Mainmenu2"), 5));
+		Host.Frame();
+		Assert.False(Network.isServer);
+	}
 }
