@@ -165,6 +165,7 @@ public static class FightScene
 		Build.Add<auido>(go);
 		Build.Add<valter_ai_rec>(go).enabled = false;
 		Build.Add<valter_rec>(go).enabled = false;
+		Build.Add<syns3>(go);
 		return go;
 	}
 
@@ -266,6 +267,64 @@ public static class FightScene
 			t.start3 = Shot("shot3", 0, 4, 8); t.end3 = Shot("shot3end", 0, 1.7f, 7.2f);
 		});
 		Build.Add<cutscenes>(intro);
+		Decorations(level);
+	}
+
+	/// <summary>What some arenas hold besides the fight: a mirror floor whose reflection PartQual
+	/// swaps for a fake one on slow phones (8stars); Martin in the background at his punching bag, his
+	/// skinned parts merged into one mesh (ring); birds and the sun (nature); a fire's flickering
+	/// light and a skull floating about the opponent (graves).</summary>
+	static void Decorations(string level)
+	{
+		if (level == "8stars")
+		{
+			Material floor = new Material(Shader.Find("FX/Mirror Reflection")) { name = "floor" };
+			Build.Obj("pol").AddComponent<MeshRenderer>().sharedMaterial = floor;
+			GameObject mirror = Build.Obj("mirror");
+			mirror.AddComponent<MeshRenderer>().sharedMaterial = floor;
+			mirror.AddComponent<MirrorReflection>();
+			Build.Add<PartQual>(mirror);
+		}
+		else if (level == "ring")
+		{
+			GameObject bag = Build.Obj("grusha", position: new Vector3(4, 0, 6));
+			GameObject martin = Build.Obj("Martin", position: new Vector3(2.5f, 0, 5));
+			martin.AddComponent<Animator>();
+			Part(martin, "salt_7", "Bip01");
+			Part(martin, "Obuv", "Bip01/Bip01 Pelvis");
+			Build.Add<MartinBackGroundControl>(martin, m => m.grusha = bag.transform);
+			Build.Add<SkinnedMeshCombiner>(martin);
+		}
+		else if (level == "nature")
+		{
+			Build.Add<ptici>(Build.Obj("ptici", position: new Vector3(30, 15, 40)));
+			Build.Obj("solnce").AddComponent<MeshRenderer>();
+			GameObject sun = Build.Obj("sun", position: new Vector3(-50, 60, 100));
+			sun.AddComponent<MeshRenderer>();
+			Build.Add<solnc>(sun);
+		}
+		else if (level == "graves")
+		{
+			GameObject fire = Build.Obj("ogon", position: new Vector3(-4, 1, 3));
+			fire.AddComponent<Light>();
+			Build.Add<ogonlight>(fire);
+			Build.Add<skulls>(Build.Obj("skull", position: new Vector3(2, 2, 0)));
+		}
+	}
+
+	// A skinned part: a textured quad bound wholly to one bone.
+	static void Part(GameObject owner, string name, string bone)
+	{
+		SkinnedMeshRenderer r = Build.Obj(name, owner.transform).AddComponent<SkinnedMeshRenderer>();
+		r.sharedMaterial = new Material(Shader.Find("Diffuse")) { mainTexture = Build.Tex(name) };
+		r.bones = new[] { Build.Path(owner, bone).transform };
+		r.sharedMesh = new Mesh
+		{
+			vertices = new[] { new Vector3(0, 0, 0), new Vector3(1, 0, 0), new Vector3(1, 1, 0), new Vector3(0, 1, 0) },
+			uv = new[] { new Vector2(0, 0), new Vector2(1, 0), new Vector2(1, 1), new Vector2(0, 1) },
+			triangles = new[] { 0, 1, 2, 0, 2, 3 },
+			boneWeights = Array.ConvertAll(new int[4], i => new BoneWeight { weight0 = 1 }),
+		};
 	}
 
 	static Transform Shot(string name, float x, float y, float z)

@@ -93,7 +93,7 @@ public class SkinnedMeshCombiner : MonoBehaviour {
 		
 			// The index c advances after a mesh's vertices are used up, so each vertex is remapped
 			// into its own mesh's atlas rect.
-			if (i >= vert[c]+j) {
+			if (i + 1 >= vert[c]+j) {
 				j+=vert[c];
 				c++;
 			}
