@@ -38,8 +38,10 @@ public static partial class Scenes
 	}
 
 	/// <summary>The debug scripts side by side: system info, keys, lightmap, a ray at "test", the
-	/// character's texture drawn and saved, the texture list, the turning arrow and cube, and a
-	/// server hosted at start.</summary>
+	/// character's texture drawn and saved, the texture list, the turning arrow and cube, a server
+	/// hosted at start, and the animation test: player1 animated (the states it ends printed, its
+	/// health and block, U for a hit effect) with player2 copying it, and "cam 1"'s stands moved into
+	/// the "cam" rig.</summary>
 	static void DebugScripts()
 	{
 		Build.Add<systest>(Build.Obj("systest"));
@@ -63,10 +65,33 @@ public static partial class Scenes
 		GameObject server = Build.Obj("server");
 		Build.Add<autoserver>(server);
 		Build.Add<servermenu>(server);
+
+		RuntimeAnimatorController c = new RuntimeAnimatorController { name = "debug", layerCount = 3 };
+		c.Add("Base.Idle", "idle", 1, true);
+		c.Add("Base.jab-left-v2", "8");
+		c.Add("Base Layer.blokst", "blok", 1, true);
+		player.AddComponent<Animator>().runtimeAnimatorController = c;
+		const string spine = "Bip01/Bip01 Pelvis/Bip01 Spine/", neck = spine + "Bip01 Spine1/Bip01 Spine2/Bip01 Spine3/Bip01 Neck/Bip01 ";
+		foreach (string limb in new[] { spine + "Bip01 R Thigh", spine + "Bip01 L Thigh", neck + "L Clavicle", neck + "R Clavicle", neck + "Head" })
+			Build.Path(player, limb);
+		Build.Add<MultiAnimInfo>(player, m => m.animInfo.Add(new AnimInfo { StateName = "jab-left-v2", StateNameHash = Animator.StringToHash("Base.jab-left-v2"), konech = "lruka", starthit = 0.3f, endhit = 0.6f }));
+		Build.Add<DetectNormilized>(player);
+		Build.Add<jizni>(player);
+		Build.Add<spawnudar>(player, s => s.udarpref = Host.Prefab(Build.Obj("udar")));
+		GameObject copy = Build.Obj("player2", position: new Vector3(2, 0, 0));
+		copy.AddComponent<Animator>().runtimeAnimatorController = c;
+		Build.Add<sinhrotest>(copy);
+		Build.Add<REND>(copy);
+		GameObject stands = Build.Obj("camchild", Build.Obj("cam 1").transform);
+		foreach (string stand in new[] { "stndpos1", "stndpos2", "stndpos3" }) Build.Obj(stand, stands.transform);
+		GameObject rig = Build.Obj("cam");
+		Build.Obj("camchild", rig.transform);
+		Build.Add<EqualTest>(Build.Obj("EqualTest"), e => e.homa = rig);
 	}
 
-	/// <summary>The network test panels: create a server or connect, RPC buttons, and the
-	/// serialized health counters; the server's networked copy is "ins".</summary>
+	/// <summary>The network test panels: create a server or connect, RPC buttons (servotest, under
+	/// serialize's, gets their RPCs and sets its animator), and the serialized health counters; the
+	/// server's networked copy is "ins".</summary>
 	static void NetworkTest()
 	{
 		GameObject ins = Build.Obj("ins");
@@ -76,6 +101,8 @@ public static partial class Scenes
 		panel.AddComponent<Animator>();
 		panel.AddComponent<NetworkView>().observed = Build.Add<serialize>(panel, s => s.ins = ins);
 		Build.Add<servertest>(panel);
+		Build.Add<servotest>(panel);
+		Build.Obj("Main Camera", tag: "MainCamera").AddComponent<Camera>();
 		GameObject health = Build.Obj("seri");
 		health.AddComponent<NetworkView>().observed = Build.Add<seri>(health);
 	}
