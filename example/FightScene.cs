@@ -308,7 +308,7 @@ public static class FightScene
 			GameObject fire = Build.Obj("ogon", position: new Vector3(-4, 1, 3));
 			fire.AddComponent<Light>();
 			Build.Add<ogonlight>(fire);
-			Build.Add<skulls>(Build.Obj("skull", position: new Vector3(2, 2, 0)));
+			Build.Add<skulls>(Build.Obj("skull", position: new Vector3(-3, 3, 2)));
 		}
 	}
 

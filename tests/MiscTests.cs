@@ -1,6 +1,7 @@
 // The web posters and FPS statistics (J30), the debug and network test scripts (J31) and the
-// iTween samples (J32), each in the example's scene of its own. HTTP goes to a local server
-// acting as the proxy, so the hosts that the scripts name are never reached.
+// iTween samples (J32), each in the example's scene of its own, and the arena decorations (J31) in
+// the fight. HTTP goes to a local server acting as the proxy, so the hosts that the scripts name
+// are never reached.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -183,6 +184,91 @@ public class MiscTests : GameTest
 		Player.Tap(1075, 325);
 		Assert.Contains("box      \"Ping:3\"", Shown());
 		Assert.Contains("box      \"3\"", Shown());
+	}
+
+	static Animator Anim(string name) { return GameObject.Find(name).GetComponent<Animator>(); }
+
+	[Fact]
+	public void FighterDebugScriptsTheServoPanelSync3AndArenaDecorationsDoWhatTheySay()
+	{
+		Directory.CreateDirectory(Dir);
+		Restart();
+		Application.dataPath = Path.Combine(Dir, "data");
+		Scenes.Register(false);
+		Host.LoadScene("Debug");
+		Host.Frame();
+		Animator a1 = Anim("player1"), a2 = Anim("player2");
+		Assert.Equal("cam", GameObject.Find("stndpos3").transform.parent.parent.name);
+		// player1's attack: player2 follows it, and its name is printed as it ends.
+		a1.SetFloat("vperedfl", 0.7f);
+		a1.CrossFade("jab-left-v2", 0.1f);
+		Player.Wait(2);
+		Assert.Equal(0.7f, a2.GetFloat("vperedfl"));
+		Assert.True(a2.GetNextAnimatorStateInfo(0).IsName("jab-left-v2"));
+		Player.Wait(60);
+		Assert.Contains("jab-left-v2", Host.Log);
+		a2.Play("jab-left-v2");
+		Player.Wait(55);
+		Assert.True(a2.GetNextAnimatorStateInfo(0).IsName("Idle"));
+		// A hit while blocking counts a quarter.
+		a1.Play("Base Layer.blokst");
+		jizni.health = 60;
+		Host.Frame();
+		Assert.Contains("button   \"Health: 90\"", Shown());
+		Assert.True(a1.GetBool("pol2") && a1.GetBool("blok"));
+		Player.Key(KeyCode.U);
+		Assert.NotNull(GameObject.Find("udar(Clone)"));
+
+		// The servo panel's RPCs: serialize's button and the other peer's; a client reports back.
+		Start(scene: "Network test");
+		Host.Frame();
+		Player.Press("Connect");
+		GameObject panel = GameObject.Find("network test");
+		panel.networkView.Receive("bal");
+		Player.Press("float");
+		Assert.True(Anim("network test").GetBool("bool") && Anim("network test").GetFloat("float") == 1);
+		Assert.Contains(Network.Sent, m => m.Name == "stoped");
+
+		BootToMenu();
+		Viborpers.p1 = "br"; Viborpers.p2 = "sold"; Viborpers.rejim = "odin";
+		Application.LoadLevel("nature");
+		Player.Wait(51);
+		Assert.Equal(30 - 13, GameObject.Find("ptici").transform.position.x, 0);
+		GameObject sun = GameObject.Find("sun");
+		sun.renderer.isVisible = false;
+		sun.SendMessage("OnBecameInvisible");
+		Assert.False(GameObject.Find("solnce").renderer.enabled);
+		sun.renderer.isVisible = true;
+		sun.SendMessage("OnBecameVisible");
+		Assert.True(GameObject.Find("solnce").renderer.enabled);
+
+		Application.LoadLevel("ring");
+		Player.Wait(2);
+		Transform martin = GameObject.Find("Martin").transform, bag = GameObject.Find("grusha").transform;
+		Assert.True(Vector3.Angle(martin.forward, bag.position - martin.position) < 1);
+		Assert.True(Anim("Martin").GetBool("rast"));
+		bag.position += new Vector3(3, 0, 0);
+		Host.Frame();
+		Assert.False(Anim("Martin").GetBool("rast"));
+
+		Application.LoadLevel("graves");
+		Player.Wait(150);
+		Light fire = GameObject.Find("ogon").light;
+		float range = fire.range;
+		Host.Frame();
+		Assert.NotEqual(range, fire.range);
+		Vector3 skull = GameObject.Find("skull").transform.position, p2 = startgame.player2.transform.position;
+		Assert.True(Mathf.Abs(skull.x - p2.x) < 1.5f && skull.y - p2.y > -1.5f && skull.y - p2.y < 3.5f);
+
+		// A multiplayer fight's server sends each fighter's controller once the rounds begin.
+		Viborpers.rejim = "mult";
+		Network.InitializeServer(2, 25000);
+		Application.LoadLevel("123");
+		Player.Wait(100);
+		Assert.DoesNotContain(Network.Sent, m => m.Name == "seri");
+		Assert.True(Player.WaitFor(() => cutscenes.poryadok > 5, 40));
+		Host.Frame();
+		Assert.Contains(Network.Sent, m => m.Name == "seri" && m.From == "player2" && m.Args[0] == Anim("player2").runtimeAnimatorController);
 	}
 
 	[Fact]
