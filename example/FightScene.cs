@@ -110,9 +110,28 @@ public static class FightScene
 	/// a fighter with saltercut also has them under "cameras").</summary>
 	static readonly string[] Anchors = { "cam1", "cam2", "cammiddle1", "cammiddle4", "camclose1", "camclose2", "camclose6", "camtop1", "camtop2", "camtop22", "camtop23", "camtop3", "camtop4", "camtop233" };
 
+	/// <summary>What MultiAnimInfo knows of its fighter's attacks (its inspector list): "state limb side"; the
+	/// limb is one of its zone methods, the side one of the opponent's flags; each strikes from 20% to 80%
+	/// of the state, and the jabs lead on to a queued punch.</summary>
+	static readonly string[] Attacks =
+	{
+		"jab-left-v2 lruka right", "jab-right-v2 pruka left", "backstab lruka left", "lej-hit pnoga top", "perednee-hit lnoga top",
+		"back-around-kick pnoga right", "s-razvorota pnoga right", "teck-vverhpravoy pnoga down", "teck-vverhlevoy lnoga down",
+	};
+
+	static AnimInfo Attack(string row)
+	{
+		string[] w = row.Split(' ');
+		AnimInfo a = new AnimInfo { StateName = "Base." + w[0], konech = w[1], starthit = 0.2f, endhit = 0.8f };
+		a.StateNameHash = Animator.StringToHash(a.StateName);
+		a.side = Array.IndexOf(new[] { "left", "right", "down", "top", "front" }, w[2]);
+		if (w[0].StartsWith("jab")) a.transist.Add(new Transits { Property = "hits", parameter = "hits" });
+		return a;
+	}
+
 	/// <summary>A fighter prefab: Animator, network view, body, the Bip01 bones the scripts find by path
-	/// (limbs with "empty" strikers that carry a Hitter, the "nos" rigidbody, the Spine3 collider, the
-	/// blood projector), the camera anchors, and its scripts. The computer opponent's script (and the test
+	/// (limbs with strikers that carry a Hitter, the "nos" rigidbody, the Spine3 collider with the dust
+	/// spawner, the blood projector), the camera anchors, and its scripts. The computer opponent's script (and the test
 	/// opponent's) sits on it switched off, as on the tutorial's opponent.</summary>
 	public static GameObject Prefab(Fighter f, RuntimeAnimatorController controller)
 	{
@@ -122,12 +141,17 @@ public static class FightScene
 		go.AddComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeRotation;
 		go.AddComponent<CapsuleCollider>();
 		GameObject body = Build.Obj("body", go.transform);
+		// The skin's bounds: the body from the feet to the head.
+		body.transform.localPosition = new Vector3(0, 0.9f, 0);
+		body.transform.localScale = new Vector3(0.5f, 1.8f, 0.4f);
 		body.AddComponent<SkinnedMeshRenderer>().sharedMaterial = new Material(Shader.Find("Diffuse")) { mainTexture = Build.Tex(f.Key) };
 		Build.Add<P2skin>(body);
 
 		Bone(go, "Bip01", 0, 1, 0); Bone(go, "Bip01/Bip01 Pelvis", 0, 0, 0); Bone(go, Spine, 0, 0.1f, 0);
 		Bone(go, Spine + "/Bip01 Spine1", 0, 0.15f, 0); Bone(go, Spine + "/Bip01 Spine1/Bip01 Spine2", 0, 0.15f, 0);
-		Bone(go, Spine3, 0, 0.15f, 0).AddComponent<BoxCollider>();
+		GameObject chest = Bone(go, Spine3, 0, 0.15f, 0);
+		chest.AddComponent<BoxCollider>();
+		Build.Add<pilswapn>(chest, p => { p.pil = Dust("pil"); p.brizgi = Dust("brizgi"); p.gras = Dust("gras"); });
 		Bone(go, Neck, 0, 0.1f, 0);
 		Striker(Bone(go, Neck + "/Bip01 Head", 0, 0.1f, 0));
 		Bone(go, Neck + "/Bip01 Head/nos", 0, 0, 0.1f).AddComponent<Rigidbody>().isKinematic = true;
@@ -141,10 +165,14 @@ public static class FightScene
 			Bone(go, arm + "/Bip01 " + side + " UpperArm/Bip01 " + side + " Forearm", 0, -0.28f, 0);
 			Striker(Bone(go, arm + "/Bip01 " + side + " UpperArm/Bip01 " + side + " Forearm/Bip01 " + side + " Hand", 0, -0.25f, 0.05f));
 		}
+		// The blood projector looks back at the chest; it is off but while CreateDec paints with it.
 		GameObject blood = Bone(go, Spine3 + "/blood-decal", 0, 0, 0.5f);
+		blood.transform.localRotation = Quaternion.Euler(0, 180, 0);
 		Material decal = new Material(Shader.Find("Projector/Blood")) { name = "blood" };
 		decal.SetTexture("_Dec", Build.Tex("blood"));
-		blood.AddComponent<Projector>().material = decal;
+		Projector projector = blood.AddComponent<Projector>();
+		projector.material = decal;
+		projector.enabled = false;
 		Build.Add<persblood>(blood);
 		foreach (string root in f.Intro == typeof(saltercut) ? new[] { "Bip01/cameras", "cameras" } : new[] { "Bip01/cameras" })
 			for (int i = 0; i < Anchors.Length; i++)
@@ -159,7 +187,7 @@ public static class FightScene
 			b.player1 = b.player2 = go.transform;
 			typeof(blok).GetField(f.Style).SetValue(b, true);
 		});
-		if (f.Multi) Build.Add<MultiAnimInfo>(go);
+		if (f.Multi) Build.Add<MultiAnimInfo>(go, m => m.animInfo.AddRange(Array.ConvertAll(Attacks, Attack)));
 		Build.Fill((Component)go.AddComponent(f.Controller));
 		if (f.Intro != null) Build.Fill((Component)go.AddComponent(f.Intro));
 		Build.Add<auido>(go);
@@ -175,12 +203,31 @@ public static class FightScene
 		return b;
 	}
 
-	// A striking zone on a limb: tagged "empty" until its attack, with a Hitter so that it keeps "hit".
+	// A striking zone on a limb, with a Hitter: tagged "hit" in the prefab, which salterfalls' Start keeps
+	// (it clears "hit" only where there is no Hitter) and the first look for the opponent's nearest
+	// striker finds; the fighter's own script sets it "empty" in its idle and "hit" in its attacks.
 	static void Striker(GameObject limb)
 	{
-		GameObject s = Build.Obj("striker", limb.transform, "empty", Vector3.zero);
+		GameObject s = Build.Obj("striker", limb.transform, "hit", Vector3.zero);
 		s.AddComponent<SphereCollider>().radius = 0.1f;
 		s.AddComponent<Hitter>();
+	}
+
+	// A dust, splash or grass puff that pilswapn spawns where a body part lands (the particles under "pil").
+	static GameObject Dust(string name)
+	{
+		GameObject d = Build.Obj(name);
+		Build.Obj("pil", d.transform).AddComponent<ParticleEmitter>();
+		return Host.Prefab(d);
+	}
+
+	// A hit effect: its hit sound, and for blood a decal left on the floor.
+	static GameObject HitEffect(string name, GameObject decal)
+	{
+		GameObject e = Build.Obj(name);
+		e.AddComponent<AudioSource>();
+		Build.Add<udarieffects>(e, u => { u.udarizv.Add(Build.Clip(name + " hit", 0.5f)); u.decalblood = decal; });
+		return Host.Prefab(e);
 	}
 
 	public static void Register()
@@ -227,6 +274,14 @@ public static class FightScene
 		});
 		Build.Add<gamemanage_Lite>(Build.Obj("magegame"));
 		Build.Add<playersclam>(centre);
+		Build.Obj("pil").AddComponent<BoxCollider>();   // the floor, where a fall raises dust
+		// The hit and blood effects, and the blood projector's material that persblood loads.
+		GameObject decalPrefab = Build.Obj("blood decal");
+		decalPrefab.AddComponent<Projector>().material = new Material(Shader.Find("Projector/Blood")) { name = "blood decal" };
+		Host.Prefab(decalPrefab);
+		Build.Add<Effect>(Build.Obj("effects"), e => { e.pot = HitEffect("pot", null); e.krov = HitEffect("krov", decalPrefab); });
+		Resources.Add("bl", new Material(Shader.Find("Projector/Blood")));
+		Resources.Add("bl2", new Material(Shader.Find("Projector/Blood")));
 		GameObject timer = Build.Obj("Timer", position: new Vector3(0.5f, 0.5f, 0));
 		Build.GuiText(timer);
 		Build.Add<Timer>(timer);
@@ -237,9 +292,15 @@ public static class FightScene
 		GameObject ui = Build.Obj("UIgame");
 		Build.Add<hp1>(Build.Obj("hp1", ui.transform));
 		Build.Add<hp2>(Build.Obj("hp2", ui.transform));
-		foreach (string pad in new[] { "sens1", "sens11", "sens12", "sens2", "sens21", "sens22", "sens23", "sens3", "sens31", "sens32" })
-			Build.GuiTex(Build.Obj(pad, ui.transform, position: new Vector3(0.5f, 0.5f, 2)), new Rect(0, 0, 0, 0));
-		Build.GuiTex(Build.Obj("buttons", ui.transform, position: new Vector3(0.5f, 0.5f, 2)), new Rect(0, 0, 0, 0)).enabled = false;
+		// The pads have no size of their own (scale 0): each is its pixel inset from the screen centre.
+		foreach (string pad in new[] { "sens1", "sens11", "sens12", "sens2", "sens21", "sens22", "sens23", "sens3", "sens31", "sens32", "buttons" })
+		{
+			GameObject g = Build.Obj(pad, ui.transform, position: new Vector3(0.5f, 0.5f, 2));
+			g.transform.localScale = Vector3.zero;
+			Build.GuiTex(g, new Rect(0, 0, 0, 0));
+		}
+		GameObject.Find("buttons").guiTexture.enabled = false;
+		Build.Add<borders_sens>(ui);
 		Build.Add<sensupravruki>(GameObject.Find("sens1"));
 		Build.Add<sensupravnogi>(GameObject.Find("sens2"), s => s.sens23 = GameObject.Find("sens23").guiTexture);
 		Build.Add<peredvijv2>(GameObject.Find("sens3"));

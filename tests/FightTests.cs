@@ -58,7 +58,7 @@ public class FightTests : GameTest
 
 		Assert.True(Until(() => cutscenes.poryadok == 1, 12));
 		Assert.True(Until(() => startgame.player1.activeSelf && A(1).GetCurrentAnimatorStateInfo(0).IsName("catches.intro"), 1));
-		Host.Frame();
+		Player.Wait(2);   // a physics step (the fight's is 0.025 s)
 		Assert.True(Vector3.Distance(T("cut1").position, startgame.player1.transform.position) < 0.01f);
 		Assert.True(Until(() => cutscenes.poryadok == 2, 7));
 		Host.Frame();

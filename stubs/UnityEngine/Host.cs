@@ -54,7 +54,7 @@ namespace UnityEngine
 			pendingLevel = null; loading = 0; QuitRequested = false; FrameCount = 0; FrameTime = 0.02f;
 			PlayerPrefs.Reload(); Time.Reset(); Input.Clear(); GUI.Reset(); Network.Reset();
 			Application.loadedLevel = -1; Application.loadedLevelName = "";
-			AudioListener.volume = 1; QualitySettings.level = -1; Resources.Clear();
+			AudioListener.volume = 1; QualitySettings.level = -1; Resources.Clear(); Handheld.Vibrations.Clear();
 		}
 
 		/// <summary>Loads a scene at once (the host's first load); scripts use Application.LoadLevel.</summary>
@@ -554,6 +554,14 @@ namespace UnityEngine
 		public static bool supportsRenderTextures = true;
 		public static bool supportsRenderToCubemap = true;
 		public static bool supportsVertexPrograms = true;
+	}
+
+	/// <summary>The phone's vibrator (a device): nothing buzzes; each pattern asked for (the Android
+	/// vibrator's pause, buzz, pause ... in ms) is recorded for the host.</summary>
+	public static class Handheld
+	{
+		public static readonly List<long[]> Vibrations = new List<long[]>();
+		public static void Vibrate(long[] pattern) { Vibrations.Add(pattern); }
 	}
 
 	public static class QualitySettings
