@@ -11,8 +11,9 @@ public static class FightScene
 	public static readonly string[] Levels = { "123", "123_Lite", "roof", "poedaa", "most", "nature", "ring", "stal", "graves", "8stars" };
 
 	/// <summary>A fighter prefab's make-up: startgame's key, its controller (the script that reads the
-	/// player's input and tags the striking limb; udarihits only tags), its intro script, whether
-	/// MultiAnimInfo carries its attacks (the controller looks it up), and blok's fighting style.</summary>
+	/// player's input and tags the striking limb; udarihits only tags; Collapse and LeeWay leave the tags
+	/// to MultiAnimInfo), its intro script, whether it has MultiAnimInfo (the controller looks it up and
+	/// queues combos on it), and blok's fighting style.</summary>
 	public sealed class Fighter { public string Key, Style; public Type Controller, Intro; public bool Multi; }
 
 	/// <summary>startgame's pers1..pers10 in order (its keys; the names are language's and Viborpers' grid).</summary>
@@ -110,7 +111,7 @@ public static class FightScene
 	/// a fighter with saltercut also has them under "cameras").</summary>
 	static readonly string[] Anchors = { "cam1", "cam2", "cammiddle1", "cammiddle4", "camclose1", "camclose2", "camclose6", "camtop1", "camtop2", "camtop22", "camtop23", "camtop3", "camtop4", "camtop233" };
 
-	/// <summary>What MultiAnimInfo knows of its fighter's attacks (its inspector list): "state limb side"; the
+	/// <summary>What MultiAnimInfo knows of Collapse's and LeeWay's attacks (its inspector list): "state limb side"; the
 	/// limb is one of its zone methods, the side one of the opponent's flags; each strikes from 20% to 80%
 	/// of the state, and the jabs lead on to a queued punch.</summary>
 	static readonly string[] Attacks =
@@ -187,7 +188,8 @@ public static class FightScene
 			b.player1 = b.player2 = go.transform;
 			typeof(blok).GetField(f.Style).SetValue(b, true);
 		});
-		if (f.Multi) Build.Add<MultiAnimInfo>(go, m => m.animInfo.AddRange(Array.ConvertAll(Attacks, Attack)));
+		// Jeff tags its own limbs; Collapse and LeeWay leave that to MultiAnimInfo's list.
+		if (f.Multi) Build.Add<MultiAnimInfo>(go, m => { if (f.Controller != typeof(Jeff)) m.animInfo.AddRange(Array.ConvertAll(Attacks, Attack)); });
 		Build.Fill((Component)go.AddComponent(f.Controller));
 		if (f.Intro != null) Build.Fill((Component)go.AddComponent(f.Intro));
 		Build.Add<auido>(go);

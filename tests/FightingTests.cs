@@ -1,0 +1,289 @@
+// The fight's mechanics: control (J17), attacks and blocks (J18), taking hits (J19), grabs (J20),
+// in the arenas the example registers. The animation controller is the host's part: where the game
+// waits for the animator to be in a state, the test plays that state; where an animation would carry a
+// fist to the opponent, the test puts the fist there. Touches are in screen pixels, y from the bottom.
+using System;
+using UnityEngine;
+using Xunit;
+
+public class FightingTests : GameTest
+{
+	static Animator A(int n) { return (n == 1 ? startgame.player1 : startgame.player2).GetComponent<Animator>(); }
+	static Transform Bone(int n, HumanBodyBones b) { return A(n).GetBoneTransform(b); }
+	static string Tag(int n, HumanBodyBones b) { return Bone(n, b).Find("striker").tag; }
+	static readonly HumanBodyBones[] Limbs = { HumanBodyBones.Head, HumanBodyBones.LeftHand, HumanBodyBones.RightHand, HumanBodyBones.LeftFoot, HumanBodyBones.RightFoot };
+
+	/// <summary>The tags of a fighter's strikers, head, left and right hand, left and right foot.</summary>
+	static string Tags(int n) { return string.Join(" ", Array.ConvertAll(Limbs, b => Tag(n, b))); }
+
+	/// <summary>The side flags the fighter's animator was given, "left right down top front".</summary>
+	static string Sides(int n)
+	{
+		return string.Join(" ", Array.ConvertAll(new[] { "left", "right", "down", "top", "front" }, s => A(n).GetBool(s) ? s : "-"));
+	}
+
+	// Up to the first round's clock, the controller's part done for the intros' "catches" values.
+	void Fight(string p1, string p2)
+	{
+		BootToMenu();
+		Viborpers.p1 = p1; Viborpers.p2 = p2; Viborpers.rejim = "odin";
+		Application.LoadLevel("123");
+		Assert.True(Player.WaitFor(() => Application.loadedLevelName == "123", 1));
+		Assert.True(Player.WaitFor(() => { Controller(); return Timer.start; }, 40));
+	}
+
+	static void Controller()
+	{
+		foreach (GameObject p in new[] { startgame.player1, startgame.player2 })
+		{
+			Animator a = p.GetComponent<Animator>();
+			string state = FightScene.CatchState(a.GetInteger("catches"));
+			if (state != null && !a.GetCurrentAnimatorStateInfo(0).IsName(state)) a.Play(state);
+		}
+	}
+
+	/// <summary>A finger on the screen for one frame.</summary>
+	static void Finger(float x, float y, TouchPhase phase, int id = 0)
+	{
+		Input.AddTouch(id, new Vector2(x, y), phase);
+		Host.Frame();
+	}
+
+	[Fact]
+	public void StickPadsAndKeysDriveTheFighterThisSideControlsUnlessLocked()
+	{
+		Fight("br", "sold");
+		Animator a = A(1);
+		// The stick: a finger down on the left half, sliding right.
+		Finger(200, 200, TouchPhase.Began);
+		for (int i = 1; i <= 10; i++) Finger(200 + i * 10, 200, TouchPhase.Moved);
+		Assert.True(peredvijv2.osx > 0.51f && peredvijv2.usl);
+		Assert.True(a.GetFloat("vperedfl") > 0.6f);
+		Finger(300, 200, TouchPhase.Ended);
+		Assert.Equal(0.5f, peredvijv2.osx);
+
+		// Floating pads: down on the punch pad, a swipe left is the left punch, with one short buzz.
+		Finger(900, 500, TouchPhase.Began);
+		Assert.True(sensupravruki.centre);
+		Finger(800, 500, TouchPhase.Moved);
+		Assert.Equal(2, a.GetInteger("hits"));
+		Assert.Equal(new long[] { 0, 10, 0 }, Assert.Single(Handheld.Vibrations));
+		Finger(800, 500, TouchPhase.Moved);
+		Assert.Single(Handheld.Vibrations);
+		Finger(800, 500, TouchPhase.Ended);
+
+		// Fixed pads: the kick pad's right button, on the button panel, kicks with the stick at rest.
+		nastoykigui.upravlenie = 1;
+		Player.Tap(1172, Screen.height - 218);
+		Assert.True(GameObject.Find("buttons").guiTexture.enabled);
+		Assert.Equal(3, a.GetInteger("hits2"));
+		Assert.Equal(2, Handheld.Vibrations.Count);
+
+		// The settings' border drawings and vibration off: the zones are clear but work, nothing buzzes.
+		Assert.Equal(0.35f, GameObject.Find("sens11").guiTexture.color.a);
+		borders_sens.sens = false;
+		nastoykigui.VibroBool = false;
+		Player.Tap(1093, Screen.height - 296);
+		Assert.Equal(0, GameObject.Find("sens11").guiTexture.color.a);
+		Assert.Equal(1, a.GetInteger("hits"));
+		Assert.Equal(2, Handheld.Vibrations.Count);
+
+		// Keys.
+		Player.Key(KeyCode.U);
+		Assert.Equal(2, a.GetInteger("hits"));
+
+		// Locked: no strike is read, the stick no longer pushes, what was set eases back.
+		gamemanage_Lite.Lock = true;
+		Player.Key(KeyCode.Y);
+		Assert.Equal(0, a.GetInteger("hits"));
+		float v = a.GetFloat("vperedfl");
+		Finger(200, 200, TouchPhase.Began);
+		for (int i = 1; i <= 10; i++) Finger(200 + i * 10, 200, TouchPhase.Moved);
+		Assert.True(a.GetFloat("vperedfl") < v);
+	}
+
+	[Fact]
+	public void CollapseQueuesItsStrikesOnMultiAnimInfoOneEachNewState()
+	{
+		Fight("secur", "sold");
+		Animator a = A(1);
+		MultiAnimInfo queue = startgame.player1.GetComponent<MultiAnimInfo>();
+		Player.Key(KeyCode.Y);
+		Host.Frame();
+		Assert.Equal(1, a.GetInteger("hits"));
+		Assert.Empty(queue.cmb);
+		Player.Key(KeyCode.U);
+		Assert.Single(queue.cmb);
+		// The controller takes hits 1 into the right jab, a state that leads on by hits: the next step goes.
+		a.Play("Base.jab-right-v2");
+		Host.Frame();
+		Assert.Equal(2, a.GetInteger("hits"));
+		Assert.Empty(queue.cmb);
+	}
+
+	[Fact]
+	public void AttackStatesTagTheStrikingLimbsAndTellTheOpponentTheSide()
+	{
+		Fight("br", "sold");
+		Assert.DoesNotContain(Host.Log, l => l.Contains("Exception"));   // the first physics step found a striker
+		A(1).Play("Base.jab-right-v2");
+		Host.Frame();
+		Assert.Equal("empty empty hit empty empty", Tags(1));
+		Assert.Equal("- - - - front", Sides(2));
+		A(1).Play("Base.flare");
+		Host.Frame();
+		Assert.Equal("empty empty empty hit hit", Tags(1));
+		Assert.Equal("- right - - -", Sides(2));
+		A(1).Play("Base.Idle");
+		Host.Frame();
+		Assert.Equal("empty empty empty empty empty", Tags(1));
+
+		// salterupr's backstab is the left hand from the left; player1's limbs stay as they are.
+		A(2).Play("Base.backstab");
+		Host.Frame();
+		Assert.Equal("empty hit empty empty empty", Tags(2));
+		Assert.Equal("left - - - -", Sides(1));
+		Assert.Equal("empty empty empty empty empty", Tags(1));
+
+		Fight("salt", "under");
+		A(1).Play("Base.kork");
+		A(2).Play("Base.jab-left-v2");
+		Host.Frame();
+		Assert.Equal("empty empty empty hit hit", Tags(1));
+		Assert.Equal("- right - - -", Sides(2));
+		Assert.Equal("empty hit empty empty empty", Tags(2));
+		Assert.Equal("- right - - -", Sides(1));
+	}
+
+	[Fact]
+	public void MultiAnimInfoStrikesInsideItsWindowAndBlocksTagTheBlockingArms()
+	{
+		Fight("secur", "teck");
+		A(1).Play("Base.lej-hit");
+		Host.Frame();
+		Assert.Equal("empty empty empty empty empty", Tags(1));
+		Assert.True(Player.WaitFor(() => A(1).GetCurrentAnimatorStateInfo(0).normalizedTime > 0.25f, 1));
+		Assert.Equal("empty empty empty empty hit", Tags(1));
+		Assert.Equal("- - - top -", Sides(2));
+		Assert.True(Player.WaitFor(() => A(1).GetCurrentAnimatorStateInfo(0).normalizedTime > 0.85f, 1));
+		Assert.Equal("empty empty empty empty empty", Tags(1));
+
+		// LeeWay (karate) blocks left: both arms block, the opponent is told left, the state is allowed.
+		A(2).Play("blocks.blok-left");
+		Player.Wait(2);
+		Assert.Equal("empty blok blok empty empty", Tags(2));
+		Assert.Equal("left - - - -", Sides(1));
+		Assert.Contains("blocks.blok-left", Fist.states);
+		Assert.Contains("blocks.lev-korpuso", Fist.states);      // boxing's, for Collapse
+		Assert.DoesNotContain("blocks.low-back", Fist.states);   // only the skeleton's style has it
+	}
+
+	// The animation carries player1's striker to the spot on player2 for a few physics steps.
+	static void Land(HumanBodyBones striker, HumanBodyBones at, int frames = 4)
+	{
+		for (int i = 0; i < frames; i++)
+		{
+			Bone(1, striker).position = Bone(2, at).position;
+			Host.Frame();
+		}
+	}
+
+	[Fact]
+	public void AHeadHitTakesTheAttacksDamageWithHitEffectShakeHookAndSlowMotion()
+	{
+		Fight("br", "sold");
+		Transform camera = GameObject.Find("Camera").transform;
+		A(1).Play("Base.jab-right-v2");   // tagged 10: damage 1, a strong blow
+		Land(HumanBodyBones.RightHand, HumanBodyBones.Neck, 2);
+		Assert.Equal(95, A(2).GetFloat("hp"));
+		Assert.True(A(2).GetBool("headhit"));
+		GameObject pot = GameObject.Find("pot(Clone)");
+		Assert.True(Vector3.Distance(pot.transform.position, Bone(2, HumanBodyBones.Neck).position) < 0.1f);
+		Assert.True(camera.GetComponent<CCamera>().IsInvoking("shake"));
+		float roll = (camera.eulerAngles.z + 180) % 360 - 180;
+		Assert.True(Mathf.Abs(roll) > 15 && Mathf.Abs(roll) < 31);
+		Player.Wait(3);
+		Assert.Equal(95, A(2).GetFloat("hp"));   // one blow scores once
+		Assert.Single(pot.audio.OneShots);
+		Assert.True(Time.timeScale < 0.9f);
+		Assert.True(Player.WaitFor(() => Time.timeScale == 1, 10));
+		// The hit effect has played and removes itself.
+		Assert.True(Player.WaitFor(() => pot == null, 4));
+	}
+
+	[Fact]
+	public void BloodBelowSeventyOnTheFighterBelowFiftyBlocksSoftenAndZeroIsDeath()
+	{
+		Fight("br", "sold");
+		A(2).SetFloat("hp", 60);
+		A(1).Play("Base.jab-left-v2");
+		Land(HumanBodyBones.LeftHand, HumanBodyBones.Neck);
+		GameObject blood = GameObject.Find("krov(Clone)");
+		Assert.Equal(Bone(2, HumanBodyBones.Neck), blood.transform.parent);
+		Assert.True(Player.WaitFor(() => GameObject.Find("blood decal(Clone)") != null, 1));
+
+		// Below 50 the blood projector paints the fighter's skin once and goes.
+		A(2).SetFloat("hp", 45);
+		Player.Wait(3);
+		Assert.Equal("RENDEC", startgame.player2.transform.Find("body").renderer.material.mainTexture.name);
+		Assert.Null(GameObject.Find("player2/Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Spine1/Bip01 Spine2/Bip01 Spine3/blood-decal"));
+
+		// Blocking: a head blow costs a flat 1.
+		A(2).Play("blocks.blok");
+		A(1).Play("Base.jab-right-v2");
+		Land(HumanBodyBones.RightHand, HumanBodyBones.Neck);
+		Assert.Equal(44, A(2).GetFloat("hp"));
+
+		A(2).SetFloat("hp", 0);
+		Assert.True(Player.WaitFor(() => A(2).GetCurrentAnimatorStateInfo(0).IsName("pack.DIE"), 1));
+		Assert.True(Player.WaitFor(() => gamemanage_Lite.Lock, 1));
+	}
+
+	[Fact]
+	public void AFallOnTheFloorRaisesDustAndShakesTheCamera()
+	{
+		Fight("br", "sold");
+		Transform chest = GameObject.Find("player2/Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Spine1/Bip01 Spine2/Bip01 Spine3").transform;
+		A(2).Play("Base.ulet");
+		Player.Wait(30);
+		ContactPoint floor = new ContactPoint { point = chest.position + Vector3.down, otherCollider = GameObject.Find("pil").collider };
+		chest.SendMessage("OnCollisionEnter", new Collision { gameObject = floor.otherCollider.gameObject, contacts = new[] { floor } });
+		Host.Frame();
+		Assert.True(GameObject.Find("Camera").GetComponent<CCamera>().IsInvoking("shake"));
+		Assert.NotNull(GameObject.Find("pil(Clone)"));
+	}
+
+	[Fact]
+	public void TheGrabKeyOrBothRightPadsPullTheOpponentInAndAHitBreaksFree()
+	{
+		Fight("br", "sold");
+		startgame.player2.GetComponent<valter_ai_rec>().enabled = false;
+		GameObject p1 = startgame.player1, p2 = startgame.player2;
+		p2.transform.localPosition = p1.transform.localPosition + new Vector3(0.8f, 0, 0);
+		// Two fingers swipe right on the punch and the kick pad: the grab.
+		Input.AddTouch(0, new Vector2(900, 500), TouchPhase.Began);
+		Finger(900, 150, TouchPhase.Began, 1);
+		Input.AddTouch(0, new Vector2(1000, 500), TouchPhase.Moved);
+		Finger(1000, 150, TouchPhase.Moved, 1);
+		Assert.True(A(1).GetBool("catch"));
+		A(1).Play("catches.catch-fire");   // where the controller takes "catch"
+		Input.AddTouch(0, new Vector2(1000, 500), TouchPhase.Ended);
+		Finger(1000, 150, TouchPhase.Ended, 1);
+		Assert.False(p1.collider.enabled || p2.collider.enabled || playersclam.clamp);
+		Assert.True(Player.WaitFor(() => { Controller(); return A(2).GetCurrentAnimatorStateInfo(0).IsName("catches.grabbed"); }, 1));
+		Assert.True(A(1).GetCurrentAnimatorStateInfo(0).IsName("catches.grab"));
+		Assert.True(Player.WaitFor(() => A(1).GetInteger("catches") == 0, 2));
+		Assert.Equal(p1.transform.position, p2.transform.position);
+
+		// The key, and the opponent striking within half a second: both break off, control comes back.
+		p2.transform.localPosition = p1.transform.localPosition + new Vector3(0.8f, 0, 0);
+		Player.Key(KeyCode.R);
+		A(1).Play("catches.catch-fire");
+		Host.Frame();
+		A(2).SetInteger("hits", 1);
+		Assert.True(Player.WaitFor(() => { Controller(); return A(2).GetCurrentAnimatorStateInfo(0).IsName("catches.cancel"); }, 2));
+		Host.Frame();
+		Assert.True(p1.collider.enabled && p2.collider.enabled && playersclam.clamp);
+		Assert.Equal(0, A(1).GetInteger("catches"));
+	}
+}
