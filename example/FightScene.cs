@@ -1,7 +1,7 @@
 // The fight levels, one builder for every arena name the setup screens load. It holds what the
 // fight scripts look up by name, path or tag: "Levelmanager" (startgame with the ten fighter
 // prefabs), "magegame" (gamemanage_Lite), the spawn and intro places, "centre" and the clamps, the
-// "Timer", "UIgame" with the health bars and touch pads, the banners, the in-fight menu, the camera
+// "Timer", "UIgame" with the health bars and touch pads, the hit effects, the banners, the in-fight menu, the camera
 // rig, the blob-shadow light, and the intro fly-through with the sequencer (cutscenes).
 using System;
 using UnityEngine;
@@ -111,9 +111,9 @@ public static class FightScene
 	/// a fighter with saltercut also has them under "cameras").</summary>
 	static readonly string[] Anchors = { "cam1", "cam2", "cammiddle1", "cammiddle4", "camclose1", "camclose2", "camclose6", "camtop1", "camtop2", "camtop22", "camtop23", "camtop3", "camtop4", "camtop233" };
 
-	/// <summary>What MultiAnimInfo knows of Collapse's and LeeWay's attacks (its inspector list): "state limb side"; the
-	/// limb is one of its zone methods, the side one of the opponent's flags; each strikes from 20% to 80%
-	/// of the state, and the jabs lead on to a queued punch.</summary>
+	/// <summary>What MultiAnimInfo knows of Collapse's and LeeWay's attacks (its inspector list): "state
+	/// limb side"; the limb is one of its zone methods, the side one of the opponent's flags; each strikes
+	/// from 20% to 80% of the state, and the jabs lead on to a queued punch.</summary>
 	static readonly string[] Attacks =
 	{
 		"jab-left-v2 lruka right", "jab-right-v2 pruka left", "backstab lruka left", "lej-hit pnoga top", "perednee-hit lnoga top",
@@ -132,8 +132,8 @@ public static class FightScene
 
 	/// <summary>A fighter prefab: Animator, network view, body, the Bip01 bones the scripts find by path
 	/// (limbs with strikers that carry a Hitter, the "nos" rigidbody, the Spine3 collider with the dust
-	/// spawner, the blood projector), the camera anchors, and its scripts. The computer opponent's script (and the test
-	/// opponent's) sits on it switched off, as on the tutorial's opponent.</summary>
+	/// spawner, the blood projector), the camera anchors, and its scripts. The computer opponent's script
+	/// (and the test opponent's) sits on it switched off, as on the tutorial's opponent.</summary>
 	public static GameObject Prefab(Fighter f, RuntimeAnimatorController controller)
 	{
 		GameObject go = Build.Obj(f.Key);
@@ -166,7 +166,7 @@ public static class FightScene
 			Bone(go, arm + "/Bip01 " + side + " UpperArm/Bip01 " + side + " Forearm", 0, -0.28f, 0);
 			Striker(Bone(go, arm + "/Bip01 " + side + " UpperArm/Bip01 " + side + " Forearm/Bip01 " + side + " Hand", 0, -0.25f, 0.05f));
 		}
-		// The blood projector looks back at the chest; it is off but while CreateDec paints with it.
+		// The blood projector looks back at the chest; it is off except while CreateDec paints with it.
 		GameObject blood = Bone(go, Spine3 + "/blood-decal", 0, 0, 0.5f);
 		blood.transform.localRotation = Quaternion.Euler(0, 180, 0);
 		Material decal = new Material(Shader.Find("Projector/Blood")) { name = "blood" };
