@@ -1,8 +1,8 @@
 // The fight levels, one builder for every arena name the setup screens load. It holds what the
 // fight scripts look up by name, path or tag: "Levelmanager" (startgame with the ten fighter
 // prefabs), "magegame" (gamemanage_Lite), the spawn and intro places, "centre" and the clamps, the
-// "Timer", "UIgame" with the health bars and touch pads, the hit effects, the banners, the in-fight menu, the camera
-// rig, the blob-shadow light, and the intro fly-through with the sequencer (cutscenes).
+// floor, the hit effects, the "Timer", "UIgame" with the health bars and touch pads, the banners, the
+// in-fight menu, the camera rig, the blob-shadow light, and the intro fly-through with the sequencer.
 using System;
 using UnityEngine;
 
