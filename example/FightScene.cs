@@ -118,6 +118,7 @@ public static class FightScene
 	{
 		GameObject go = Build.Obj(f.Key);
 		go.AddComponent<Animator>().runtimeAnimatorController = controller;
+		go.GetComponent<Animator>().SetFloat("hp", 100);   // the controller's default
 		go.AddComponent<NetworkView>();
 		go.AddComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeRotation;
 		go.AddComponent<CapsuleCollider>();

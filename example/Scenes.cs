@@ -15,6 +15,7 @@ public static partial class Scenes
 		Host.RegisterScene("Mainmenu2_Lite", () => Menu(true));
 		FightScene.Register();
 		RegisterExtra();
+		RegisterModes();
 	}
 
 	/// <summary>The boot screen: "Loading...", the logo with its intro movie, the fade overlay, the
@@ -63,6 +64,7 @@ public static partial class Scenes
 		}
 		Build.Add<zvuk>(Build.Obj("zvuk"));
 		SetupScreens(lite);
+		if (!lite) Modes();
 
 		// After the setup screens: singlePlayer.Start hides the submenu buttons their Start finds.
 		Build.Add<singlePlayer>(Item("singlePlayer"));

@@ -249,7 +249,7 @@ public class Survive : MonoBehaviour {
 		// menu after a fight has begun, it is destroyed.
 		if (Application.loadedLevelName != "Mainmenu2" && Viborpers.rejim != "surv") Destroy(gameObject);	//если уровень не главное меню или рейтинг, то холино выгружать
 		else if (Application.loadedLevelName == "Mainmenu2" && poneslas) Destroy(gameObject);
-		else {															//иначе ставим всё как нужно
+		else if (Application.loadedLevelName != "Mainmenu2") {			//иначе ставим всё как нужно
 		poryadok = 0;
 
 		timer = GameObject.Find("Timer").guiText;						//деактиваем таймер
@@ -294,9 +294,9 @@ void Pl2Surv () {
 			child.material = Resources.Load("SurviveGrooper") as Material;
 		}
 
-	Destroy (GameObject.Find(Player.name+"/Bip01/Bip01 Pelvis/Bip01 Spine1/Bip01 Spine2/Bip01 Spine3/Bip01 Neck/Bip01 Head/Sphere01"));
-	Destroy (GameObject.Find(Player.name+"/Bip01/Bip01 Pelvis/Bip01 Spine1/Bip01 Spine2/Bip01 Spine3/Bip01 Neck/Bip01 Head/Sphere02"));
-	Destroy (GameObject.Find(Player.name+"/Bip01/Bip01 Pelvis/Bip01 Spine1/Bip01 Spine2/Bip01 Spine3/blood-decal"));
+	Destroy (GameObject.Find(Player.name+"/Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Spine1/Bip01 Spine2/Bip01 Spine3/Bip01 Neck/Bip01 Head/Sphere01"));
+	Destroy (GameObject.Find(Player.name+"/Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Spine1/Bip01 Spine2/Bip01 Spine3/Bip01 Neck/Bip01 Head/Sphere02"));
+	Destroy (GameObject.Find(Player.name+"/Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Spine1/Bip01 Spine2/Bip01 Spine3/blood-decal"));
 		Destroy (GameObject.Find(Player.name+"/Cone01"));
 		Destroy (GameObject.Find(Player.name+"/Cone02"));
 }

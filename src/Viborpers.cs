@@ -218,15 +218,13 @@ public static int Difficult=2;
 		contin = true;
 		}
 		if (BC == 1) {
-		// The thresholds here are one lower than the ones NARefresh uses for the same cell. For
-		// example, cell 1 opens at "arcado" 6 here but shows NA until 7.
-		if ((PlayerPrefs.HasKey("arcado") == false) || (PlayerPrefs.GetInt("arcado")<6)) {
+		if ((PlayerPrefs.HasKey("arcado") == false) || (PlayerPrefs.GetInt("arcado")<7)) {
 			contin = false;
 		}
 		fi = "ment";
 		}
 		if (BC == 2) {
-			     if ((PlayerPrefs.HasKey("arcado") == false) || (PlayerPrefs.GetInt("arcado")<1)) {
+			     if ((PlayerPrefs.HasKey("arcado") == false) || (PlayerPrefs.GetInt("arcado")<2)) {
 					contin = false;
 			}
 		fi = "secur";
@@ -236,7 +234,7 @@ public static int Difficult=2;
 		fi = "br";
 		}
 		if (BC == 4) {
-			    if ((PlayerPrefs.HasKey("arcado") == false) || (PlayerPrefs.GetInt("arcado")<7)) {
+			    if ((PlayerPrefs.HasKey("arcado") == false) || (PlayerPrefs.GetInt("arcado")<8)) {
 					contin = false;
 			}
 		fi = "capo";
@@ -245,19 +243,19 @@ public static int Difficult=2;
 		contin = true;
 		}
 		if (BC == 6) {
-		if ((PlayerPrefs.HasKey("arcado") == false) || (PlayerPrefs.GetInt("arcado")<3)) {
+		if ((PlayerPrefs.HasKey("arcado") == false) || (PlayerPrefs.GetInt("arcado")<4)) {
 			contin = false;
 			}
 		fi = "muay";
 		}
 		if (BC == 7) {
-			    if ((PlayerPrefs.HasKey("arcado") == false) || (PlayerPrefs.GetInt("arcado")<2)) {
+			    if ((PlayerPrefs.HasKey("arcado") == false) || (PlayerPrefs.GetInt("arcado")<3)) {
 					contin = false;
 			}
 		fi = "sold";
 		}
 		if (BC == 8) {
-			    if ((PlayerPrefs.HasKey("arcado") == false) || (PlayerPrefs.GetInt("arcado")<5)) {
+			    if ((PlayerPrefs.HasKey("arcado") == false) || (PlayerPrefs.GetInt("arcado")<6)) {
 					contin = false;
 			}
 		fi = "teck";
@@ -277,14 +275,14 @@ public static int Difficult=2;
 		contin = true;
 	}
 	if (boycint == 1) {
-    if ((PlayerPrefs.HasKey("arcado") == false) || (PlayerPrefs.GetInt("arcado")<6)) {
+    if ((PlayerPrefs.HasKey("arcado") == false) || (PlayerPrefs.GetInt("arcado")<7)) {
 		contin = false;
 		inf = language.openPersArcade;
 	}
 	fi = "ment";
 	}
 	if (boycint == 2) {
-					if ((PlayerPrefs.HasKey("arcado") == false) || (PlayerPrefs.GetInt("arcado")<1)) {
+					if ((PlayerPrefs.HasKey("arcado") == false) || (PlayerPrefs.GetInt("arcado")<2)) {
 		contin = false;
 		inf = language.openPersArcade;
 					}
@@ -295,28 +293,28 @@ public static int Difficult=2;
 	contin = true;
 	}
 	if (boycint == 4) {
-					if ((PlayerPrefs.HasKey("arcado") == false) || (PlayerPrefs.GetInt("arcado")<7)) {
+					if ((PlayerPrefs.HasKey("arcado") == false) || (PlayerPrefs.GetInt("arcado")<8)) {
 		contin = false;
 		inf = language.openPersArcade;
 					}
 	fi = "capo";
 	}
 	if (boycint == 6) {
-					if ((PlayerPrefs.HasKey("arcado") == false) || (PlayerPrefs.GetInt("arcado")<3)) {
+					if ((PlayerPrefs.HasKey("arcado") == false) || (PlayerPrefs.GetInt("arcado")<4)) {
 		contin = false;
 		inf = language.openPersArcade;
 					}
 	fi = "muay";
 	}
 	if (boycint == 7) {
-					if ((PlayerPrefs.HasKey("arcado") == false) || (PlayerPrefs.GetInt("arcado")<2)) {
+					if ((PlayerPrefs.HasKey("arcado") == false) || (PlayerPrefs.GetInt("arcado")<3)) {
 		contin = false;
 		inf = language.openPersArcade;
 					}
 	fi = "sold";
 	}
 	if (boycint == 8) {
-					if ((PlayerPrefs.HasKey("arcado") == false) || (PlayerPrefs.GetInt("arcado")<5)) {
+					if ((PlayerPrefs.HasKey("arcado") == false) || (PlayerPrefs.GetInt("arcado")<6)) {
 		contin = false;		
 		inf = language.openPersArcade;
 					}

@@ -71,7 +71,7 @@ public class gamemanage_Lite : MonoBehaviour
 		guiTexture.color = new Color(guiTexture.color.r,guiTexture.color.g,guiTexture.color.b,0);		
 		guiTexture.enabled = false;
 		
-		if(Viborpers_Lite.rejim == "surv")
+		if(Viborpers.rejim == "surv")
 		{
 			// Survival resets both win counters to -1 every second, so the two-win banners never
 			// show in that mode.
@@ -114,7 +114,7 @@ public class gamemanage_Lite : MonoBehaviour
 		
     void Update ()
 	{		
-		if(Viborpers_Lite.rejim == "surv" && !player2)
+		if(Viborpers.rejim == "surv" && !player2)
 		{
 			player2 = GameObject.Find("player2").GetComponent<Animator>();
 		}
@@ -134,7 +134,7 @@ public class gamemanage_Lite : MonoBehaviour
 				{
 					if(player1.GetFloat("hp") == 0 || player2.GetFloat("hp") == 0)
 					{				
-						if(Viborpers_Lite.rejim != "surv")
+						if(Viborpers.rejim != "surv")
 						{
 							Again();
 						}
@@ -158,7 +158,7 @@ public class gamemanage_Lite : MonoBehaviour
 					{
 						// The win scene loads only in arcade mode, at ArcadeManager step 7, and
 						// only if player one won; any other ending opens the in-game menu.
-						if(Viborpers_Lite.rejim == "arcad" && ArcadeManager.poryadok == 7 && win == 1)
+						if(Viborpers.rejim == "arcad" && ArcadeManager.poryadok == 7 && win == 1)
 						{
 							InvokeRepeating("LoadWinArcade",0,0.05f);
 						}
@@ -401,7 +401,7 @@ public class gamemanage_Lite : MonoBehaviour
 							  5,
 							  5);
 			draw.guiTexture.enabled = false;		
-			if(Viborpers_Lite.rejim != "surv")
+			if(Viborpers.rejim != "surv")
 			{
 				Again();
 			}

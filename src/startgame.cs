@@ -159,6 +159,11 @@ public class startgame : MonoBehaviour {
 				anim2 = player2.GetComponent<Animator>();
 			}
 		}
+		// In a fight against the computer it takes player2 while the round's clock runs; it lets go
+		// by itself on Lock, which a knockout holds until the next round's fight banner.
+		if(Timer.start && !gamemanage_Lite.Lock && (Viborpers.rejim == "odin" || Viborpers.rejim == "arcad" || Viborpers.rejim == "surv")){
+			player2.GetComponent<valter_ai_rec>().enabled = true;
+		}
 		time += Time.deltaTime;
 		// Fades the versus overlay over the first three seconds; the step scales with frame time.
 		if (time > 0 && time < 3){
@@ -258,7 +263,7 @@ public class startgame : MonoBehaviour {
 		salterfalls.ruki = true;
 
 		if(Viborpers.rejim == "odin"){
-			player2.GetComponent<valter_ai_rec>().enabled = true;
+
 		}
 
         else if(Viborpers.rejim == "mult" && cutscenes.poryadok < 8){

@@ -1,0 +1,112 @@
+// The modes: survival's and arcade's managers in the full menu (kept into the fights they start),
+// the tutorial, and the arcade's end (WinScene, where ArcadeManager, which brought the player
+// there, shows the congratulations).
+using System;
+using UnityEngine;
+
+public static partial class Scenes
+{
+	static void RegisterModes()
+	{
+		Host.RegisterScene("Tutorial", Tutorial);
+		Host.RegisterScene("WinScene", () => { });
+		// The ghost's look, which Survive loads from the project's resources.
+		Resources.Add("SurviveGrooper", new Material(Shader.Find("Transparent/Diffuse")));
+	}
+
+	/// <summary>Survive (the fighters that rise from the graves, in the grid's order; the grave) and
+	/// ArcadeManager, with the setup screens' VS prefabs. The Lite menu sells both modes instead.</summary>
+	static void Modes()
+	{
+		Viborpers v = GameObject.Find("Viborpers").GetComponent<Viborpers>();
+		RuntimeAnimatorController controller = FightScene.Controller();
+		GameObject[] boyci = Array.ConvertAll(Fighters, key =>
+		{
+			FightScene.Fighter f = Array.Find(FightScene.Fighters, x => x.Key == key);
+			return f == null ? null : Host.Prefab(FightScene.Prefab(f, controller));
+		});
+		GameObject grave = Build.Obj("grave");
+		grave.AddComponent<MeshRenderer>().sharedMaterial = new Material(Shader.Find("Diffuse")) { name = "grave", mainTexture = Build.Tex("grave") };
+		Host.Prefab(grave);
+		Build.Add<Survive>(Build.Obj("Survive"), s => { s.vs_boyci = v.vs_boyci; s.VSs = v.vs_boyci[10]; s.VSClick = v.VSClick; s.Boyci = boyci; s.grave = grave; });
+		Build.Add<ArcadeManager>(Build.Obj("ArcadeManager"), a => { a.vs_boyci = v.vs_boyci; a.VSClick = v.VSClick; });
+	}
+
+	/// <summary>The tutorial: the player's Martin and his shadow (TutorShadow; the computer takes it for
+	/// the practice fight), frozen until the lessons start; the teacher (TutorialManager) with its
+	/// intro camera and the fight's camera rig; the pads (outside the round's interface, which shows
+	/// only for the practice fight) and the fixed buttons' picture; the round's interface, clock and
+	/// banners; the in-level menu; and Martin training at the bag in the background.</summary>
+	static void Tutorial()
+	{
+		RuntimeAnimatorController controller = FightScene.Controller();
+		Animator anim = TutorialFighter("player1", controller, -1), animop = TutorialFighter("player2", controller, 1);
+		Build.Add<TutorShadow>(animop.gameObject);
+
+		GameObject cam1 = Build.Obj("cam1", tag: "MainCamera", position: new Vector3(0, 1.5f, 5));
+		cam1.AddComponent<Camera>();
+		cam1.transform.LookAt(new Vector3(0, 1, 0));
+		Build.Obj("centre");
+		GameObject cam2 = Build.Obj("cam", position: new Vector3(0, 0.2f, 0));
+		GameObject camchild = Build.Obj("camchild", cam2.transform, position: new Vector3(0, 0.5f, 0));
+		foreach (string stand in new[] { "stnd", "stnd2", "stndpos1", "stndpos2", "stndpos3" })
+			Build.Obj(stand, camchild.transform, position: new Vector3(0, 1, 0)).transform.localRotation = Quaternion.Euler(10, 180, 0);
+		Build.Obj("dist2", cam2.transform, position: new Vector3(-1, 0, 0));
+		Build.Obj("dist3", cam2.transform, position: new Vector3(1, 0, 0));
+		GameObject main = Build.Obj("Camera", camchild.transform, "MainCamera", new Vector3(0, 1, 0));
+		main.AddComponent<Camera>();
+		Build.Add<CCamera>(main);
+		cam2.SetActive(false);
+
+		foreach (string pad in new[] { "sens1", "sens11", "sens12", "sens2", "sens21", "sens22", "sens23", "sens3", "sens31", "sens32", "buttons" })
+			Build.GuiTex(Build.Obj(pad, position: new Vector3(0.5f, 0.5f, 2)), new Rect(0, 0, 0, 0));
+		GameObject.Find("buttons").guiTexture.enabled = false;
+		Build.Add<sensupravruki>(GameObject.Find("sens1"));
+		Build.Add<sensupravnogi>(GameObject.Find("sens2"), s => s.sens23 = GameObject.Find("sens23").guiTexture);
+		Build.Add<peredvijv2>(GameObject.Find("sens3"));
+
+		GameObject ui = Build.Obj("UIgame");
+		Build.Add<hp1>(Build.Obj("hp1", ui.transform));
+		Build.Add<hp2>(Build.Obj("hp2", ui.transform));
+		GameObject timer = Build.Obj("Timer", position: new Vector3(0.5f, 0.5f, 0));
+		Build.GuiText(timer);
+		Build.Add<Timer>(timer);
+		foreach (string banner in new[] { "ready", "fight", "draw", "winner", "lose" })
+			Build.GuiTex(Build.Obj(banner, position: new Vector3(0.5f, 0.5f, 1)), new Rect(-64, -32, 128, 64)).enabled = false;
+		GameObject magegame = Build.Obj("magegame");
+		Build.Add<gamemanage_Lite>(magegame);
+		// gamemanage_Lite's next round sends startup here; the tutorial has no spawner to answer it.
+		Build.Obj("Levelmanager");
+		GameObject menu = Build.Obj("INGAME_MENU");
+		menu.AddComponent<NetworkView>();
+		if (Lite) Build.Add<INGAME_MENU_Lite>(menu);
+		else Build.Add<INGAME_MENU>(menu);
+
+		GameObject bag = Build.Obj("grusha", position: new Vector3(4, 1, -4));
+		GameObject martin = Build.Obj("MartinBackGround", position: new Vector3(3, 0, -4));
+		martin.AddComponent<Animator>();
+		Build.Add<MartinBackGroundControl>(martin, m => m.grusha = bag.transform);
+
+		GameObject teacher = Build.Obj("TutorialManager");
+		teacher.AddComponent<AudioSource>();
+		Build.Add<TutorialManager>(teacher, t =>
+		{
+			t.anim = anim; t.animop = animop; t.MartinBackGround = martin; t.cam1 = cam1; t.cam2 = cam2; t.UI = ui;
+			t.buttons = GameObject.Find("buttons"); t.GameManager = magegame;
+			// The fixed buttons: right and left hand, right and left leg.
+			t.pruka = GameObject.Find("sens11").guiTexture; t.lruka = GameObject.Find("sens12").guiTexture;
+			t.pnoga = GameObject.Find("sens21").guiTexture; t.lnoga = GameObject.Find("sens22").guiTexture;
+		});
+	}
+
+	static Animator TutorialFighter(string name, RuntimeAnimatorController controller, float x)
+	{
+		GameObject go = FightScene.Prefab(FightScene.Fighters[0], controller);   // salt: Martin
+		go.name = name;
+		go.transform.position = new Vector3(x, 0, 0);
+		go.transform.forward = new Vector3(-x, 0, 0);
+		Animator a = go.GetComponent<Animator>();
+		a.enabled = false;
+		return a;
+	}
+}
