@@ -21,11 +21,13 @@ public class ArcadeManager : MonoBehaviour {
 	string[] boyciAI = new string[10] {"salt", "ment", "secur", "br", "capo", "", "muay", "sold", "teck", ""};
 	int[] Stage = new int[8] {0, 2, 7, 6, 3, 8, 1, 4};		// each stage's opponent, by grid cell
 	int inst;
+	bool kept;
 	bool poneslas;
 	bool win;
 
 	void Start () {
 		Block = true;
+		kept = true;
 		DontDestroyOnLoad(gameObject);						// kept until the arcade ends
 		poryadok = PlayerPrefs.GetInt("arcad");
 	}
@@ -55,8 +57,8 @@ public class ArcadeManager : MonoBehaviour {
 	void OnLevelWasLoaded () {
 		CancelInvoke("Load");
 		inst = 0;
-		// A stage passed (Next, or Quit after a win) is kept before anything else.
-		if (poryadok != PlayerPrefs.GetInt("arcad")) {
+		// A stage passed in this run (Next, or Quit after a win) is kept before anything else.
+		if (poneslas && poryadok != PlayerPrefs.GetInt("arcad")) {
 			PlayerPrefs.SetInt("arcad", poryadok);
 			if (poryadok > PlayerPrefs.GetInt("arcado")) PlayerPrefs.SetInt("arcado", poryadok);
 			PlayerPrefs.Save();
@@ -69,7 +71,7 @@ public class ArcadeManager : MonoBehaviour {
 			win = true;
 		}
 		else if (Application.loadedLevelName != "Mainmenu2" && Viborpers.rejim != "arcad") Destroy(gameObject);
-		else if (Application.loadedLevelName == "Mainmenu2" && poneslas) Destroy(gameObject);
+		else if (Application.loadedLevelName == "Mainmenu2" && kept) Destroy(gameObject);	// the menu has its own
 		else if (Application.loadedLevelName != "Mainmenu2") poneslas = true;
 	}
 

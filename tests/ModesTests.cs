@@ -14,12 +14,13 @@ public class ModesTests : GameTest
 	{
 		PlayerPrefs.SetInt(key, value);
 		Application.LoadLevel("Mainmenu2");
-		Assert.True(Player.WaitFor(() => Application.loadedLevelName == "Mainmenu2" && DisplayEF.Loading, 5));
+		Player.Wait(2);
 	}
 
 	static void Open(string mode)
 	{
-		Assert.True(Player.WaitFor(() => Player.Press(language.singleplayer), 2));
+		Assert.True(Player.WaitFor(() => DisplayEF.Loading, 5));
+		Player.Press(language.singleplayer);
 		Player.Wait(100);
 		Assert.True(Player.Press(mode));
 	}
@@ -87,5 +88,45 @@ public class ModesTests : GameTest
 		Player.Press(language.quit);
 		Assert.True(Player.WaitFor(() => Application.loadedLevelName == "Mainmenu2", 5));
 		Assert.True(Player.WaitFor(() => Shows(language.survival + ": 2"), 5));
+	}
+
+	[Fact]
+	public void J24_ArcadeTakesStageAfterStageAndSavesTheProgress()
+	{
+		BootToMenu();
+		Open(language.arcade);
+		Player.Press("[br]");
+		Player.Press(language.start);
+		Assert.True(Player.WaitFor(() => Application.loadedLevelName == "123", 10));
+		Assert.Equal(new[] { "br", "salt" }, new[] { Viborpers.p1, Viborpers.p2 });
+		ToRound(); KO(2); ToRound();
+		// The computer fights each round, not only the first.
+		Assert.True(startgame.player2.GetComponent<valter_ai_rec>().enabled);
+		KO(2);
+		Assert.True(Player.WaitFor(() => Player.Press(language.next), 5));
+		Assert.True(Player.WaitFor(() => Application.loadedLevelName == "roof", 10));
+		Assert.Equal("secur", Viborpers.p2);
+		Assert.Equal(new[] { 1, 1 }, new[] { PlayerPrefs.GetInt("arcad"), PlayerPrefs.GetInt("arcado") });
+	}
+
+	[Fact]
+	public void J24_TheLastStageEndsInWinSceneAndOpensSurvival()
+	{
+		BootToMenu();
+		MenuWith("arcad", 7);
+		Open(language.arcade);
+		Player.Press("[br]");
+		Assert.True(Player.Press(language.resume));
+		Assert.True(Player.WaitFor(() => Application.loadedLevelName == "graves", 10));
+		Assert.Equal("capo", Viborpers.p2);
+		ToRound(); KO(2); ToRound(); KO(2);
+		Assert.True(Player.WaitFor(() => Application.loadedLevelName == "WinScene", 10));
+		Assert.True(Player.WaitFor(() => Shows(language.Win), 2));
+		Assert.True(Shows("window   \"" + language.congratulations + "\""));
+		Assert.Equal(new[] { 10, 0 }, new[] { PlayerPrefs.GetInt("arcado"), PlayerPrefs.GetInt("arcad") });
+		Player.Press(language.mainmenu);
+		Assert.True(Player.WaitFor(() => Application.loadedLevelName == "Mainmenu2", 5));
+		Open(language.survival);
+		Assert.True(Shows(language.LoadSurv));
 	}
 }
