@@ -34,7 +34,8 @@ public static partial class Scenes
 
 	/// <summary>The tutorial: the player's Martin and his shadow (TutorShadow; the computer takes it for
 	/// the practice fight), frozen until the lessons start; the teacher (TutorialManager) with its
-	/// intro camera and the fight's camera rig; the pads (outside the round's interface, which shows
+	/// intro camera, drawn over the fight's camera (which runs from the start: salterfalls needs the
+	/// "hit" its CCamera gives the stand) until the lessons start; the pads (outside the round's interface, which shows
 	/// only for the practice fight) and the fixed buttons' picture; the round's interface, clock and
 	/// banners; the in-level menu; and Martin training at the bag in the background.</summary>
 	static void Tutorial()
@@ -44,19 +45,18 @@ public static partial class Scenes
 		Build.Add<TutorShadow>(animop.gameObject);
 
 		GameObject cam1 = Build.Obj("cam1", tag: "MainCamera", position: new Vector3(0, 1.5f, 5));
-		cam1.AddComponent<Camera>();
+		cam1.AddComponent<Camera>().depth = 1;
 		cam1.transform.LookAt(new Vector3(0, 1, 0));
 		Build.Obj("centre");
-		GameObject cam2 = Build.Obj("cam", position: new Vector3(0, 0.2f, 0));
-		GameObject camchild = Build.Obj("camchild", cam2.transform, position: new Vector3(0, 0.5f, 0));
+		GameObject cam = Build.Obj("cam", position: new Vector3(0, 0.2f, 0));
+		GameObject camchild = Build.Obj("camchild", cam.transform, position: new Vector3(0, 0.5f, 0));
 		foreach (string stand in new[] { "stnd", "stnd2", "stndpos1", "stndpos2", "stndpos3" })
 			Build.Obj(stand, camchild.transform, position: new Vector3(0, 1, 0)).transform.localRotation = Quaternion.Euler(10, 180, 0);
-		Build.Obj("dist2", cam2.transform, position: new Vector3(-1, 0, 0));
-		Build.Obj("dist3", cam2.transform, position: new Vector3(1, 0, 0));
-		GameObject main = Build.Obj("Camera", camchild.transform, "MainCamera", new Vector3(0, 1, 0));
-		main.AddComponent<Camera>();
-		Build.Add<CCamera>(main);
-		cam2.SetActive(false);
+		Build.Obj("dist2", cam.transform, position: new Vector3(-1, 0, 0));
+		Build.Obj("dist3", cam.transform, position: new Vector3(1, 0, 0));
+		GameObject cam2 = Build.Obj("Camera", camchild.transform, "MainCamera", new Vector3(0, 1, 0));
+		cam2.AddComponent<Camera>();
+		Build.Add<CCamera>(cam2);
 
 		foreach (string pad in new[] { "sens1", "sens11", "sens12", "sens2", "sens21", "sens22", "sens23", "sens3", "sens31", "sens32", "buttons" })
 			Build.GuiTex(Build.Obj(pad, position: new Vector3(0.5f, 0.5f, 2)), new Rect(0, 0, 0, 0));
@@ -101,7 +101,8 @@ public static partial class Scenes
 
 	static Animator TutorialFighter(string name, RuntimeAnimatorController controller, float x)
 	{
-		GameObject go = FightScene.Prefab(FightScene.Fighters[0], controller);   // salt: Martin
+		FightScene.Fighter martin = FightScene.Fighters[0];   // salt, without the fight's intro
+		GameObject go = FightScene.Prefab(new FightScene.Fighter { Key = martin.Key, Controller = martin.Controller, Style = martin.Style }, controller);
 		go.name = name;
 		go.transform.position = new Vector3(x, 0, 0);
 		go.transform.forward = new Vector3(-x, 0, 0);

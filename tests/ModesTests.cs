@@ -129,4 +129,73 @@ public class ModesTests : GameTest
 		Open(language.survival);
 		Assert.True(Shows(language.LoadSurv));
 	}
+
+	static bool Hint(string texture) { return GUI.Drawn.Exists(i => i.Kind == "Texture" && i.Text == "[" + texture + "]"); }
+
+	[Fact]
+	public void J25_TutorialTeachesStepByStepThenAPracticeFightBackToTheMenu()
+	{
+		BootToMenu();
+		Open(language.tutorial);
+		Player.Press(language.start);
+		Assert.True(Player.WaitFor(() => Application.loadedLevelName == "Tutorial" && Shows(language.tut01), 5));
+		Assert.True(Player.WaitFor(() => DisplayEF.Zatemnenie() == 0, 5));   // the scene's fade-in over
+		Player.Press(language.start);
+		Assert.True(Player.WaitFor(() => TutorialManager.poryadok == 1, 5));
+
+		// Walking forward for a second, with the shadow doing the same.
+		Assert.True(Player.WaitFor(() => Shows(language.tut08) && Hint("hand"), 3));
+		Input.KeyDown(KeyCode.D);
+		Assert.True(Player.WaitFor(() => A(2).GetFloat("vperedfl") > 0.6f, 1));
+		Assert.True(Player.WaitFor(() => TutorialManager.poryadok == 2, 3));
+		Input.KeyUp(KeyCode.D);
+		Assert.True(Shows(language.tut09));
+		Input.KeyDown(KeyCode.Q);
+		Assert.True(Player.WaitFor(() => A(1).GetFloat("vniz") < -0.3f && A(1).GetFloat("vperedfl") < 0.5f, 1));
+		A(1).Play("Base.backflip");
+		Host.Frame();
+		Input.KeyUp(KeyCode.Q);
+		Assert.True(Shows(language.tut10));
+		Player.Press(language.next);
+		Assert.False(A(2).GetComponent<TutorShadow>().enabled);
+
+		// The hits; one not asked for is taken back.
+		var hits = new[] { (language.tut11, new KeyCode[0], KeyCode.J, "hits2", 4, "Base.teck-vverhpravoy"), (language.tut12, new KeyCode[0], KeyCode.Y, "hits", 1, "Base.jab-left-v2"),
+			(language.tut13, new[] { KeyCode.D }, KeyCode.J, "hits2", 8, "Base.raiz"), (language.tut14, new[] { KeyCode.A }, KeyCode.H, "hits2", 5, "Base.backstab") };
+		foreach (var (text, held, key, param, value, state) in hits)
+		{
+			int step = TutorialManager.poryadok;
+			Assert.True(Shows(text));
+			if (param == "hits")
+			{
+				Player.Key(KeyCode.J);
+				Assert.Equal(0, A(1).GetInteger("hits2"));
+			}
+			foreach (KeyCode k in held) Input.KeyDown(k);
+			Player.Key(key);
+			foreach (KeyCode k in held) Input.KeyUp(k);
+			Assert.Equal(value, A(1).GetInteger(param));
+			A(1).Play(state);   // what the controller does with it
+			Host.Frame();
+			Assert.Equal(step + 1, TutorialManager.poryadok);
+		}
+		// The combo, then the block.
+		Assert.True(Shows(language.tut15));
+		foreach (string state in new[] { "Base.raiz", "Base.sprite-lev", "Base.sprite-pra", "Base.kork" }) { A(1).Play(state); Host.Frame(); }
+		Assert.Equal(11, TutorialManager.poryadok);
+		Assert.True(Shows(language.tut16));
+		A(1).Play("blocks.blok");
+		Host.Frame();
+		Assert.True(Shows(language.tut17));
+
+		// The practice fight: the computer takes the shadow; the player cannot fall, the shadow can.
+		Player.Press(language.start);
+		Assert.True(GameObject.Find("UIgame").activeSelf);
+		Assert.True(Player.WaitFor(() => A(2).GetComponent<valter_ai_rec>().enabled, 1));
+		A(1).SetFloat("hp", 0);
+		Host.Frame();
+		Assert.Equal(16, A(1).GetFloat("hp"));
+		A(2).SetFloat("hp", 0);
+		Assert.True(Player.WaitFor(() => Application.loadedLevelName == "Mainmenu2", 10));
+	}
 }
