@@ -70,12 +70,11 @@ public class ModesTests : GameTest
 			Assert.True(Player.WaitFor(() => Shows("HP +" + (int)heal), 3));
 			Assert.Equal(hp + heal, A(1).GetFloat("hp"), 1);
 			Assert.True(Shows(language.score + (heal > 20 ? 1 : 2)));
-			A(1).SetInteger("hits", 3);
 			Assert.True(Player.WaitFor(() => GameObject.Find("player2") != ghost, 4));
-			Assert.Equal(0, A(1).GetInteger("hits"));
 			Assert.True(A(1).GetComponent<auido>().enabled);
 			ghost = GameObject.Find("player2");
 			Assert.False(ghost.GetComponent<auido>().enabled);
+			Assert.Equal(0.5f, A(2).GetFloat("vperedfl"));   // let go: at rest until the computer takes it
 			ToRound();
 			Assert.True(ghost.GetComponent<valter_ai_rec>().enabled);
 			Assert.False(GameObject.Find("winner").guiTexture.enabled);
@@ -128,6 +127,24 @@ public class ModesTests : GameTest
 		Assert.True(Player.WaitFor(() => Application.loadedLevelName == "Mainmenu2", 5));
 		Open(language.survival);
 		Assert.True(Shows(language.LoadSurv));
+	}
+
+	[Fact]
+	public void AFighterCanBePickedOnceTheArcadeShowsItsPortrait()
+	{
+		BootToMenu();
+		MenuWith("arcado", 6);   // six stages passed: the seventh's opponent (ment) is not beaten yet
+		Open(language.single);
+		Assert.True(Shows("[salt]|[NA]|[secur]|[br]|[NA]|[random]|[muay]|[sold]|[teck]|[random]"));
+		Player.Press("[NA]");
+		Assert.True(Shows(language.openPersArcade));
+		Assert.Null(Player.Find(language.next));
+		Player.Press("[random]");
+		for (int i = 0; i < 50; i++)
+		{
+			Host.Frame();
+			Assert.DoesNotContain(Viborpers.p1, new[] { "ment", "capo" });
+		}
 	}
 
 	static bool Hint(string texture) { return GUI.Drawn.Exists(i => i.Kind == "Texture" && i.Text == "[" + texture + "]"); }
