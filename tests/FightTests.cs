@@ -231,7 +231,7 @@ public class FightTests : GameTest
 	{
 		Fight("br", "sold");
 		ToRound();
-		// Each round's startup brings the computer opponent on in a fight against it.
+		// In a fight against it, the computer opponent comes on whenever the round's clock runs.
 		valter_ai_rec ai = startgame.player2.GetComponent<valter_ai_rec>();
 		Assert.True(ai.enabled);
 		Assert.True(Player.WaitFor(() => A(2).GetFloat("vperedfl") > 0.65f, 5));
