@@ -23,10 +23,10 @@ public class FightingTests : GameTest
 	}
 
 	// Up to the first round's clock, the controller's part done for the intros' "catches" values.
-	void Fight(string p1, string p2)
+	void Fight(string p1, string p2, string rejim = "odin")
 	{
 		BootToMenu();
-		Viborpers.p1 = p1; Viborpers.p2 = p2; Viborpers.rejim = "odin";
+		Viborpers.p1 = p1; Viborpers.p2 = p2; Viborpers.rejim = rejim;
 		Application.LoadLevel("123");
 		Assert.True(Player.WaitFor(() => Application.loadedLevelName == "123", 1));
 		Assert.True(Player.WaitFor(() => { Controller(); return Timer.start; }, 40));
@@ -256,8 +256,8 @@ public class FightingTests : GameTest
 	[Fact]
 	public void TheGrabKeyOrBothRightPadsPullTheOpponentInAndAHitBreaksFree()
 	{
-		Fight("br", "sold");
-		startgame.player2.GetComponent<valter_ai_rec>().enabled = false;
+		// Against a player who stands still (a multiplayer fight's other side), not the computer.
+		Fight("br", "sold", "mult");
 		GameObject p1 = startgame.player1, p2 = startgame.player2;
 		p2.transform.localPosition = p1.transform.localPosition + new Vector3(0.8f, 0, 0);
 		// Two fingers swipe right on the punch and the kick pad: the grab.
