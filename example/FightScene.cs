@@ -253,22 +253,7 @@ public static class FightScene
 		Build.Obj("clamp1", position: new Vector3(6, 0, 0));
 		Build.Obj("clamp2", position: new Vector3(-6, 0, 0));
 
-		// The camera rig: "cam" at the fighters' midpoint, "camchild" at the framing distance, and under
-		// it the standard places, the camera's place (stnd2) and the main camera ("Camera").
-		GameObject cam = Build.Obj("cam", position: new Vector3(0, 0.2f, 0));
-		GameObject camchild = Build.Obj("camchild", cam.transform, position: new Vector3(0, 0.5f, 0));
-		foreach (string stand in new[] { "stnd", "stnd2", "stndpos1", "stndpos2", "stndpos3" })
-		{
-			GameObject s = Build.Obj(stand, camchild.transform);
-			s.transform.localPosition = stand == "stndpos1" ? new Vector3(-2, 1, 0) : stand == "stndpos2" ? new Vector3(2, 1, 0) : stand == "stndpos3" ? new Vector3(0, 2, 1) : new Vector3(0, 1, 0);
-			s.transform.localRotation = Quaternion.Euler(10, 180, 0);
-		}
-		Build.Obj("dist2", cam.transform, position: new Vector3(-1, 0, 0));
-		Build.Obj("dist3", cam.transform, position: new Vector3(1, 0, 0));
-		GameObject main = Build.Obj("Camera", camchild.transform, "MainCamera", new Vector3(0, 1, 0));
-		main.transform.localRotation = Quaternion.Euler(10, 180, 0);
-		main.AddComponent<Camera>();
-		Build.Add<CCamera>(main);
+		CameraRig();
 
 		Build.Add<startgame>(Build.Obj("Levelmanager"), s =>
 		{
@@ -276,43 +261,11 @@ public static class FightScene
 			s.pers6 = pers[5]; s.pers7 = pers[6]; s.pers8 = pers[7]; s.pers9 = pers[8]; s.pers10 = pers[9];
 			s.gameObject.AddComponent<NetworkView>();
 		});
-		Build.Add<gamemanage_Lite>(Build.Obj("magegame"));
 		Build.Add<playersclam>(centre);
 		Build.Obj("pil").AddComponent<BoxCollider>();   // the floor, where a fall raises dust
-		// The hit and blood effects, and the blood projector's material that persblood loads.
-		GameObject decalPrefab = Build.Obj("blood decal");
-		decalPrefab.AddComponent<Projector>().material = new Material(Shader.Find("Projector/Blood")) { name = "blood decal" };
-		Host.Prefab(decalPrefab);
-		Build.Add<Effect>(Build.Obj("effects"), e => { e.pot = HitEffect("pot", null); e.krov = HitEffect("krov", decalPrefab); });
-		Resources.Add("bl", new Material(Shader.Find("Projector/Blood")));
-		Resources.Add("bl2", new Material(Shader.Find("Projector/Blood")));
-		GameObject timer = Build.Obj("Timer", position: new Vector3(0.5f, 0.5f, 0));
-		Build.GuiText(timer);
-		Build.Add<Timer>(timer);
-		foreach (string banner in new[] { "ready", "fight", "draw", "winner", "lose" })
-			Build.GuiTex(Build.Obj(banner, position: new Vector3(0.5f, 0.5f, 1)), new Rect(-64, -32, 128, 64)).enabled = false;
-
+		Effects();
 		// The fight's interface, shown from the first round: health bars and the touch pads.
-		GameObject ui = Build.Obj("UIgame");
-		Build.Add<hp1>(Build.Obj("hp1", ui.transform));
-		Build.Add<hp2>(Build.Obj("hp2", ui.transform));
-		// The pads have no size of their own (scale 0): each is its pixel inset from the screen centre.
-		foreach (string pad in new[] { "sens1", "sens11", "sens12", "sens2", "sens21", "sens22", "sens23", "sens3", "sens31", "sens32", "buttons" })
-		{
-			GameObject g = Build.Obj(pad, ui.transform, position: new Vector3(0.5f, 0.5f, 2));
-			g.transform.localScale = Vector3.zero;
-			Build.GuiTex(g, new Rect(0, 0, 0, 0));
-		}
-		GameObject.Find("buttons").guiTexture.enabled = false;
-		Build.Add<borders_sens>(ui);
-		Build.Add<sensupravruki>(GameObject.Find("sens1"));
-		Build.Add<sensupravnogi>(GameObject.Find("sens2"), s => s.sens23 = GameObject.Find("sens23").guiTexture);
-		Build.Add<peredvijv2>(GameObject.Find("sens3"));
-
-		GameObject menu = Build.Obj("INGAME_MENU");
-		menu.AddComponent<NetworkView>();
-		if (Scenes.Lite || level.EndsWith("_Lite")) Build.Add<INGAME_MENU_Lite>(menu);
-		else Build.Add<INGAME_MENU>(menu);
+		Pads(Round(Scenes.Lite || level.EndsWith("_Lite")).transform);
 
 		// Blob shadows: projectors that follow each fighter's hips when shadows are off.
 		GameObject shadow = Build.Obj("shadow");
@@ -332,6 +285,76 @@ public static class FightScene
 		});
 		Build.Add<cutscenes>(intro);
 		Decorations(level);
+	}
+
+	/// <summary>The camera rig: "cam" at the fighters' midpoint, "camchild" at the framing distance, and
+	/// under it the standard places, the camera's place (stnd2) and the main camera ("Camera", CCamera).</summary>
+	public static GameObject CameraRig()
+	{
+		GameObject cam = Build.Obj("cam", position: new Vector3(0, 0.2f, 0));
+		GameObject camchild = Build.Obj("camchild", cam.transform, position: new Vector3(0, 0.5f, 0));
+		foreach (string stand in new[] { "stnd", "stnd2", "stndpos1", "stndpos2", "stndpos3" })
+		{
+			GameObject s = Build.Obj(stand, camchild.transform);
+			s.transform.localPosition = stand == "stndpos1" ? new Vector3(-2, 1, 0) : stand == "stndpos2" ? new Vector3(2, 1, 0) : stand == "stndpos3" ? new Vector3(0, 2, 1) : new Vector3(0, 1, 0);
+			s.transform.localRotation = Quaternion.Euler(10, 180, 0);
+		}
+		Build.Obj("dist2", cam.transform, position: new Vector3(-1, 0, 0));
+		Build.Obj("dist3", cam.transform, position: new Vector3(1, 0, 0));
+		GameObject main = Build.Obj("Camera", camchild.transform, "MainCamera", new Vector3(0, 1, 0));
+		main.transform.localRotation = Quaternion.Euler(10, 180, 0);
+		main.AddComponent<Camera>();
+		Build.Add<CCamera>(main);
+		return main;
+	}
+
+	/// <summary>The hit and blood effects, and the blood projector's materials that persblood loads.</summary>
+	public static void Effects()
+	{
+		GameObject decalPrefab = Build.Obj("blood decal");
+		decalPrefab.AddComponent<Projector>().material = new Material(Shader.Find("Projector/Blood")) { name = "blood decal" };
+		Host.Prefab(decalPrefab);
+		Build.Add<Effect>(Build.Obj("effects"), e => { e.pot = HitEffect("pot", null); e.krov = HitEffect("krov", decalPrefab); });
+		Resources.Add("bl", new Material(Shader.Find("Projector/Blood")));
+		Resources.Add("bl2", new Material(Shader.Find("Projector/Blood")));
+	}
+
+	/// <summary>The round: the manager ("magegame"), the clock, the banners, the interface with the
+	/// health bars ("UIgame", returned) and the in-fight menu of the edition.</summary>
+	public static GameObject Round(bool lite)
+	{
+		Build.Add<gamemanage_Lite>(Build.Obj("magegame"));
+		GameObject timer = Build.Obj("Timer", position: new Vector3(0.5f, 0.5f, 0));
+		Build.GuiText(timer);
+		Build.Add<Timer>(timer);
+		foreach (string banner in new[] { "ready", "fight", "draw", "winner", "lose" })
+			Build.GuiTex(Build.Obj(banner, position: new Vector3(0.5f, 0.5f, 1)), new Rect(-64, -32, 128, 64)).enabled = false;
+		GameObject ui = Build.Obj("UIgame");
+		Build.Add<hp1>(Build.Obj("hp1", ui.transform));
+		Build.Add<hp2>(Build.Obj("hp2", ui.transform));
+		GameObject menu = Build.Obj("INGAME_MENU");
+		menu.AddComponent<NetworkView>();
+		if (lite) Build.Add<INGAME_MENU_Lite>(menu);
+		else Build.Add<INGAME_MENU>(menu);
+		return ui;
+	}
+
+	/// <summary>The touch pads (stick, punch and kick pads, the fixed buttons' picture) under the
+	/// parent given, with their border drawings. The pads have no size of their own (scale 0): each is
+	/// its pixel inset from the screen centre.</summary>
+	public static void Pads(Transform parent)
+	{
+		foreach (string pad in new[] { "sens1", "sens11", "sens12", "sens2", "sens21", "sens22", "sens23", "sens3", "sens31", "sens32", "buttons" })
+		{
+			GameObject g = Build.Obj(pad, parent, position: new Vector3(0.5f, 0.5f, 2));
+			g.transform.localScale = Vector3.zero;
+			Build.GuiTex(g, new Rect(0, 0, 0, 0));
+		}
+		GameObject.Find("buttons").guiTexture.enabled = false;
+		Build.Add<borders_sens>(GameObject.Find("sens1"));
+		Build.Add<sensupravruki>(GameObject.Find("sens1"));
+		Build.Add<sensupravnogi>(GameObject.Find("sens2"), s => s.sens23 = GameObject.Find("sens23").guiTexture);
+		Build.Add<peredvijv2>(GameObject.Find("sens3"));
 	}
 
 	/// <summary>What some arenas hold besides the fight: a mirror floor whose reflection PartQual

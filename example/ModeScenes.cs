@@ -48,39 +48,12 @@ public static partial class Scenes
 		cam1.AddComponent<Camera>().depth = 1;
 		cam1.transform.LookAt(new Vector3(0, 1, 0));
 		Build.Obj("centre");
-		GameObject cam = Build.Obj("cam", position: new Vector3(0, 0.2f, 0));
-		GameObject camchild = Build.Obj("camchild", cam.transform, position: new Vector3(0, 0.5f, 0));
-		foreach (string stand in new[] { "stnd", "stnd2", "stndpos1", "stndpos2", "stndpos3" })
-			Build.Obj(stand, camchild.transform, position: new Vector3(0, 1, 0)).transform.localRotation = Quaternion.Euler(10, 180, 0);
-		Build.Obj("dist2", cam.transform, position: new Vector3(-1, 0, 0));
-		Build.Obj("dist3", cam.transform, position: new Vector3(1, 0, 0));
-		GameObject cam2 = Build.Obj("Camera", camchild.transform, "MainCamera", new Vector3(0, 1, 0));
-		cam2.AddComponent<Camera>();
-		Build.Add<CCamera>(cam2);
-
-		foreach (string pad in new[] { "sens1", "sens11", "sens12", "sens2", "sens21", "sens22", "sens23", "sens3", "sens31", "sens32", "buttons" })
-			Build.GuiTex(Build.Obj(pad, position: new Vector3(0.5f, 0.5f, 2)), new Rect(0, 0, 0, 0));
-		GameObject.Find("buttons").guiTexture.enabled = false;
-		Build.Add<sensupravruki>(GameObject.Find("sens1"));
-		Build.Add<sensupravnogi>(GameObject.Find("sens2"), s => s.sens23 = GameObject.Find("sens23").guiTexture);
-		Build.Add<peredvijv2>(GameObject.Find("sens3"));
-
-		GameObject ui = Build.Obj("UIgame");
-		Build.Add<hp1>(Build.Obj("hp1", ui.transform));
-		Build.Add<hp2>(Build.Obj("hp2", ui.transform));
-		GameObject timer = Build.Obj("Timer", position: new Vector3(0.5f, 0.5f, 0));
-		Build.GuiText(timer);
-		Build.Add<Timer>(timer);
-		foreach (string banner in new[] { "ready", "fight", "draw", "winner", "lose" })
-			Build.GuiTex(Build.Obj(banner, position: new Vector3(0.5f, 0.5f, 1)), new Rect(-64, -32, 128, 64)).enabled = false;
-		GameObject magegame = Build.Obj("magegame");
-		Build.Add<gamemanage_Lite>(magegame);
+		GameObject cam2 = FightScene.CameraRig();
+		FightScene.Pads(null);
+		GameObject ui = FightScene.Round(Lite);
+		FightScene.Effects();
 		// gamemanage_Lite's next round sends startup here; the tutorial has no spawner to answer it.
 		Build.Obj("Levelmanager");
-		GameObject menu = Build.Obj("INGAME_MENU");
-		menu.AddComponent<NetworkView>();
-		if (Lite) Build.Add<INGAME_MENU_Lite>(menu);
-		else Build.Add<INGAME_MENU>(menu);
 
 		GameObject bag = Build.Obj("grusha", position: new Vector3(4, 1, -4));
 		GameObject martin = Build.Obj("MartinBackGround", position: new Vector3(3, 0, -4));
@@ -92,7 +65,7 @@ public static partial class Scenes
 		Build.Add<TutorialManager>(teacher, t =>
 		{
 			t.anim = anim; t.animop = animop; t.MartinBackGround = martin; t.cam1 = cam1; t.cam2 = cam2; t.UI = ui;
-			t.buttons = GameObject.Find("buttons"); t.GameManager = magegame;
+			t.buttons = GameObject.Find("buttons"); t.GameManager = GameObject.Find("magegame");
 			// The fixed buttons: right and left hand, right and left leg.
 			t.pruka = GameObject.Find("sens11").guiTexture; t.lruka = GameObject.Find("sens12").guiTexture;
 			t.pnoga = GameObject.Find("sens21").guiTexture; t.lnoga = GameObject.Find("sens22").guiTexture;
