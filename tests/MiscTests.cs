@@ -268,7 +268,7 @@ public class MiscTests : GameTest
 		Assert.DoesNotContain(Network.Sent, m => m.Name == "seri");
 		Assert.True(Player.WaitFor(() => cutscenes.poryadok > 5, 40));
 		Host.Frame();
-		Assert.Contains(Network.Sent, m => m.Name == "seri" && m.From == "player2" && m.Args[0] == Anim("player2").runtimeAnimatorController);
+		Assert.Contains(Network.Sent, m => m.Name == "seri" && m.From == "player2" && ReferenceEquals(m.Args[0], Anim("player2").runtimeAnimatorController));
 	}
 
 	[Fact]
