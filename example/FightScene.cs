@@ -70,22 +70,11 @@ public static class FightScene
 
 	/// <summary>Where the controller's "catches" transitions lead: the values the grab, intro and
 	/// victory scripts set, each group to its catch-tagged state.</summary>
-	public static readonly string[] CatchTable =
+	static readonly string[] CatchTable =
 	{
 		"2 8 14 22 32: catches.grab", "3 9 15 23 33: catches.grabbed", "49 52: catches.intro",
 		"63 65: catches.win", "66 100: catches.lose", "90 91: catches.cancel",
 	};
-
-	/// <summary>The state the controller goes to for a "catches" value, or null.</summary>
-	public static string CatchState(int value)
-	{
-		foreach (string row in CatchTable)
-		{
-			string[] kv = row.Split(':');
-			if (Array.IndexOf(kv[0].Split(' '), value.ToString()) >= 0) return kv[1].Trim();
-		}
-		return null;
-	}
 
 	public static RuntimeAnimatorController Controller()
 	{
@@ -101,6 +90,11 @@ public static class FightScene
 				if (eq > 0) { length = float.Parse(name.Substring(eq + 1), System.Globalization.CultureInfo.InvariantCulture); name = name.Substring(0, eq); }
 				c.Add(name, row.Substring(0, colon), length, s.Trim().EndsWith("*"), s.Trim().EndsWith("!") ? null : "Base.Idle");
 			}
+		}
+		foreach (string row in CatchTable)
+		{
+			string[] kv = row.Split(':');
+			foreach (string value in kv[0].Split(' ')) c.AddTransition("catches", int.Parse(value), kv[1].Trim());
 		}
 		return c;
 	}

@@ -17,21 +17,7 @@ public class FightTests : GameTest
 		Assert.True(Player.WaitFor(() => Application.loadedLevelName == level, 1));
 	}
 
-	// The controller's part: each fighter goes into the catch-tagged state its "catches" value leads to.
-	static void Controller()
-	{
-		foreach (GameObject p in new[] { startgame.player1, startgame.player2 })
-		{
-			Animator a = p.GetComponent<Animator>();
-			string state = FightScene.CatchState(a.GetInteger("catches"));
-			if (state != null && !a.GetCurrentAnimatorStateInfo(0).IsName(state)) a.Play(state);
-		}
-	}
-
-	static bool Until(System.Func<bool> condition, float seconds = 40)
-	{
-		return Player.WaitFor(() => { Controller(); return condition(); }, seconds);
-	}
+	static bool Until(System.Func<bool> condition, float seconds = 40) { return Player.WaitFor(condition, seconds); }
 
 	// Up to the round's clock running.
 	static void ToRound() { Assert.True(Until(() => Timer.start)); }

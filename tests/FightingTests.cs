@@ -22,24 +22,14 @@ public class FightingTests : GameTest
 		return string.Join(" ", Array.ConvertAll(new[] { "left", "right", "down", "top", "front" }, s => A(n).GetBool(s) ? s : "-"));
 	}
 
-	// Up to the first round's clock, the controller's part done for the intros' "catches" values.
+	// Up to the first round's clock.
 	void Fight(string p1, string p2, string rejim = "odin")
 	{
 		BootToMenu();
 		Viborpers.p1 = p1; Viborpers.p2 = p2; Viborpers.rejim = rejim;
 		Application.LoadLevel("123");
 		Assert.True(Player.WaitFor(() => Application.loadedLevelName == "123", 1));
-		Assert.True(Player.WaitFor(() => { Controller(); return Timer.start; }, 40));
-	}
-
-	static void Controller()
-	{
-		foreach (GameObject p in new[] { startgame.player1, startgame.player2 })
-		{
-			Animator a = p.GetComponent<Animator>();
-			string state = FightScene.CatchState(a.GetInteger("catches"));
-			if (state != null && !a.GetCurrentAnimatorStateInfo(0).IsName(state)) a.Play(state);
-		}
+		Assert.True(Player.WaitFor(() => Timer.start, 40));
 	}
 
 	/// <summary>A finger on the screen for one frame.</summary>
@@ -270,7 +260,7 @@ public class FightingTests : GameTest
 		Input.AddTouch(0, new Vector2(1000, 500), TouchPhase.Ended);
 		Finger(1000, 150, TouchPhase.Ended, 1);
 		Assert.False(p1.collider.enabled || p2.collider.enabled || playersclam.clamp);
-		Assert.True(Player.WaitFor(() => { Controller(); return A(2).GetCurrentAnimatorStateInfo(0).IsName("catches.grabbed"); }, 1));
+		Assert.True(Player.WaitFor(() => A(2).GetCurrentAnimatorStateInfo(0).IsName("catches.grabbed"), 1));
 		Assert.True(A(1).GetCurrentAnimatorStateInfo(0).IsName("catches.grab"));
 		Assert.True(Player.WaitFor(() => A(1).GetInteger("catches") == 0, 2));
 		Assert.Equal(p1.transform.position, p2.transform.position);
@@ -281,7 +271,7 @@ public class FightingTests : GameTest
 		A(1).Play("catches.catch-fire");
 		Host.Frame();
 		A(2).SetInteger("hits", 1);
-		Assert.True(Player.WaitFor(() => { Controller(); return A(2).GetCurrentAnimatorStateInfo(0).IsName("catches.cancel"); }, 2));
+		Assert.True(Player.WaitFor(() => A(2).GetCurrentAnimatorStateInfo(0).IsName("catches.cancel"), 2));
 		Host.Frame();
 		Assert.True(p1.collider.enabled && p2.collider.enabled && playersclam.clamp);
 		Assert.Equal(0, A(1).GetInteger("catches"));

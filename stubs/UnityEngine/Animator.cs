@@ -30,6 +30,13 @@ namespace UnityEngine
 			States[fullName] = new State { Name = fullName, Tag = tag, Length = length, Loop = loop, Exit = exit };
 			if (DefaultState == null) DefaultState = fullName;
 		}
+		/// <summary>A transition from any state, taken when an int parameter holds a value.</summary>
+		public sealed class Condition { public string Parameter, State; public int Value; }
+		public readonly List<Condition> Transitions = new List<Condition>();
+		public void AddTransition(string parameter, int value, string state)
+		{
+			Transitions.Add(new Condition { Parameter = parameter, Value = value, State = state });
+		}
 		internal State Find(string name)
 		{
 			State s;
@@ -44,7 +51,6 @@ namespace UnityEngine
 	{
 		internal string fullName, tag;
 		public int nameHash { get { return fullName == null ? 0 : Animator.StringToHash(fullName); } }
-		public int tagHash { get { return Animator.StringToHash(tag ?? ""); } }
 		public float normalizedTime { get; internal set; }
 		public float length { get; internal set; }
 		public bool loop { get; internal set; }
@@ -58,10 +64,7 @@ namespace UnityEngine
 	public struct AnimatorTransitionInfo
 	{
 		internal string name, userName;
-		public int nameHash { get { return Animator.StringToHash(name ?? ""); } }
-		public int userNameHash { get { return Animator.StringToHash(userName ?? ""); } }
 		public float normalizedTime { get; internal set; }
-		public bool IsName(string n) { return name != null && name == n; }
 		public bool IsUserName(string n) { return userName != null && userName == n; }
 	}
 
@@ -115,18 +118,13 @@ namespace UnityEngine
 
 		object Get(string n) { object v; return parameters.TryGetValue(n, out v) ? v : null; }
 		public void SetFloat(string n, float v) { parameters[n] = v; }
-		public void SetFloat(string n, float v, float dampTime, float deltaTime) { parameters[n] = v; }
 		public float GetFloat(string n) { object v = Get(n); return v is float ? (float)v : 0; }
 		public void SetInteger(string n, int v) { parameters[n] = v; }
 		public int GetInteger(string n) { object v = Get(n); return v is int ? (int)v : 0; }
 		public void SetBool(string n, bool v) { parameters[n] = v; }
 		public bool GetBool(string n) { object v = Get(n); return v is bool && (bool)v; }
-		public void SetTrigger(string n) { parameters[n] = true; }
-		public void ResetTrigger(string n) { parameters[n] = false; }
 		public void SetLayerWeight(int layer, float w) { L(layer).weight = w; }
-		public float GetLayerWeight(int layer) { return L(layer).weight; }
 		public void SetLookAtPosition(Vector3 p) { lookAtPosition = p; }
-		public void SetLookAtWeight(float w) { lookAtWeight = w; }
 		public void SetLookAtWeight(float w, float body, float head, float eyes, float clamp) { lookAtWeight = w; }
 
 		RuntimeAnimatorController.State Resolve(string name, int layer)
@@ -139,7 +137,6 @@ namespace UnityEngine
 		static string NameOf(int hash) { string n; lock (names) return names.TryGetValue(hash, out n) ? n : hash.ToString(); }
 
 		public void Play(string state) { Play(state, -1, float.NegativeInfinity); }
-		public void Play(string state, int layer) { Play(state, layer, float.NegativeInfinity); }
 		public void Play(string state, int layer, float normalizedTime)
 		{
 			Layer l = L(Mathf.Max(layer, 0));
@@ -147,11 +144,8 @@ namespace UnityEngine
 			l.time = float.IsNegativeInfinity(normalizedTime) ? 0 : normalizedTime;
 			l.next = null;
 		}
-		public void Play(int stateHash, int layer, float normalizedTime) { Play(NameOf(stateHash), layer, normalizedTime); }
-		public void Play(int stateHash) { Play(NameOf(stateHash), -1, float.NegativeInfinity); }
 
 		public void CrossFade(string state, float duration) { CrossFade(state, duration, -1, float.NegativeInfinity); }
-		public void CrossFade(string state, float duration, int layer) { CrossFade(state, duration, layer, float.NegativeInfinity); }
 		public void CrossFade(string state, float duration, int layer, float normalizedTime)
 		{
 			Transition(state, null, duration, layer, normalizedTime);
@@ -189,6 +183,9 @@ namespace UnityEngine
 		internal void Advance(float dt)
 		{
 			if (layers.Count == 0 && runtimeAnimatorController != null) L(0);
+			if (runtimeAnimatorController != null)
+				foreach (RuntimeAnimatorController.Condition c in runtimeAnimatorController.Transitions)
+					if (GetInteger(c.Parameter) == c.Value && !GetCurrentAnimatorStateInfo(0).IsName(c.State)) Play(c.State, 0, 0);
 			foreach (Layer l in layers)
 			{
 				if (l.current == null) continue;

@@ -36,10 +36,7 @@ namespace UnityEngine
 		public string text = "";
 		public Color color = Color.white;
 		public int fontSize;
-		public Font font;
 		public Vector2 pixelOffset;
-		public TextAnchor anchor;
-		public TextAnchor alignment;
 		public Material material = new Material((Shader)null);
 	}
 
@@ -65,8 +62,6 @@ namespace UnityEngine
 		public void SetFloat(string property, float v) { properties[property] = v; }
 		public float GetFloat(string property) { object v; return properties.TryGetValue(property, out v) && v is float ? (float)v : 0; }
 		public void SetColor(string property, Color c) { properties[property] = c; }
-		public Color GetColor(string property) { object v; return properties.TryGetValue(property, out v) && v is Color ? (Color)v : Color.clear; }
-		public bool HasProperty(string property) { return properties.ContainsKey(property); }
 	}
 
 	public class Texture : Object
@@ -89,8 +84,6 @@ namespace UnityEngine
 		Color[] Pixels { get { if (pixels == null || pixels.Length != width * height) pixels = new Color[width * height]; return pixels; } }
 		public Color GetPixel(int x, int y) { return Pixels[Mathf.Clamp(y, 0, height - 1) * width + Mathf.Clamp(x, 0, width - 1)]; }
 		public void SetPixel(int x, int y, Color c) { if (x >= 0 && y >= 0 && x < width && y < height) Pixels[y * width + x] = c; }
-		public Color[] GetPixels() { return (Color[])Pixels.Clone(); }
-		public void SetPixels(Color[] colors) { pixels = (Color[])colors.Clone(); }
 		public void Apply() { }
 		// The render target's pixels are read into this texture at (x, y).
 		public void ReadPixels(Rect source, int destX, int destY)
@@ -100,8 +93,6 @@ namespace UnityEngine
 				for (int x = 0; x < (int)source.width; x++)
 					SetPixel(destX + x, destY + y, rt == null ? Color.black : rt.GetPixel((int)source.x + x, (int)source.y + y));
 		}
-		// Uncompressed 8-bit RGB rows, with a small header: the stand-in has no image codec.
-		public byte[] EncodeToPNG() { return Encode("PNG"); }
 		public byte[] EncodeToJPG() { return Encode("JPG"); }
 		byte[] Encode(string kind)
 		{
@@ -138,8 +129,6 @@ namespace UnityEngine
 		public RenderTexture(int width, int height, int depth, RenderTextureFormat format) { this.width = width; this.height = height; pixels = new Color[width * height]; }
 		public RenderTexture(int width, int height, int depth) : this(width, height, depth, RenderTextureFormat.Default) { }
 		internal Color GetPixel(int x, int y) { return x >= 0 && y >= 0 && x < width && y < height ? pixels[y * width + x] : Color.black; }
-		public bool Create() { return true; }
-		public void Release() { }
 	}
 
 	public class Renderer : Component
@@ -156,10 +145,7 @@ namespace UnityEngine
 			}
 			set { instance = value; sharedMaterial = value; }
 		}
-		public Material[] materials { get { return new[] { material }; } set { material = value.Length > 0 ? value[0] : null; } }
-		public Material[] sharedMaterials { get { return new[] { sharedMaterial }; } set { sharedMaterial = value.Length > 0 ? value[0] : null; } }
-		public bool castShadows, receiveShadows;
-		public int lightmapIndex = -1;
+
 		// The host says what a camera sees.
 		public bool isVisible = true;
 		public Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
@@ -175,19 +161,17 @@ namespace UnityEngine
 	public class MeshFilter : Component
 	{
 		public Mesh sharedMesh;
-		public Mesh mesh { get { return sharedMesh; } set { sharedMesh = value; } }
 	}
 
 	public struct BoneWeight
 	{
 		public int boneIndex0, boneIndex1, boneIndex2, boneIndex3;
-		public float weight0, weight1, weight2, weight3;
+		public float weight0;
 	}
 
 	public struct CombineInstance
 	{
 		public Mesh mesh;
-		public int subMeshIndex;
 		public Matrix4x4 transform;
 	}
 
@@ -246,7 +230,6 @@ namespace UnityEngine
 		public bool orthographic;
 		public int cullingMask = -1;
 		public RenderTexture targetTexture;
-		public Color backgroundColor = Color.black;
 		public static Camera main { get { GameObject go = GameObject.FindGameObjectWithTag("MainCamera"); return go == null ? null : go.camera; } }
 		public static Camera current { get { return main; } }
 		public void Render() { }
@@ -281,8 +264,7 @@ namespace UnityEngine
 
 	public class Light : Behaviour
 	{
-		public float intensity = 1, range = 10;
-		public Color color = Color.white;
+		public float range = 10;
 		public LightType type = LightType.Point;
 	}
 
@@ -290,8 +272,7 @@ namespace UnityEngine
 	{
 		public Material material;
 		public int ignoreLayers;
-		public float nearClipPlane = 0.1f, farClipPlane = 100, fieldOfView = 60, aspectRatio = 1, orthographicSize = 10;
-		public bool orthographic;
+		public float orthographicSize = 10;
 	}
 
 	public class LightmapData { public Texture2D lightmapFar, lightmapNear; }
@@ -308,7 +289,7 @@ namespace UnityEngine
 		float vol = 1;
 		public float volume { get { return vol; } set { vol = Mathf.Clamp01(value); } }
 		public float pitch = 1;
-		public bool loop, playOnAwake = true, mute;
+		public bool loop;
 		public bool isPlaying { get; private set; }
 		public float time;
 		/// <summary>The clips PlayOneShot has played, in order.</summary>
@@ -317,7 +298,6 @@ namespace UnityEngine
 		public void Stop() { isPlaying = false; time = 0; }
 		public void Pause() { isPlaying = false; }
 		public void PlayOneShot(AudioClip c) { if (c != null) OneShots.Add(c); }
-		public void PlayOneShot(AudioClip c, float volumeScale) { PlayOneShot(c); }
 		// The play position moves with time; a clip that is not looped stops at its end.
 		internal void Advance(float dt)
 		{
@@ -331,18 +311,15 @@ namespace UnityEngine
 	public static class AudioListener
 	{
 		public static float volume = 1;
-		public static bool pause;
 	}
 
 	public class Collider : Component
 	{
 		public bool enabled = true;
-		public bool isTrigger;
-		public Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
 	}
-	public class BoxCollider : Collider { public Vector3 center, size = Vector3.one; }
-	public class SphereCollider : Collider { public Vector3 center; public float radius = 0.5f; }
-	public class CapsuleCollider : Collider { public Vector3 center; public float radius = 0.5f, height = 2; }
+	public class BoxCollider : Collider { }
+	public class SphereCollider : Collider { public float radius = 0.5f; }
+	public class CapsuleCollider : Collider { }
 
 	[Flags]
 	public enum RigidbodyConstraints { None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64, FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126 }
@@ -350,33 +327,26 @@ namespace UnityEngine
 
 	public class Rigidbody : Component
 	{
-		public bool isKinematic, useGravity = true;
-		public float mass = 1, drag, angularDrag = 0.05f;
-		public Vector3 velocity, angularVelocity;
+		public bool isKinematic;
+		public float mass = 1;
+		public Vector3 velocity;
 		public RigidbodyConstraints constraints;
-		public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
 		public void AddForce(Vector3 force, ForceMode mode) { if (!isKinematic) velocity += mode == ForceMode.VelocityChange ? force : force / mass; }
 	}
 
-	public struct ContactPoint { public Vector3 point, normal; public Collider thisCollider, otherCollider; }
+	public struct ContactPoint { public Vector3 point; public Collider otherCollider; }
 
 	/// <summary>A collision the host reports with OnCollisionEnter.</summary>
 	public class Collision
 	{
 		public GameObject gameObject;
 		public ContactPoint[] contacts = new ContactPoint[0];
-		public Vector3 relativeVelocity;
-		public Transform transform { get { return gameObject.transform; } }
-		public Collider collider { get { return gameObject.collider; } }
-		public Rigidbody rigidbody { get { return gameObject.rigidbody; } }
 	}
 
 	public struct RaycastHit
 	{
-		public Vector3 point, normal;
-		public float distance;
+		public Vector3 point;
 		public Collider collider;
-		public Transform transform { get { return collider == null ? null : collider.transform; } }
 	}
 
 	public static class Physics
@@ -389,12 +359,10 @@ namespace UnityEngine
 			hit = h ?? new RaycastHit();
 			return h.HasValue;
 		}
-		public static bool Raycast(Ray ray, out RaycastHit hit) { return Raycast(ray, out hit, Mathf.Infinity); }
 	}
 
 	public class ParticleEmitter : Component
 	{
-		public bool emit = true;
-		public float minEmission, maxEmission, minSize, maxSize, minEnergy, maxEnergy;
+		public float minEmission, maxEmission;
 	}
 }

@@ -31,8 +31,8 @@ namespace UnityEngine
 		public bool wordWrap;
 		public bool richText;
 		public float fixedWidth, fixedHeight;
-		public GUIStyleState normal = new GUIStyleState(), hover = new GUIStyleState(), active = new GUIStyleState(), onNormal = new GUIStyleState();
-		public RectOffset padding = new RectOffset(), margin = new RectOffset(), border = new RectOffset();
+		public GUIStyleState normal = new GUIStyleState();
+		public RectOffset padding = new RectOffset();
 		public GUIStyle() { }
 		public GUIStyle(GUIStyle other)
 		{
@@ -42,16 +42,13 @@ namespace UnityEngine
 			padding = new RectOffset { left = other.padding.left, right = other.padding.right, top = other.padding.top, bottom = other.padding.bottom };
 		}
 		public object Clone() { return new GUIStyle(this); }
-		public static GUIStyle none { get { return new GUIStyle(); } }
 	}
 
 	public class GUISkin : ScriptableObject
 	{
-		public Font font;
-		public GUIStyle box = new GUIStyle { name = "box" }, button = new GUIStyle { name = "button" }, label = new GUIStyle { name = "label" };
-		public GUIStyle window = new GUIStyle { name = "window" }, toggle = new GUIStyle { name = "toggle" }, textField = new GUIStyle { name = "textfield" };
-		public GUIStyle horizontalSlider = new GUIStyle { name = "horizontalslider" }, horizontalSliderThumb = new GUIStyle { name = "horizontalsliderthumb" };
-		public GUIStyle[] customStyles = new GUIStyle[0];
+		public GUIStyle button = new GUIStyle { name = "button" }, label = new GUIStyle { name = "label" };
+		public GUIStyle window = new GUIStyle { name = "window" };
+
 	}
 
 	public class GUIContent
@@ -75,7 +72,6 @@ namespace UnityEngine
 		public KeyCode keyCode;
 		public Vector2 mousePosition;
 		public bool isKey { get { return type == EventType.KeyDown || type == EventType.KeyUp; } }
-		public bool isMouse { get { return type == EventType.MouseDown || type == EventType.MouseUp; } }
 	}
 
 	public sealed class GUILayoutOption
@@ -112,7 +108,6 @@ namespace UnityEngine
 		public static Color backgroundColor = Color.white;
 		public static Color contentColor = Color.white;
 		public static bool enabled = true;
-		public static int depth;
 		public static Matrix4x4 matrix = Matrix4x4.identity;
 		static GUISkin currentSkin;
 		public static GUISkin skin
@@ -197,31 +192,17 @@ namespace UnityEngine
 
 		public static void Label(Rect r, string text) { Record("Label", r, text); }
 		public static void Label(Rect r, string text, GUIStyle style) { Record("Label", r, text); }
-		public static void Label(Rect r, Texture image) { Record("Label", r, Text(image)); }
-		public static void Label(Rect r, Texture image, GUIStyle style) { Record("Label", r, Text(image)); }
 		public static void Label(Rect r, GUIContent c) { Record("Label", r, c.text); }
-		public static void Label(Rect r, GUIContent c, GUIStyle style) { Record("Label", r, c.text); }
 		public static void Box(Rect r, string text) { Record("Box", r, text); }
 		public static void Box(Rect r, string text, GUIStyle style) { Record("Box", r, text); }
-		public static void Box(Rect r, Texture image) { Record("Box", r, Text(image)); }
-		public static void Box(Rect r, Texture image, GUIStyle style) { Record("Box", r, Text(image)); }
-		public static void Box(Rect r, GUIContent c) { Record("Box", r, c.text); }
-		public static void Box(Rect r, GUIContent c, GUIStyle style) { Record("Box", r, c.text); }
 		public static void DrawTexture(Rect r, Texture image) { Record("Texture", r, Text(image)); }
-		public static void DrawTexture(Rect r, Texture image, ScaleMode mode) { Record("Texture", r, Text(image)); }
-		public static void DrawTexture(Rect r, Texture image, ScaleMode mode, bool alphaBlend) { Record("Texture", r, Text(image)); }
-		public static void DrawTexture(Rect r, Texture image, ScaleMode mode, bool alphaBlend, float aspect) { Record("Texture", r, Text(image)); }
 
 		public static bool Button(Rect r, string text) { return Record("Button", r, text).HasValue; }
 		public static bool Button(Rect r, string text, GUIStyle style) { return Record("Button", r, text).HasValue; }
-		public static bool Button(Rect r, Texture image) { return Record("Button", r, Text(image)).HasValue; }
 		public static bool Button(Rect r, Texture image, GUIStyle style) { return Record("Button", r, Text(image)).HasValue; }
-		public static bool Button(Rect r, GUIContent c) { return Record("Button", r, c.text).HasValue; }
-		public static bool Button(Rect r, GUIContent c, GUIStyle style) { return Record("Button", r, c.text).HasValue; }
 
 		public static bool Toggle(Rect r, bool value, string text) { return Record("Toggle", r, text + (value ? " [x]" : " [ ]")).HasValue ? !value : value; }
 		public static bool Toggle(Rect r, bool value, string text, GUIStyle style) { return Toggle(r, value, text); }
-		public static bool Toggle(Rect r, bool value, Texture image, GUIStyle style) { return Toggle(r, value, Text(image)); }
 
 		internal static int Grid(Rect r, int selected, string[] texts, int xCount)
 		{
@@ -240,11 +221,7 @@ namespace UnityEngine
 		static string[] Texts(GUIContent[] contents) { return Array.ConvertAll(contents, c => c.text != "" ? c.text : Text(c.image)); }
 
 		public static int Toolbar(Rect r, int selected, string[] texts) { return Grid(r, selected, texts, texts.Length); }
-		public static int Toolbar(Rect r, int selected, string[] texts, GUIStyle style) { return Grid(r, selected, texts, texts.Length); }
-		public static int SelectionGrid(Rect r, int selected, string[] texts, int xCount) { return Grid(r, selected, texts, xCount); }
 		public static int SelectionGrid(Rect r, int selected, string[] texts, int xCount, GUIStyle style) { return Grid(r, selected, texts, xCount); }
-		public static int SelectionGrid(Rect r, int selected, Texture[] images, int xCount, GUIStyle style) { return Grid(r, selected, Texts(images), xCount); }
-		public static int SelectionGrid(Rect r, int selected, GUIContent[] contents, int xCount, GUIStyle style) { return Grid(r, selected, Texts(contents), xCount); }
 
 		public static float HorizontalSlider(Rect r, float value, float left, float right)
 		{
@@ -255,7 +232,6 @@ namespace UnityEngine
 
 		public static Rect Window(int id, Rect r, WindowFunction func, string title) { return Window(id, r, func, new GUIContent(title), null); }
 		public static Rect Window(int id, Rect r, WindowFunction func, string title, GUIStyle style) { return Window(id, r, func, new GUIContent(title), style); }
-		public static Rect Window(int id, Rect r, WindowFunction func, GUIContent title) { return Window(id, r, func, title, null); }
 		public static Rect Window(int id, Rect r, WindowFunction func, GUIContent title, GUIStyle style)
 		{
 			Matrix4x4 m = matrix;
@@ -332,8 +308,6 @@ namespace UnityEngine
 		public static GUILayoutOption MaxWidth(float v) { return new GUILayoutOption('W', v); }
 		public static GUILayoutOption MinHeight(float v) { return new GUILayoutOption('h', v); }
 		public static GUILayoutOption MaxHeight(float v) { return new GUILayoutOption('H', v); }
-		public static GUILayoutOption Width(float v) { return new GUILayoutOption('w', v); }
-		public static GUILayoutOption Height(float v) { return new GUILayoutOption('h', v); }
 
 		public static void BeginHorizontal(params GUILayoutOption[] options) { Open(true); }
 		public static void BeginVertical(params GUILayoutOption[] options) { Open(false); }
@@ -357,23 +331,16 @@ namespace UnityEngine
 		}
 
 		public static void Label(string text, params GUILayoutOption[] options) { GUI.Label(Size(options, TextWidth(text), Line), text); }
-		public static void Label(string text, GUIStyle style, params GUILayoutOption[] options) { GUI.Label(Size(options, TextWidth(text), Line), text); }
 		public static void Box(string text, params GUILayoutOption[] options) { GUI.Box(Size(options, TextWidth(text), Line), text); }
 		public static bool Button(string text, params GUILayoutOption[] options) { return GUI.Button(Size(options, TextWidth(text), Line), text); }
-		public static bool Button(string text, GUIStyle style, params GUILayoutOption[] options) { return GUI.Button(Size(options, TextWidth(text), Line), text); }
 		public static int Toolbar(int selected, string[] texts, params GUILayoutOption[] options) { return GUI.Grid(Size(options, Wide, Line), selected, texts, texts.Length); }
 		public static int SelectionGrid(int selected, string[] texts, int xCount, params GUILayoutOption[] options)
 		{
 			return GUI.Grid(Size(options, Wide, Line * ((texts.Length + xCount - 1) / Mathf.Max(1, xCount))), selected, texts, xCount);
 		}
-		public static int SelectionGrid(int selected, string[] texts, int xCount, GUIStyle style, params GUILayoutOption[] options) { return SelectionGrid(selected, texts, xCount, options); }
 		public static int SelectionGrid(int selected, Texture[] images, int xCount, GUIStyle style, params GUILayoutOption[] options)
 		{
 			return SelectionGrid(selected, Array.ConvertAll(images, t => t == null ? "" : "[" + t.name + "]"), xCount, options);
-		}
-		public static int SelectionGrid(int selected, GUIContent[] contents, int xCount, GUIStyle style, params GUILayoutOption[] options)
-		{
-			return SelectionGrid(selected, Array.ConvertAll(contents, c => c.text != "" ? c.text : c.image == null ? "" : "[" + c.image.name + "]"), xCount, options);
 		}
 	}
 }

@@ -36,7 +36,7 @@ namespace UnityEngine
 		public static float FrameTime = 0.02f;
 
 		class Invocation { public MonoBehaviour target; public string method; public float time, rate; }
-		class Routine { public MonoBehaviour owner; public string name; public Stack<IEnumerator> stack = new Stack<IEnumerator>(); public object wait; public Coroutine handle; }
+		class Routine { public MonoBehaviour owner; public Stack<IEnumerator> stack = new Stack<IEnumerator>(); public object wait; public Coroutine handle; }
 
 		/// <summary>Registers a scene builder under a level name; the order gives the level index.</summary>
 		public static void RegisterScene(string name, Action build)
@@ -100,13 +100,6 @@ namespace UnityEngine
 			GUI.RunFrame();
 			EndOfFrame();
 			Input.EndFrame();
-		}
-
-		/// <summary>Runs frames until the time given has passed, or the program quits.</summary>
-		public static void Run(float seconds)
-		{
-			int n = Mathf.Max(1, Mathf.RoundToInt(seconds / FrameTime));
-			for (int i = 0; i < n && !QuitRequested; i++) Frame();
 		}
 
 		static void RunStarts()
@@ -279,14 +272,9 @@ namespace UnityEngine
 		{
 			Routine r = new Routine { owner = owner, handle = new Coroutine() };
 			r.stack.Push(e);
-			r.name = e.GetType().Name;
 			Step(r);
 			if (!r.handle.done) routines.Add(r);
 			return r.handle;
-		}
-		internal static void StopCoroutines(MonoBehaviour owner, string name)
-		{
-			routines.RemoveAll(r => r.owner == (object)owner && (name == null || r.name.Contains("<" + name + ">")));
 		}
 		static bool Waiting(object w)
 		{
@@ -504,7 +492,6 @@ namespace UnityEngine
 		public static float time { get; private set; }
 		public static float fixedTime { get; internal set; }
 		public static float realtimeSinceStartup { get; private set; }
-		public static int frameCount { get { return Host.FrameCount; } }
 		public static float timeScale = 1;
 		public static float fixedDeltaTime = 0.02f;
 		static float frameDelta;
@@ -518,16 +505,13 @@ namespace UnityEngine
 	{
 		public static int width = 1280;
 		public static int height = 720;
-		public static bool fullScreen = true;
 	}
 
 	public static class Debug
 	{
 		public static void Log(object message) { Write(message == null ? "Null" : message.ToString()); }
-		public static void LogWarning(object message) { Write("Warning: " + message); }
 		public static void LogError(object message) { Write("Error: " + message); }
 		public static void DrawLine(Vector3 start, Vector3 end) { }
-		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
 		static void Write(string s)
 		{
 			Host.Log.Add(s);
@@ -540,7 +524,6 @@ namespace UnityEngine
 		public static string operatingSystem = "Android OS 4.4.2 / API-19";
 		public static string deviceModel = "Stand-in phone";
 		public static string deviceName = "stand-in";
-		public static string deviceUniqueIdentifier = "0123456789abcdef";
 		public static string graphicsDeviceName = "Stand-in GPU";
 		public static string graphicsDeviceVendor = "Stand-in";
 		public static string graphicsDeviceVersion = "OpenGL ES 2.0";
@@ -575,7 +558,6 @@ namespace UnityEngine
 			level = Mathf.Clamp(index, 0, names.Length - 1);
 			PlayerPrefs.SetInt("UnityGraphicsQuality", level);
 		}
-		public static void SetQualityLevel(int index) { SetQualityLevel(index, true); }
 	}
 
 	/// <summary>Kept in a text file (one key a line), so values survive a restart of the program.</summary>
@@ -630,10 +612,8 @@ namespace UnityEngine
 		public static int GetInt(string key, int defaultValue) { object v; return Values.TryGetValue(key, out v) && v is int ? (int)v : defaultValue; }
 		public static float GetFloat(string key) { return GetFloat(key, 0); }
 		public static float GetFloat(string key, float defaultValue) { object v; return Values.TryGetValue(key, out v) && v is float ? (float)v : defaultValue; }
-		public static string GetString(string key) { object v; return Values.TryGetValue(key, out v) && v is string ? (string)v : ""; }
 		public static bool HasKey(string key) { return Values.ContainsKey(key); }
 		public static void DeleteKey(string key) { Values.Remove(key); }
-		public static void DeleteAll() { Values.Clear(); }
 	}
 
 	/// <summary>Missing art: blank placeholders that the host registers under their names.</summary>
@@ -643,13 +623,5 @@ namespace UnityEngine
 		public static void Add(string name, Object asset) { asset.name = name; assets[name] = asset; }
 		internal static void Clear() { assets.Clear(); }
 		public static Object Load(string path) { Object o; return assets.TryGetValue(path, out o) ? o : null; }
-		public static Object Load(string path, Type type)
-		{
-			Object o = Load(path);
-			if (o != null || type == null) return o;
-			o = (Object)Activator.CreateInstance(type, true);
-			o.name = path;
-			return o;
-		}
 	}
 }

@@ -21,7 +21,6 @@ namespace UnityEngine
 	{
 		public int fingerId;
 		public Vector2 position;
-		public Vector2 deltaPosition;
 		public TouchPhase phase;
 		public int tapCount;
 	}
@@ -69,10 +68,8 @@ namespace UnityEngine
 		public static bool GetKey(string name) { return GetKey(Parse(name)); }
 		public static bool GetKeyDown(KeyCode k) { return down.Contains(k); }
 		public static bool GetKeyDown(string name) { return GetKeyDown(Parse(name)); }
-		public static bool GetKeyUp(KeyCode k) { return up.Contains(k); }
 		// Touches count as the mouse button, which Unity simulates from them.
 		public static bool anyKey { get { return held.Count > 0 || touchList.Count > 0; } }
-		public static bool anyKeyDown { get { return down.Count > 0; } }
 		public static int touchCount { get { return touchList.Count; } }
 		public static Touch[] touches { get { return touchList.ToArray(); } }
 		public static Touch GetTouch(int index) { return touchList[index]; }

@@ -19,13 +19,11 @@ namespace UnityEngine
 	{
 		internal int index;
 		public override string ToString() { return index.ToString(); }
-		public string ipAddress { get { return "127.0.0.1"; } }
 	}
 
 	public struct NetworkViewID
 	{
 		internal int id, ownerIndex;
-		public static NetworkViewID unassigned { get { return new NetworkViewID(); } }
 		public bool isMine { get { return ownerIndex == Network.player.index; } }
 		public NetworkPlayer owner { get { return new NetworkPlayer { index = ownerIndex }; } }
 		public static bool operator ==(NetworkViewID a, NetworkViewID b) { return a.id == b.id && a.ownerIndex == b.ownerIndex; }
@@ -37,7 +35,6 @@ namespace UnityEngine
 
 	public struct NetworkMessageInfo
 	{
-		public double timestamp;
 		public NetworkPlayer sender;
 		public NetworkView networkView;
 	}
@@ -47,12 +44,7 @@ namespace UnityEngine
 	{
 		internal readonly Queue<object> values = new Queue<object>();
 		public bool isWriting { get; internal set; }
-		public bool isReading { get { return !isWriting; } }
-		public void Serialize(ref float v) { v = Pass(v); }
 		public void Serialize(ref int v) { v = Pass(v); }
-		public void Serialize(ref bool v) { v = Pass(v); }
-		public void Serialize(ref Vector3 v) { v = Pass(v); }
-		public void Serialize(ref Quaternion v) { v = Pass(v); }
 		T Pass<T>(T v)
 		{
 			if (isWriting) { values.Enqueue(v); return v; }
@@ -69,7 +61,6 @@ namespace UnityEngine
 		public int group;
 		public NetworkViewID viewID { get { return id; } set { id = value; } }
 		public bool isMine { get { return id.isMine; } }
-		public NetworkPlayer owner { get { return id.owner; } }
 
 		public void RPC(string name, RPCMode mode, params object[] args)
 		{
@@ -77,11 +68,6 @@ namespace UnityEngine
 			bool toOthers = Network.peerType != NetworkPeerType.Disconnected && !(mode == RPCMode.Server && Network.isServer);
 			if (toOthers) Network.Sent.Add(new Network.Message { View = id, Name = name, Mode = mode, Args = args, From = gameObject.name });
 			if (toSelf) Receive(name, args);
-		}
-		public void RPC(string name, NetworkPlayer target, params object[] args)
-		{
-			if (target.index == Network.player.index) Receive(name, args);
-			else Network.Sent.Add(new Network.Message { View = id, Name = name, Mode = RPCMode.Others, Args = args, From = gameObject.name });
 		}
 
 		/// <summary>Host: an RPC arriving for this view; every [RPC] method of that name on its GameObject runs.</summary>
@@ -164,13 +150,6 @@ namespace UnityEngine
 			peerType = NetworkPeerType.Disconnected;
 			connectedTo = null;
 			Host.Broadcast("OnDisconnectedFromServer", NetworkDisconnection.Disconnected, true);
-		}
-
-		/// <summary>Host: the other peer left (the server hears OnPlayerDisconnected).</summary>
-		public static void OtherPeerLeft()
-		{
-			if (isServer) Host.Broadcast("OnPlayerDisconnected", new NetworkPlayer { index = 1 }, true);
-			else if (isClient) { peerType = NetworkPeerType.Disconnected; Host.Broadcast("OnDisconnectedFromServer", NetworkDisconnection.LostConnection, true); }
 		}
 
 		public static NetworkViewID AllocateViewID() { return new NetworkViewID { id = ++nextViewId, ownerIndex = player.index }; }

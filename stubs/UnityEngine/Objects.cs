@@ -16,7 +16,6 @@ namespace UnityEngine
 		string objectName = "";
 
 		public virtual string name { get { return objectName; } set { objectName = value; } }
-		public int GetInstanceID() { return id; }
 		public override string ToString() { return name + " (" + GetType().Name + ")"; }
 		public override bool Equals(object o) { return ReferenceEquals(this, o) || (o == null && destroyed); }
 		public override int GetHashCode() { return id; }
@@ -89,7 +88,6 @@ namespace UnityEngine
 		}
 
 		public Transform transform { get { return (Transform)components[0]; } }
-		public GameObject gameObject { get { return this; } }
 		public string tag { get { return tagName; } set { tagName = value; } }
 		public bool CompareTag(string t) { return tagName == t; }
 		public bool activeSelf { get { return activeSelfFlag; } }
@@ -102,7 +100,6 @@ namespace UnityEngine
 				return true;
 			}
 		}
-		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
 
 		public void SetActive(bool value)
 		{
@@ -226,7 +223,6 @@ namespace UnityEngine
 			}
 			return null;
 		}
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
 		public static GameObject FindGameObjectWithTag(string tag)
 		{
 			foreach (GameObject go in Host.Objects) if (go.tagName == tag && go.activeInHierarchy) return go;
@@ -249,23 +245,12 @@ namespace UnityEngine
 		public Transform transform { get { return go.transform; } }
 		public override string name { get { return go.name; } set { go.name = value; } }
 		public string tag { get { return go.tag; } set { go.tag = value; } }
-		public bool CompareTag(string t) { return go.CompareTag(t); }
-
-		public Component GetComponent(Type type) { return go.GetComponent(type); }
 		public T GetComponent<T>() where T : Component { return go.GetComponent<T>(); }
-		public Component GetComponent(string type) { return go.GetComponent(type); }
-		public T[] GetComponents<T>() where T : Component { return go.GetComponents<T>(); }
-		public T GetComponentInChildren<T>() where T : Component { return go.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() where T : Component { return go.GetComponentsInChildren<T>(); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component { return go.GetComponentsInChildren<T>(includeInactive); }
 
 		public void SendMessage(string methodName) { go.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
-		public void SendMessage(string methodName, object value, SendMessageOptions options) { go.SendMessage(methodName, value, options); }
-		public void SendMessageUpwards(string methodName, object value, SendMessageOptions options) { go.SendMessageUpwards(methodName, value, options); }
-		public void SendMessageUpwards(string methodName, object value) { go.SendMessageUpwards(methodName, value); }
 		public void SendMessageUpwards(string methodName) { go.SendMessageUpwards(methodName); }
-		public void BroadcastMessage(string methodName) { go.BroadcastMessage(methodName); }
 
 		public GUITexture guiTexture { get { return go.guiTexture; } }
 		public GUIText guiText { get { return go.guiText; } }
@@ -276,7 +261,6 @@ namespace UnityEngine
 		public Camera camera { get { return go.camera; } }
 		public Light light { get { return go.light; } }
 		public NetworkView networkView { get { return go.networkView; } }
-		public ParticleEmitter particleEmitter { get { return go.particleEmitter; } }
 
 		// Copies this component's state from the original when it is instantiated; references into
 		// the cloned hierarchy are remapped.
@@ -302,16 +286,13 @@ namespace UnityEngine
 			}
 		}
 		internal bool EnabledRaw { get { return enabledFlag; } set { enabledFlag = value; } }
-		public bool isActiveAndEnabled { get { return enabledFlag && go.activeInHierarchy; } }
 	}
 
 	public class MonoBehaviour : Behaviour
 	{
-		public bool useGUILayout = true;
 
 		public void Invoke(string methodName, float time) { Host.AddInvoke(this, methodName, time, -1); }
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { Host.AddInvoke(this, methodName, time, repeatRate); }
-		public void CancelInvoke() { Host.CancelInvoke(this, null); }
 		public void CancelInvoke(string methodName) { Host.CancelInvoke(this, methodName); }
 		public bool IsInvoking(string methodName) { return Host.IsInvoking(this, methodName); }
 
@@ -323,8 +304,6 @@ namespace UnityEngine
 			object[] args = m.GetParameters().Length == 1 ? new[] { value } : null;
 			return StartCoroutine((IEnumerator)m.Invoke(this, args));
 		}
-		public void StopCoroutine(string methodName) { Host.StopCoroutines(this, methodName); }
-		public void StopAllCoroutines() { Host.StopCoroutines(this, null); }
 
 		public static void print(object message) { Debug.Log(message); }
 
@@ -352,8 +331,6 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
 	public sealed class RequireComponent : Attribute { public RequireComponent(Type type) { } }
-	[AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
-	[AttributeUsage(AttributeTargets.Class)] public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menu) { } }
 
 	public enum Space { World, Self }
 
@@ -379,8 +356,6 @@ namespace UnityEngine
 			if (worldPositionStays) { position = wp; rotation = wr; }
 		}
 		public Transform root { get { Transform t = this; while (t.parentT != null) t = t.parentT; return t; } }
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int i) { return children[i]; }
 		public IEnumerator GetEnumerator() { return new List<Transform>(children).GetEnumerator(); }
 		public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.parentT) if (t == p) return true; return false; }
 		internal IEnumerable<Transform> Hierarchy()
@@ -402,7 +377,6 @@ namespace UnityEngine
 			}
 			return t;
 		}
-		public Transform FindChild(string path) { return Find(path); }
 
 		public Vector3 localPosition { get { return localPos; } set { localPos = value; } }
 		public Quaternion localRotation { get { return localRot; } set { localRot = value.Normalized(); } }
@@ -434,29 +408,18 @@ namespace UnityEngine
 			Vector3 l = Quaternion.Inverse(rotation) * (p - position), s = lossyScale;
 			return new Vector3(s.x == 0 ? 0 : l.x / s.x, s.y == 0 ? 0 : l.y / s.y, s.z == 0 ? 0 : l.z / s.z);
 		}
-		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
 		public Matrix4x4 localToWorldMatrix { get { return Matrix4x4.TRS(position, rotation, lossyScale); } }
 		public Matrix4x4 worldToLocalMatrix { get { return localToWorldMatrix.inverse; } }
 
 		public void Translate(Vector3 v) { Translate(v, Space.Self); }
 		public void Translate(Vector3 v, Space space) { position += space == Space.World ? v : rotation * v; }
-		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
 		public void Rotate(Vector3 euler) { Rotate(euler, Space.Self); }
 		public void Rotate(Vector3 euler, Space space)
 		{
 			Quaternion q = Quaternion.Euler(euler);
 			if (space == Space.Self) localRotation = localRot * q;
 			else rotation = q * rotation;
-		}
-		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
-		public void Rotate(Vector3 axis, float angle) { localRotation = localRot * Quaternion.AngleAxis(angle, axis); }
-		public void RotateAround(Vector3 point, Vector3 axis, float angle)
-		{
-			Quaternion q = Quaternion.AngleAxis(angle, axis);
-			position = point + q * (position - point);
-			rotation = q * rotation;
 		}
 		public void LookAt(Vector3 target) { LookAt(target, Vector3.up); }
 		public void LookAt(Vector3 target, Vector3 worldUp)

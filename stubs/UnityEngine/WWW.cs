@@ -13,9 +13,7 @@ namespace UnityEngine
 	{
 		readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
 		public void AddField(string name, string value) { fields.Add(new KeyValuePair<string, string>(name, value)); }
-		public void AddField(string name, int value) { AddField(name, value.ToString()); }
 		internal HttpContent Content() { return new FormUrlEncodedContent(fields); }
-		public byte[] data { get { return Content().ReadAsByteArrayAsync().Result; } }
 	}
 
 	public class WWW : IDisposable
@@ -52,8 +50,6 @@ namespace UnityEngine
 			}
 			catch (Exception e) { failure = e.GetBaseException().Message; body = new byte[0]; }
 		}
-
-		public bool isDone { get { return task.IsCompleted; } }
 		internal bool Wait(float seconds) { return task.Wait(TimeSpan.FromSeconds(seconds)); }
 		public string error { get { task.Wait(); return failure; } }
 		public byte[] bytes { get { task.Wait(); return body; } }
