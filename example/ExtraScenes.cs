@@ -71,7 +71,7 @@ public static partial class Scenes
 		c.Add("Base.jab-left-v2", "8");
 		c.Add("Base Layer.blokst", "blok", 1, true);
 		player.AddComponent<Animator>().runtimeAnimatorController = c;
-		const string spine = "Bip01/Bip01 Pelvis/Bip01 Spine/", neck = spine + "Bip01 Spine1/Bip01 Spine2/Bip01 Spine3/Bip01 Neck/Bip01 ";
+		const string spine = FightScene.Spine + "/", neck = FightScene.Neck + "/Bip01 ";
 		foreach (string limb in new[] { spine + "Bip01 R Thigh", spine + "Bip01 L Thigh", neck + "L Clavicle", neck + "R Clavicle", neck + "Head" })
 			Build.Path(player, limb);
 		Build.Add<MultiAnimInfo>(player, m => m.animInfo.Add(new AnimInfo { StateName = "jab-left-v2", StateNameHash = Animator.StringToHash("Base.jab-left-v2"), konech = "lruka", starthit = 0.3f, endhit = 0.6f }));

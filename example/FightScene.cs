@@ -99,7 +99,7 @@ public static class FightScene
 		return c;
 	}
 
-	const string Spine = "Bip01/Bip01 Pelvis/Bip01 Spine", Spine3 = Spine + "/Bip01 Spine1/Bip01 Spine2/Bip01 Spine3", Neck = Spine3 + "/Bip01 Neck";
+	internal const string Spine = "Bip01/Bip01 Pelvis/Bip01 Spine", Spine3 = Spine + "/Bip01 Spine1/Bip01 Spine2/Bip01 Spine3", Neck = Spine3 + "/Bip01 Neck";
 
 	/// <summary>The camera anchors the intro, grab and victory scripts move to (under "Bip01/cameras";
 	/// a fighter with saltercut also has them under "cameras").</summary>

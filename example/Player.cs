@@ -25,21 +25,14 @@ public static class Player
 		GUI.Item item = Find(text);
 		if (item == null) return false;
 		Rect r = item.Rect;
-		if (item.Kind == "Toolbar" || item.Kind == "SelectionGrid")
+		if (item.Cells != null)
 		{
-			string[] cells = Cells(item.Text);
-			int index = Array.IndexOf(cells, text), cols = item.Columns;
-			int rows = (cells.Length + cols - 1) / cols;
+			int index = Array.IndexOf(item.Cells, text), cols = item.Columns;
+			int rows = (item.Cells.Length + cols - 1) / cols;
 			Tap(r.x + (index % cols + 0.5f) * r.width / cols, r.y + (index / cols + 0.5f) * r.height / rows);
 		}
 		else Tap(r.x + r.width / 2, r.y + r.height / 2);
 		return true;
-	}
-
-	static string[] Cells(string shown)
-	{
-		if (shown.StartsWith("(")) shown = shown.Substring(shown.IndexOf(") ", StringComparison.Ordinal) + 2);
-		return shown.Split('|');
 	}
 
 	/// <summary>The visible control with this text: the one drawn last, as it is on top (a window's
@@ -49,9 +42,9 @@ public static class Player
 		GUI.Item found = null;
 		foreach (GUI.Item it in GUI.Drawn)
 		{
-			if (it.Alpha < 0.05f || it.Kind == "Label" || it.Kind == "Texture" || it.Kind == "Box" || it.Kind == "Window") continue;
+			if (it.Alpha < 0.05f || !it.IsControl) continue;
 			bool match = it.Text == text || it.Text.StartsWith(text + " [", StringComparison.Ordinal)
-				|| ((it.Kind == "Toolbar" || it.Kind == "SelectionGrid") && Array.IndexOf(Cells(it.Text), text) >= 0);
+				|| (it.Cells != null && Array.IndexOf(it.Cells, text) >= 0);
 			if (match && (found == null || it.Window > 0 || found.Window == 0)) found = it;
 		}
 		return found;

@@ -91,6 +91,10 @@ namespace UnityEngine
 			public Rect Rect;
 			public float Alpha;
 			public int Window, Columns;
+			/// <summary>A toolbar's or grid's cells.</summary>
+			public string[] Cells;
+			/// <summary>Whether a click can land on it (a button, toggle, toolbar, grid or slider).</summary>
+			public bool IsControl { get { return Kind != "Label" && Kind != "Box" && Kind != "Texture" && Kind != "Window"; } }
 			public override string ToString() { return Kind + " \"" + Text + "\""; }
 		}
 
@@ -165,7 +169,7 @@ namespace UnityEngine
 			int best = -1, bestWindow = -1;
 			foreach (Item it in drawing)
 			{
-				if (it.Kind == "Label" || it.Kind == "Box" || it.Kind == "Texture" || it.Kind == "Window" || !it.Rect.Contains(p)) continue;
+				if (!it.IsControl || !it.Rect.Contains(p)) continue;
 				if (it.Window > bestWindow) { bestWindow = it.Window; best = drawing.IndexOf(it); }
 			}
 			return best;
@@ -211,14 +215,14 @@ namespace UnityEngine
 			Vector2? hit = Record(xCount >= n ? "Toolbar" : "SelectionGrid", r, (selected >= 0 && selected < n ? "(" + texts[selected] + ") " : "") + shown);
 			int cols = Mathf.Max(1, Mathf.Min(xCount, n)), rows = (n + cols - 1) / cols;
 			drawing[drawing.Count - 1].Columns = cols;
+			drawing[drawing.Count - 1].Cells = texts;
 			if (!hit.HasValue || n == 0) return selected;
 			int col = Mathf.Clamp((int)(hit.Value.x / (r.width / cols)), 0, cols - 1);
 			int row = Mathf.Clamp((int)(hit.Value.y / (r.height / rows)), 0, rows - 1);
 			int index = row * cols + col;
 			return index < n ? index : selected;
 		}
-		static string[] Texts(Texture[] images) { return Array.ConvertAll(images, Text); }
-		static string[] Texts(GUIContent[] contents) { return Array.ConvertAll(contents, c => c.text != "" ? c.text : Text(c.image)); }
+		internal static string[] Texts(Texture[] images) { return Array.ConvertAll(images, Text); }
 
 		public static int Toolbar(Rect r, int selected, string[] texts) { return Grid(r, selected, texts, texts.Length); }
 		public static int SelectionGrid(Rect r, int selected, string[] texts, int xCount, GUIStyle style) { return Grid(r, selected, texts, xCount); }
@@ -340,7 +344,7 @@ namespace UnityEngine
 		}
 		public static int SelectionGrid(int selected, Texture[] images, int xCount, GUIStyle style, params GUILayoutOption[] options)
 		{
-			return SelectionGrid(selected, Array.ConvertAll(images, t => t == null ? "" : "[" + t.name + "]"), xCount, options);
+			return SelectionGrid(selected, GUI.Texts(images), xCount, options);
 		}
 	}
 }

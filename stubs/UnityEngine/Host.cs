@@ -94,8 +94,13 @@ namespace UnityEngine
 			Call("Update");
 			RunInvokes();
 			RunRoutines();
-			foreach (Animator a in Object.FindObjectsOfType<Animator>()) if (a.enabled) a.Advance(Time.deltaTime);
-			foreach (AudioSource s in Object.FindObjectsOfType<AudioSource>()) if (s.enabled) s.Advance(FrameTime);
+			foreach (GameObject go in Objects.ToArray())
+				if (go.activeInHierarchy)
+					foreach (Component c in go.components.ToArray())
+					{
+						if (c is Animator && ((Animator)c).enabled) ((Animator)c).Advance(Time.deltaTime);
+						else if (c is AudioSource && ((AudioSource)c).enabled) ((AudioSource)c).Advance(FrameTime);
+					}
 			Call("LateUpdate");
 			GUI.RunFrame();
 			EndOfFrame();
@@ -114,25 +119,15 @@ namespace UnityEngine
 			}
 		}
 
-		static void Call(string method)
-		{
-			foreach (GameObject go in Objects.ToArray())
-			{
-				if (!go.activeInHierarchy) continue;
-				foreach (Component c in go.components.ToArray())
-				{
-					MonoBehaviour m = c as MonoBehaviour;
-					if (m != null && !m.destroyed && m.enabled && started.Contains(m) && go.activeInHierarchy) Deliver(m, method);
-				}
-			}
-		}
+		static void Call(string method) { ForEachScript(m => Deliver(m, method)); }
 
+		// Each started, enabled script of an active object, checked again just before its turn (an
+		// earlier one may have switched it off).
 		internal static void ForEachScript(Action<MonoBehaviour> action)
 		{
 			foreach (GameObject go in Objects.ToArray())
-				if (go.activeInHierarchy)
-					foreach (Component c in go.components.ToArray())
-						if (c is MonoBehaviour && !c.destroyed && ((MonoBehaviour)c).enabled && started.Contains(c)) action((MonoBehaviour)c);
+				foreach (Component c in go.components.ToArray())
+					if (c is MonoBehaviour && !c.destroyed && ((MonoBehaviour)c).enabled && started.Contains(c) && go.activeInHierarchy) action((MonoBehaviour)c);
 		}
 
 		internal static void Register(GameObject go) { Objects.Add(go); }
@@ -181,11 +176,11 @@ namespace UnityEngine
 		}
 
 		// ---- messages ----
-		static readonly Dictionary<string, MethodInfo> methodCache = new Dictionary<string, MethodInfo>();
+		static readonly Dictionary<(Type, string, bool), MethodInfo> methodCache = new Dictionary<(Type, string, bool), MethodInfo>();
 
 		internal static MethodInfo FindMethod(Type type, string name, bool withArgument)
 		{
-			string key = type.FullName + ":" + name + ":" + withArgument;
+			var key = (type, name, withArgument);
 			MethodInfo found;
 			if (methodCache.TryGetValue(key, out found)) return found;
 			for (Type t = type; t != null && t != typeof(MonoBehaviour) && found == null; t = t.BaseType)
@@ -291,7 +286,7 @@ namespace UnityEngine
 				IEnumerator e = r.stack.Peek();
 				bool more;
 				try { more = e.MoveNext(); }
-				catch (Exception ex) { Debug.LogError(ex.GetType().Name + ": " + ex.Message + " (coroutine of " + r.owner.GetType().Name + ")"); more = false; r.stack.Clear(); break; }
+				catch (Exception ex) { Report(ex, "coroutine of " + r.owner.GetType().Name); r.stack.Clear(); break; }
 				if (!more) { r.stack.Pop(); continue; }
 				object y = e.Current;
 				if (y is IEnumerator) { r.stack.Push((IEnumerator)y); continue; }

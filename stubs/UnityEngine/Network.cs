@@ -87,7 +87,7 @@ namespace UnityEngine
 						for (int i = 0; i < ps.Length; i++)
 							call[i] = i < args.Length ? args[i] : new NetworkMessageInfo { networkView = this, sender = new NetworkPlayer { index = 1 - Network.player.index } };
 						try { m.Invoke(c, call); }
-						catch (TargetInvocationException e) { Debug.LogError(e.InnerException.GetType().Name + ": " + e.InnerException.Message + " (RPC " + name + ")"); }
+						catch (TargetInvocationException e) { Host.Report(e.InnerException, "RPC " + name); }
 					}
 				}
 			}

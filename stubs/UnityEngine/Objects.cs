@@ -47,12 +47,7 @@ namespace UnityEngine
 		public static Object Instantiate(Object original) { return Host.Clone(original, null, null); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Host.Clone(original, position, rotation); }
 
-		public static T[] FindObjectsOfType<T>() where T : Object
-		{
-			List<T> found = new List<T>();
-			foreach (Object o in FindObjectsOfType(typeof(T))) found.Add((T)o);
-			return found.ToArray();
-		}
+		public static T[] FindObjectsOfType<T>() where T : Object { return (T[])FindObjectsOfType(typeof(T)); }
 		// The array is of the type asked for, as Unity's is, so "as AudioSource[]" works.
 		public static Object[] FindObjectsOfType(Type type)
 		{
