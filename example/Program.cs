@@ -23,7 +23,7 @@ public static class Program
 		bool lite = Array.IndexOf(args, "--lite") >= 0;
 		int lang = Array.IndexOf(args, "--lang"), scene = Array.IndexOf(args, "--scene");
 		if (lang >= 0 && lang + 1 < args.Length) Application.systemLanguage = (SystemLanguage)Enum.Parse(typeof(SystemLanguage), args[lang + 1], true);
-		// The phone's external storage, where Google Play puts the expansion file.
+		// The phone's external storage, where the store puts the expansion file.
 		if (Environment.GetEnvironmentVariable("EXTERNAL_STORAGE") == null)
 			Environment.SetEnvironmentVariable("EXTERNAL_STORAGE", Path.Combine(AppContext.BaseDirectory, "sdcard"));
 		// Web requests go to a local server: the one in HTTP_PROXY, or 127.0.0.1:8080 without one,

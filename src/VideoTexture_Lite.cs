@@ -23,7 +23,7 @@ public class VideoTexture_Lite : MonoBehaviour {
 		}
 	}
 
-	// Google Play puts the main expansion file at
+	// The store puts the main expansion file at
 	// <external storage>/Android/obb/<package>/main.<version>.<package>.obb.
 	static string ExpansionFile () {
 		string storage = System.Environment.GetEnvironmentVariable("EXTERNAL_STORAGE") ?? "/sdcard";
