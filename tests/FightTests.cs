@@ -6,26 +6,12 @@ using Xunit;
 
 public class FightTests : GameTest
 {
-	static Animator A(int n) { return (n == 1 ? startgame.player1 : startgame.player2).GetComponent<Animator>(); }
 	static Transform T(string name) { return GameObject.Find(name).transform; }
 
 	void Fight(string p1, string p2, string level = "123", string rejim = "odin", bool lite = false)
 	{
 		BootToMenu(lite);
-		Viborpers.p1 = p1; Viborpers.p2 = p2; Viborpers.rejim = rejim;
-		Application.LoadLevel(level);
-		Assert.True(Player.WaitFor(() => Application.loadedLevelName == level, 1));
-	}
-
-	static bool Until(System.Func<bool> condition, float seconds = 40) { return Player.WaitFor(condition, seconds); }
-
-	// Up to the round's clock running.
-	static void ToRound() { Assert.True(Until(() => Timer.start)); }
-
-	static void KO(int loser)
-	{
-		A(loser).SetFloat("hp", 0);
-		Assert.True(Player.WaitFor(() => gamemanage_Lite.Lock, 1));
+		Arena(p1, p2, level, rejim);
 	}
 
 	[Fact]
@@ -42,14 +28,14 @@ public class FightTests : GameTest
 		Assert.False(startgame.player1.activeSelf);
 		Assert.True(Mathf.Abs(T("Camera").position.z - 4) < 0.1f);   // the fly-through's first shot
 
-		Assert.True(Until(() => cutscenes.poryadok == 1, 12));
-		Assert.True(Until(() => startgame.player1.activeSelf && A(1).GetCurrentAnimatorStateInfo(0).IsName("catches.intro"), 1));
+		Assert.True(Player.WaitFor(() => cutscenes.poryadok == 1, 12));
+		Assert.True(Player.WaitFor(() => startgame.player1.activeSelf && A(1).GetCurrentAnimatorStateInfo(0).IsName("catches.intro"), 1));
 		Player.Wait(2);   // a physics step (the fight's is 0.025 s)
 		Assert.True(Vector3.Distance(T("cut1").position, startgame.player1.transform.position) < 0.01f);
-		Assert.True(Until(() => cutscenes.poryadok == 2, 7));
+		Assert.True(Player.WaitFor(() => cutscenes.poryadok == 2, 7));
 		Host.Frame();
 		Assert.Null(startgame.player1.GetComponent<securcatch>());
-		Assert.True(Until(() => cutscenes.poryadok >= 4, 8));
+		Assert.True(Player.WaitFor(() => cutscenes.poryadok >= 4, 8));
 		Host.Frame();
 		Assert.NotNull(GameObject.Find("UIgame"));
 		Assert.Equal("3:00", T("Timer").guiText.text);
@@ -65,12 +51,12 @@ public class FightTests : GameTest
 	public void SalterIntroHoldsItsStepAndFightersWithoutOnePassTheirs()
 	{
 		Fight("salt", "br");
-		Assert.True(Until(() => cutscenes.poryadok == 1, 12));
+		Assert.True(Player.WaitFor(() => cutscenes.poryadok == 1, 12));
 		Assert.Equal(1, A(1).GetInteger("saltcut"));
 		Assert.True(Vector3.Distance(T("Camera").position, T("player1/cameras/cam1").position) < 0.3f);
 		Player.Wait(200);
 		Assert.Equal(1, cutscenes.poryadok);
-		Assert.True(Until(() => cutscenes.poryadok >= 2, 1));
+		Assert.True(Player.WaitFor(() => cutscenes.poryadok >= 2, 1));
 		Player.Wait(3);
 		Assert.True(cutscenes.poryadok >= 4);
 		Assert.True(startgame.player2.activeSelf);
@@ -81,7 +67,7 @@ public class FightTests : GameTest
 	{
 		Fight("br", "sold");
 		PlayerPrefs.SetInt("FN", 4);
-		Assert.True(Until(() => GameObject.Find("fight").guiTexture.enabled));
+		Assert.True(Player.WaitFor(() => GameObject.Find("fight").guiTexture.enabled));
 		ToRound();
 		A(2).SetFloat("hp", 40);
 		Player.Wait(100);
@@ -124,7 +110,6 @@ public class FightTests : GameTest
 	}
 
 	// The pause button: a blank square at the top centre.
-	static void TapPause() { Player.Tap(Screen.width / 2, Screen.height / 7 + Screen.width / 40); }
 
 	[Fact]
 	public void InFightMenuPausesResumesAndQuitsToTheMenuOfItsEdition()

@@ -8,7 +8,6 @@ using Xunit;
 
 public class FightingTests : GameTest
 {
-	static Animator A(int n) { return (n == 1 ? startgame.player1 : startgame.player2).GetComponent<Animator>(); }
 	static Transform Bone(int n, HumanBodyBones b) { return A(n).GetBoneTransform(b); }
 	static string Tag(int n, HumanBodyBones b) { return Bone(n, b).Find("striker").tag; }
 	static readonly HumanBodyBones[] Limbs = { HumanBodyBones.Head, HumanBodyBones.LeftHand, HumanBodyBones.RightHand, HumanBodyBones.LeftFoot, HumanBodyBones.RightFoot };
@@ -26,10 +25,8 @@ public class FightingTests : GameTest
 	void Fight(string p1, string p2, string rejim = "odin")
 	{
 		BootToMenu();
-		Viborpers.p1 = p1; Viborpers.p2 = p2; Viborpers.rejim = rejim;
-		Application.LoadLevel("123");
-		Assert.True(Player.WaitFor(() => Application.loadedLevelName == "123", 1));
-		Assert.True(Player.WaitFor(() => Timer.start, 40));
+		Arena(p1, p2, "123", rejim);
+		ToRound();
 	}
 
 	/// <summary>A finger on the screen for one frame.</summary>

@@ -60,6 +60,7 @@ public abstract class GameTest : IDisposable
 		Host.Reset();
 		foreach (var kv in initial) kv.Key.SetValue(null, Copy(kv.Value));
 		PlayerPrefs.FilePath = Path.Combine(Dir, "prefs.txt");
+		Application.dataPath = Path.Combine(Dir, "data");
 	}
 
 	/// <summary>Runs the boot and taps Start on the licence notice if it shows, up to the menu.</summary>
@@ -74,6 +75,41 @@ public abstract class GameTest : IDisposable
 	}
 
 	protected static string Shown() { return string.Join("\n", Player.Screen()); }
+
+	/// <summary>A fighter's animator (startgame's, while the intro keeps the fighter hidden).</summary>
+	protected static Animator A(int n)
+	{
+		GameObject p = GameObject.Find("player" + n) ?? (n == 1 ? startgame.player1 : startgame.player2);
+		return p.GetComponent<Animator>();
+	}
+
+	/// <summary>The setup screens' last step, as their Load does it: the picks and the mode, then the arena.</summary>
+	protected static void Arena(string p1, string p2, string level = "123", string rejim = "odin")
+	{
+		Viborpers.p1 = p1; Viborpers.p2 = p2; Viborpers.rejim = rejim;
+		Application.LoadLevel(level);
+		Assert.True(Player.WaitFor(() => Application.loadedLevelName == level, 1));
+	}
+
+	/// <summary>Up to the round's clock running.</summary>
+	protected static void ToRound() { Assert.True(Player.WaitFor(() => Timer.start, 40)); }
+
+	protected static void KO(int loser)
+	{
+		A(loser).SetFloat("hp", 0);
+		Assert.True(Player.WaitFor(() => gamemanage_Lite.Lock, 1));
+	}
+
+	/// <summary>The in-fight menu's pause button (blank, at the top centre).</summary>
+	protected static void TapPause() { Player.Tap(Screen.width / 2, Screen.height / 7 + Screen.width / 40); }
+
+	/// <summary>The menu loads again, as after a fight, with a kept value changed.</summary>
+	protected static void MenuWith(string key, int value)
+	{
+		PlayerPrefs.SetInt(key, value);
+		Application.LoadLevel("Mainmenu2");
+		Player.Wait(2);
+	}
 
 	public void Dispose()
 	{

@@ -37,6 +37,9 @@ public class MenuTests : GameTest
 		Assert.True(Player.Press(" [ ]"));
 		Player.Press("Начать");
 		Assert.True(Player.WaitFor(() => Application.loadedLevelName == "Mainmenu2", 5));
+		Host.Frame();
+		Assert.Contains("button   \"Один Игрок\"", Shown());
+		Assert.Contains("button   \"Выйти\"", Shown());
 
 		Start();
 		Assert.True(Player.WaitFor(() => Application.loadedLevelName == "Mainmenu2", 20));

@@ -138,13 +138,9 @@ public class MiscTests : GameTest
 	[Fact]
 	public void DebugScriptsShowInfoLogKeysCastRaysListTexturesAndTheNetworkPanelsSendTheirRpcs()
 	{
-		Directory.CreateDirectory(Dir);
-		Restart();
-		Application.dataPath = Path.Combine(Dir, "data");
+		Start(scene: "Debug");
 		List<Ray> rays = new List<Ray>();
 		Physics.RaycastHandler = (ray, distance) => { rays.Add(ray); return null; };
-		Scenes.Register(false);
-		Host.LoadScene("Debug");
 		Host.Frame();
 		Assert.Contains("box      \"VideoCardName: stand-in\"", Shown());
 		Assert.Contains("box      \"MaxTextureSize: 4096\"", Shown());
@@ -191,11 +187,7 @@ public class MiscTests : GameTest
 	[Fact]
 	public void FighterDebugScriptsTheServoPanelSync3AndArenaDecorationsDoWhatTheySay()
 	{
-		Directory.CreateDirectory(Dir);
-		Restart();
-		Application.dataPath = Path.Combine(Dir, "data");
-		Scenes.Register(false);
-		Host.LoadScene("Debug");
+		Start(scene: "Debug");
 		Host.Frame();
 		Animator a1 = Anim("player1"), a2 = Anim("player2");
 		Assert.Equal("cam", GameObject.Find("stndpos3").transform.parent.parent.name);
@@ -230,9 +222,8 @@ public class MiscTests : GameTest
 		Assert.Contains(Network.Sent, m => m.Name == "stoped");
 
 		BootToMenu();
-		Viborpers.p1 = "br"; Viborpers.p2 = "sold"; Viborpers.rejim = "odin";
-		Application.LoadLevel("nature");
-		Player.Wait(51);
+		Arena("br", "sold", "nature");
+		Player.Wait(50);
 		Assert.Equal(30 - 13, GameObject.Find("ptici").transform.position.x, 0);
 		GameObject sun = GameObject.Find("sun");
 		sun.renderer.isVisible = false;

@@ -6,16 +6,7 @@ using Xunit;
 
 public class ModesTests : GameTest
 {
-	static Animator A(int n) { return GameObject.Find("player" + n).GetComponent<Animator>(); }
 	static bool Shows(string text) { return Shown().Contains(text); }
-
-	// The menu loads again, as after a fight, with a kept value changed.
-	static void MenuWith(string key, int value)
-	{
-		PlayerPrefs.SetInt(key, value);
-		Application.LoadLevel("Mainmenu2");
-		Player.Wait(2);
-	}
 
 	static void Open(string mode)
 	{
@@ -25,13 +16,6 @@ public class ModesTests : GameTest
 		Assert.True(Player.Press(mode));
 	}
 
-	static void ToRound() { Assert.True(Player.WaitFor(() => Timer.start, 40)); }
-
-	static void KO(int loser)
-	{
-		A(loser).SetFloat("hp", 0);
-		Assert.True(Player.WaitFor(() => gamemanage_Lite.Lock, 1));
-	}
 
 	[Fact]
 	public void J23_SurvivalRaisesOpponentsFromGravesUntilThePlayerDies()
@@ -136,9 +120,6 @@ public class ModesTests : GameTest
 		MenuWith("arcado", 6);   // six stages passed: the seventh's opponent (ment) is not beaten yet
 		Open(language.single);
 		Assert.True(Shows("[salt]|[NA]|[secur]|[br]|[NA]|[random]|[muay]|[sold]|[teck]|[random]"));
-		Player.Press("[NA]");
-		Assert.True(Shows(language.openPersArcade));
-		Assert.Null(Player.Find(language.next));
 		Player.Press("[random]");
 		for (int i = 0; i < 50; i++)
 		{

@@ -8,9 +8,8 @@ public class QualityTests : GameTest
 {
 	static void Arena(string level)
 	{
-		Viborpers.p1 = "br"; Viborpers.p2 = "sold"; Viborpers.rejim = "odin";
-		Application.LoadLevel(level);
-		Player.Wait(3);
+		Arena("br", "sold", level);
+		Player.Wait(2);
 	}
 
 	static Material Body() { return startgame.player1.transform.Find("body").renderer.sharedMaterial; }

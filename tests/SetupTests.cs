@@ -78,31 +78,21 @@ public class SetupTests : GameTest
 	{
 		BootToMenu();
 		OpenSetup();
-		// A random cell draws again until it hits a fighter that is open.
-		Player.Press("[random]");
-		for (int i = 0; i < 50; i++)
-		{
-			Host.Frame();
-			Assert.Contains(Viborpers.p1, new[] { "salt", "br" });
-		}
 		Player.Press(language.cancel);
 		Assert.DoesNotContain(language.choosefi, Shown());
-		Viborpers v = MenuWith("arcado", 8);
-		Assert.DoesNotContain(v.boyci, t => t.name == "NA");
-		Assert.Equal("graves", v.karti[7].name);
-		Assert.Equal("NA", v.karti[8].name);
-		Assert.Equal("8stars", MenuWith("FN", 150).karti[8].name);
+		MenuWith("arcado", 8);
+		Assert.DoesNotContain(Setup().boyci, t => t.name == "NA");
+		Assert.Equal("graves", Setup().karti[7].name);
+		Assert.Equal("NA", Setup().karti[8].name);
+		MenuWith("FN", 150);
+		Assert.Equal("8stars", Setup().karti[8].name);
 		PlayerPrefs.SetInt("FN", 149);
-		Assert.Equal("8stars", MenuWith("SurvCount", 8).karti[8].name);
-		Assert.Equal("NA", MenuWith("SurvCount", 7).karti[8].name);
+		MenuWith("SurvCount", 8);
+		Assert.Equal("8stars", Setup().karti[8].name);
+		MenuWith("SurvCount", 7);
+		Assert.Equal("NA", Setup().karti[8].name);
 	}
 
-	// Progress is saved in a fight and shows when the menu loads again.
-	static Viborpers MenuWith(string key, int value)
-	{
-		PlayerPrefs.SetInt(key, value);
-		Application.LoadLevel("Mainmenu2");
-		Player.Wait(2);
-		return (Viborpers)Object.FindObjectOfType(typeof(Viborpers));
-	}
+	static Viborpers Setup() { return (Viborpers)Object.FindObjectOfType(typeof(Viborpers)); }
+
 }

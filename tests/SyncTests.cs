@@ -13,7 +13,6 @@ public class SyncTests : GameTest
 	static Network.Message Sent(string name) { return Network.Sent.FindLast(m => m.Name == name); }
 	static AudioSource Music() { return GameObject.Find("Music").audio; }
 	static AudioClip Track(int i) { return GameObject.Find("Music").GetComponent<MusicPlugin>().InGameTracks[i]; }
-	static void TapPause() { Player.Tap(Screen.width / 2, Screen.height / 7 + Screen.width / 40); }
 
 	/// <summary>Hosts a game from the lobby: Create server, Jeff, the first arena; the other phone
 	/// reports ready, then sends its pick (Valter) when the arena comes.</summary>
