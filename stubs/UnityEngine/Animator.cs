@@ -19,7 +19,12 @@ namespace UnityEngine
 	/// <summary>The host's controller: each state's full name ("Layer.State"), tag, length and loop.</summary>
 	public class RuntimeAnimatorController : Object
 	{
-		public sealed class State { public string Name, Tag = "", Exit; public float Length = 1; public bool Loop; }
+		public sealed class State
+		{
+			public string Name, Tag = "", Exit; public float Length = 1; public bool Loop;
+			int hash;
+			internal int Hash { get { if (hash == 0) hash = Animator.StringToHash(Name); return hash; } }
+		}
 		public readonly Dictionary<string, State> States = new Dictionary<string, State>();
 		public int layerCount = 1;
 		/// <summary>The state the base layer starts in: the first one added, as in Unity's editor.</summary>
@@ -50,7 +55,7 @@ namespace UnityEngine
 	public struct AnimatorStateInfo
 	{
 		internal string fullName, tag;
-		public int nameHash { get { return fullName == null ? 0 : Animator.StringToHash(fullName); } }
+		public int nameHash { get; internal set; }
 		public float normalizedTime { get; internal set; }
 		public float length { get; internal set; }
 		public bool loop { get; internal set; }
@@ -177,7 +182,7 @@ namespace UnityEngine
 		static AnimatorStateInfo Info(RuntimeAnimatorController.State s, float time)
 		{
 			if (s == null) return new AnimatorStateInfo();
-			return new AnimatorStateInfo { fullName = s.Name, tag = s.Tag, normalizedTime = time, length = s.Length, loop = s.Loop };
+			return new AnimatorStateInfo { fullName = s.Name, tag = s.Tag, nameHash = s.Hash, normalizedTime = time, length = s.Length, loop = s.Loop };
 		}
 
 		internal void Advance(float dt)
