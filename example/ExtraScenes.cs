@@ -39,8 +39,8 @@ public static partial class Scenes
 
 	/// <summary>The debug scripts side by side: system info, keys, lightmap, a ray at "test", the
 	/// character's texture drawn and saved, the texture list, the turning arrow and cube, a server
-	/// hosted at start, and the animation test: player1 animated (the states it ends printed, its
-	/// health and block, U for a hit effect) with player2 copying it, and "cam 1"'s stands moved into
+	/// hosted at start, and the animation test: player1 on the fight's keys (the states it ends printed,
+	/// its health and block, U for a hit effect) with player2 copying it, and "cam 1"'s stands moved into
 	/// the "cam" rig.</summary>
 	static void DebugScripts()
 	{
@@ -66,15 +66,21 @@ public static partial class Scenes
 		Build.Add<autoserver>(server);
 		Build.Add<servermenu>(server);
 
+		// player1's controller takes the fight's transitions into its states; player2's only copies
+		// player1's, and REND returns what it has played.
 		RuntimeAnimatorController c = new RuntimeAnimatorController { name = "debug", layerCount = 3 };
 		c.Add("Base.Idle", "idle", 1, true);
 		c.Add("Base.jab-left-v2", "8");
 		c.Add("Base Layer.blokst", "blok", 1, true);
-		player.AddComponent<Animator>().runtimeAnimatorController = c;
+		RuntimeAnimatorController fight = FightScene.Controller(new[] { "idle: Base.Idle*~", "8: Base.jab-left-v2", "blok: Base Layer.blokst*" });
+		fight.layerCount = 3;
+		player.AddComponent<Animator>().runtimeAnimatorController = fight;
 		const string spine = FightScene.Spine + "/", neck = FightScene.Neck + "/Bip01 ";
 		foreach (string limb in new[] { spine + "Bip01 R Thigh", spine + "Bip01 L Thigh", neck + "L Clavicle", neck + "R Clavicle", neck + "Head" })
 			Build.Path(player, limb);
 		Build.Add<MultiAnimInfo>(player, m => m.animInfo.Add(new AnimInfo { StateName = "jab-left-v2", StateNameHash = Animator.StringToHash("Base.jab-left-v2"), konech = "lruka", starthit = 0.3f, endhit = 0.6f }));
+		// The fight's keys, through the controller script that queues its strikes on MultiAnimInfo.
+		Build.Add<Collapse>(player);
 		Build.Add<DetectNormilized>(player);
 		Build.Add<jizni>(player);
 		Build.Add<spawnudar>(player, s => s.udarpref = Host.Prefab(Build.Obj("udar")));

@@ -37,15 +37,16 @@ public static class FightScene
 	}
 
 	/// <summary>The fighters' animator controller, in one place: "tag: state, state" (full names
-	/// "Layer.State" on layer 0; "*" loops, "=n" lasts n seconds, else 1). The tags are those the
+	/// "Layer.State" on layer 0; "*" loops, "=n" lasts n seconds, else 1, "~" walks). The tags are those the
 	/// scripts check; 8 to 35 are the damage salterfalls reads off the striking opponent's state.
 	/// The first state is where a fighter starts, and where a state that does not loop goes once it
-	/// has played, unless marked "!" (it holds its end).</summary>
+	/// has played (by the "off" transition over its last fifth, which the fighters' scripts wait for to
+	/// clear their strikes), unless marked "!" (it holds its end).</summary>
 	public static readonly string[] StateTable =
 	{
-		"idle: Base.Idle*, catches.iidle",
+		"idle: Base.Idle*~, catches.iidle",
 		"idle2: Base2.Idle*",
-		"low: Base.low*",
+		"low: Base.low*~",
 		"env: Base.env2=2",
 		"Ulet: Base.ulet=1.5",
 		"blok: blocks.blok*, blocks.blok-head, blocks.blok-high, blocks.blok-left, blocks.blok-low, blocks.blok-middle, blocks.blok-right, blocks.count, "
@@ -68,35 +69,98 @@ public static class FightScene
 		": Base.backroll, Base.vstal s jivota v pravo, Base.vstal-s-levogo-boka, Base.vstal-so-spini-v3, Base2.korpus-front-low, pack.DIE=2!, pack.RISE=2",
 	};
 
-	/// <summary>Where the controller's "catches" transitions lead: the values the grab, intro and
-	/// victory scripts set, each group to its catch-tagged state.</summary>
+	/// <summary>Where the controller's "catches" transitions lead, from any state at once: the values the
+	/// grab, intro and victory scripts set, each group to its catch-tagged state.</summary>
 	static readonly string[] CatchTable =
 	{
 		"2 8 14 22 32: catches.grab", "3 9 15 23 33: catches.grabbed", "49 52: catches.intro",
 		"63 65: catches.win", "66 100: catches.lose", "90 91: catches.cancel",
 	};
 
-	public static RuntimeAnimatorController Controller()
+	/// <summary>The transitions the fighters' input calls for, over a tenth of a second: "from | conditions |
+	/// state", from the states (names or tags) the scripts wait for input in, when all the conditions hold (an
+	/// int "p=n", a float "p&lt;x" or "p&gt;x", a bool "p" or "!p"). The punches and kicks are the attacks that
+	/// every fighter's script tags, those the tutorial checks for what it asks (hits 1, hits2 4, 5 and 8, its
+	/// combo and the backflip) in its place; block, grab and crouch (with the arm swing it leads to) as the
+	/// scripts wait for them.</summary>
+	static readonly string[] TransitionTable =
 	{
-		RuntimeAnimatorController c = new RuntimeAnimatorController { name = "fighter" };
-		foreach (string row in StateTable)
+		"idle, low | hits=1 | Base.jab-left-v2", "idle, low | hits=2 | Base.jab-right-v2",
+		"idle, low | hits2=3 | Base.teck-vverhlevoy", "idle, low | hits2=4 | Base.teck-vverhpravoy",
+		"idle, low | hits2=5 | Base.backstab", "idle, low | hits2=6 | Base.back-around-kick",
+		"idle, low | hits2=7 | Base.perednee-hit", "idle, low | hits2=8 | Base.raiz", "idle, low | hits2=9 | Base.s-razvorota",
+		"Base.raiz | hits2=5 | Base.sprite-lev", "Base.sprite-lev | hits2=5 | Base.sprite-pra", "Base.sprite-pra | hits2=6 | Base.kork",
+		"idle | vniz<-0.3 vperedfl<0.5 | Base.backflip", "idle | vniz>0.2 | Base.low", "low | vniz<0.2 | Base.Idle",
+		"low | zadral | Base.pronosniylevoyrukoy", "idle, low | blok | blocks.blok", "blocks.blok | !blok | Base.Idle",
+		"idle, low | catch | catches.catch-fire",
+	};
+
+	/// <summary>Where the attacks aim, for the host's clips: "height: states", the height of the opponent's
+	/// part each blow meets at Reach in front (the prefab's neck and feet); the others aim at its spine.</summary>
+	static readonly string[] AimTable =
+	{
+		"1.7: Base.jab-left-v2, Base.jab-right-v2, Base.perednee-hit, Base.teck-vverhpravoy, Base.teck-vverhlevoy, Base.pronosniylevoyrukoy, Base.pronosniypravoyrukoy",
+		"0.1: Base.lej-hit, Base.s ponojki-l",
+	};
+	const float Reach = 1.1f, SpineHeight = 1.1f, WalkSpeed = 1.5f;
+
+	public static RuntimeAnimatorController Controller() { return Controller(StateTable); }
+
+	/// <summary>A controller of the states given, with the transitions above that lead to them.</summary>
+	public static RuntimeAnimatorController Controller(string[] states)
+	{
+		RuntimeAnimatorController c = new RuntimeAnimatorController
+		{
+			name = "fighter", ExitTime = 0.8f, ExitName = "off", WalkParameter = "vperedfl", WalkRest = 0.5f,
+			StrikeTag = "hit", StrikeFrom = 0.2f, StrikeTo = 0.8f,
+		};
+		foreach (string row in states)
 		{
 			int colon = row.IndexOf(':');
-			foreach (string s in row.Substring(colon + 1).Split(new[] { ", " }, StringSplitOptions.RemoveEmptyEntries))
+			string tag = row.Substring(0, colon);
+			foreach (string s in Names(row.Substring(colon + 1)))
 			{
-				string name = s.Trim().TrimEnd('*', '!');
+				string name = s.TrimEnd('*', '!', '~');
 				float length = 1;
 				int eq = name.IndexOf('=');
-				if (eq > 0) { length = float.Parse(name.Substring(eq + 1), System.Globalization.CultureInfo.InvariantCulture); name = name.Substring(0, eq); }
-				c.Add(name, row.Substring(0, colon), length, s.Trim().EndsWith("*"), s.Trim().EndsWith("!") ? null : "Base.Idle");
+				if (eq > 0) { length = Number(name.Substring(eq + 1)); name = name.Substring(0, eq); }
+				c.Add(name, tag, length, s.Contains("*"), s.EndsWith("!") ? null : "Base.Idle");
+				RuntimeAnimatorController.State st = c.States[name];
+				if (s.EndsWith("~")) st.Walk = WalkSpeed;
+				if (tag != "" && (char.IsDigit(tag[0]) || tag.StartsWith("pronos")))
+				{
+					string aim = Array.Find(AimTable, a => Array.IndexOf(Names(a.Substring(a.IndexOf(':') + 1)), name) >= 0);
+					st.Strike = new Vector3(0, aim == null ? SpineHeight : Number(aim.Substring(0, aim.IndexOf(':'))), Reach);
+				}
 			}
 		}
 		foreach (string row in CatchTable)
 		{
 			string[] kv = row.Split(':');
-			foreach (string value in kv[0].Split(' ')) c.AddTransition("catches", int.Parse(value), kv[1].Trim());
+			foreach (string value in kv[0].Split(' '))
+				c.Transitions.Add(new RuntimeAnimatorController.Transition { State = kv[1].Trim(), Conditions = new[] { Condition("catches=" + value) } });
+		}
+		foreach (string row in TransitionTable)
+		{
+			string[] part = row.Split('|');
+			string state = part[2].Trim();
+			if (!c.States.ContainsKey(state)) continue;
+			RuntimeAnimatorController.Condition[] conditions = Array.ConvertAll(part[1].Trim().Split(' '), Condition);
+			foreach (string from in Names(part[0]))
+				c.Transitions.Add(new RuntimeAnimatorController.Transition { From = from, State = state, Seconds = 0.1f, Conditions = conditions });
 		}
 		return c;
+	}
+
+	static string[] Names(string list) { return Array.ConvertAll(list.Split(new[] { ", " }, StringSplitOptions.RemoveEmptyEntries), n => n.Trim()); }
+	static float Number(string s) { return float.Parse(s, System.Globalization.CultureInfo.InvariantCulture); }
+
+	// "p=n" (an int), "p<x" or "p>x" (a float), "p" or "!p" (a bool).
+	static RuntimeAnimatorController.Condition Condition(string text)
+	{
+		int i = text.IndexOfAny(new[] { '=', '<', '>' });
+		if (i < 0) return new RuntimeAnimatorController.Condition { Parameter = text.TrimStart('!'), Op = '?', Value = text.StartsWith("!") ? 0 : 1 };
+		return new RuntimeAnimatorController.Condition { Parameter = text.Substring(0, i), Op = text[i], Value = Number(text.Substring(i + 1)) };
 	}
 
 	internal const string Spine = "Bip01/Bip01 Pelvis/Bip01 Spine", Spine3 = Spine + "/Bip01 Spine1/Bip01 Spine2/Bip01 Spine3", Neck = Spine3 + "/Bip01 Neck";
@@ -132,7 +196,8 @@ public static class FightScene
 	{
 		GameObject go = Build.Obj(f.Key);
 		go.AddComponent<Animator>().runtimeAnimatorController = controller;
-		go.GetComponent<Animator>().SetFloat("hp", 100);   // the controller's default
+		go.GetComponent<Animator>().SetFloat("hp", 100);   // the controller's defaults
+		go.GetComponent<Animator>().SetFloat("vperedfl", 0.5f);
 		go.AddComponent<NetworkView>();
 		go.AddComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeRotation;
 		go.AddComponent<CapsuleCollider>();

@@ -74,8 +74,10 @@ public static partial class Scenes
 
 	static Animator TutorialFighter(string name, RuntimeAnimatorController controller, float x)
 	{
-		FightScene.Fighter martin = FightScene.Fighters[0];   // salt, without the fight's intro
-		GameObject go = FightScene.Prefab(new FightScene.Fighter { Key = martin.Key, Controller = martin.Controller, Style = martin.Style }, controller);
+		// salt, without the fight's intro, on salterupr: the lessons' block (step 11) is its B, or the stick's
+		// and a pad's centre that TutorialManager points at; Martin's script has no block.
+		FightScene.Fighter martin = FightScene.Fighters[0];
+		GameObject go = FightScene.Prefab(new FightScene.Fighter { Key = martin.Key, Controller = typeof(salterupr), Style = martin.Style }, controller);
 		go.name = name;
 		go.transform.position = new Vector3(x, 0, 0);
 		go.transform.forward = new Vector3(-x, 0, 0);

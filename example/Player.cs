@@ -57,6 +57,29 @@ public static class Player
 		Host.Frame();
 	}
 
+	/// <summary>Keys held down together for some frames, then let go.</summary>
+	public static void Hold(KeyCode[] keys, int frames)
+	{
+		foreach (KeyCode k in keys) Input.KeyDown(k);
+		Wait(frames);
+		foreach (KeyCode k in keys) Input.KeyUp(k);
+		Host.Frame();
+	}
+
+	/// <summary>A finger put down at x1, y1 (screen pixels from the top left), moved to x2, y2 over the
+	/// frames given, and lifted there.</summary>
+	public static void Drag(float x1, float y1, float x2, float y2, int frames)
+	{
+		for (int i = 0; i <= frames; i++)
+		{
+			float t = frames == 0 ? 1 : (float)i / frames;
+			Input.AddTouch(0, new Vector2(x1 + (x2 - x1) * t, UnityEngine.Screen.height - y1 - (y2 - y1) * t), i == 0 ? TouchPhase.Began : TouchPhase.Moved);
+			Host.Frame();
+		}
+		Input.AddTouch(0, new Vector2(x2, UnityEngine.Screen.height - y2), TouchPhase.Ended);
+		Host.Frame();
+	}
+
 	public static void Wait(int frames)
 	{
 		for (int i = 0; i < frames && !Host.QuitRequested; i++) Host.Frame();
@@ -74,14 +97,18 @@ public static class Player
 		return condition();
 	}
 
-	/// <summary>What the screen shows: the enabled GUI texts, then what OnGUI drew, a line each.</summary>
+	/// <summary>What the screen shows: the enabled GUI texts, the GUI textures (by their object's name and
+	/// width), then what OnGUI drew, a line each (a texture by the name of the object that drew it).</summary>
 	public static List<string> Screen()
 	{
 		List<string> lines = new List<string>();
 		foreach (GUIText t in UnityEngine.Object.FindObjectsOfType<GUIText>())
 			if (t.enabled && t.text != "") lines.Add("text     \"" + t.text + "\"");
+		foreach (GUITexture t in UnityEngine.Object.FindObjectsOfType<GUITexture>())
+			if (t.enabled && t.texture != null && t.color.a >= 0.05f && t.pixelInset.width != 0) lines.Add("texture  " + t.name + " " + t.pixelInset.width.ToString("0"));
 		foreach (GUI.Item it in GUI.Drawn)
 		{
+			if (it.Alpha >= 0.05f && it.Kind == "Texture") lines.Add("texture  " + it.Owner + " " + it.Rect.width.ToString("0"));
 			if (it.Alpha < 0.05f || it.Text == "" || it.Kind == "Texture") continue;
 			lines.Add(it.Kind.ToLowerInvariant().PadRight(8) + " \"" + it.Text.Replace("\n", " ") + "\"");
 		}

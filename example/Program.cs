@@ -4,6 +4,8 @@
 //   click X Y    tap at screen pixels (from the top left)
 //   press TEXT   tap the button, toggle or cell showing TEXT
 //   key K        press key K (a letter, or a Unity KeyCode name) for one frame
+//   hold K N     hold key K (or keys together, "D+J") down for N frames
+//   drag X1 Y1 X2 Y2 N   a finger down at X1 Y1, moved to X2 Y2 over N frames, lifted there
 //   wait N       let N frames pass (50 a second)
 //   hover NAME   the mouse goes over the object NAME (it gets OnMouseEnter)
 //   where NAME   where the object NAME is and how it is turned
@@ -97,6 +99,14 @@ public static class Program
 			case "key":
 				Player.Key((KeyCode)Enum.Parse(typeof(KeyCode), rest, true));
 				break;
+			case "hold":
+				string[] kn = rest.Split(' ');
+				Player.Hold(Array.ConvertAll(kn[0].Split('+'), k => (KeyCode)Enum.Parse(typeof(KeyCode), k, true)), int.Parse(kn[1]));
+				break;
+			case "drag":
+				float[] p = Array.ConvertAll(rest.Split(' '), float.Parse);
+				Player.Drag(p[0], p[1], p[2], p[3], (int)p[4]);
+				break;
 			case "wait":
 				Player.Wait(rest == "" ? 50 : int.Parse(rest));
 				break;
@@ -111,7 +121,7 @@ public static class Program
 				Console.WriteLine(at == null ? "  (no object \"" + rest + "\")" : "  " + rest + " at " + at.transform.position + ", turned " + at.transform.eulerAngles);
 				break;
 			default:
-				Console.WriteLine("  commands: click X Y, press TEXT, key K, wait N, hover NAME, where NAME, quit");
+				Console.WriteLine("  commands: click X Y, press TEXT, key K, hold K N, drag X1 Y1 X2 Y2 N, wait N, hover NAME, where NAME, quit");
 				break;
 		}
 		return true;

@@ -165,7 +165,7 @@ public class FightTests : GameTest
 		startgame.player2.transform.localPosition = new Vector3(2.5f, 0, 0);
 		Player.Wait(20);
 		Assert.True(camchild.localPosition.z > near + 1);
-		Assert.Equal((startgame.player1.transform.position.x + startgame.player2.transform.position.x) / 2, T("cam").position.x, 2);
+		Assert.Equal((startgame.player1.transform.position.x + startgame.player2.transform.position.x) / 2, T("cam").position.x, 1);
 
 		camera.SendMessage("message", 0.3f);
 		Host.Frame();
@@ -187,7 +187,7 @@ public class FightTests : GameTest
 		Transform p1 = startgame.player1.transform, p2 = startgame.player2.transform;
 		p2.localPosition = new Vector3(p1.localPosition.x, 0, 1);
 		Player.Wait(2);
-		Assert.Equal(0, p2.localPosition.z);
+		Assert.Equal(0, p2.localPosition.z, 3);
 		Assert.True(p2.localPosition.x - p1.localPosition.x >= 0.7f - 1e-4f);
 		Transform hips = A(2).GetBoneTransform(HumanBodyBones.Hips);
 		Projector shadow = System.Array.Find(Object.FindObjectsOfType<Projector>(), s => s.name == "shadow(Clone)" && Mathf.Abs(s.transform.position.x - hips.position.x) < 1e-3f);
@@ -207,8 +207,10 @@ public class FightTests : GameTest
 		Assert.True(ai.enabled);
 		Assert.True(Player.WaitFor(() => A(2).GetFloat("vperedfl") > 0.65f, 5));
 		Assert.Equal(0, A(2).GetInteger("hits"));
-		startgame.player2.transform.localPosition = startgame.player1.transform.localPosition + new Vector3(1, 0, 0);
-		Assert.True(Player.WaitFor(() => A(2).GetInteger("hits") > 0, 1));
+		// It walks in and strikes.
+		Assert.True(Player.WaitFor(() => A(2).GetInteger("hits") > 0, 5));
+		Assert.True(Vector3.Distance(startgame.player1.transform.position, startgame.player2.transform.position) <= 1.5f);
+		Assert.True(Player.WaitFor(() => A(1).GetFloat("hp") < 100, 3));
 		gamemanage_Lite.Lock = true;
 		Player.Wait(2);
 		Assert.False(ai.enabled);

@@ -1,7 +1,8 @@
 // The fight's mechanics: control (J17), attacks and blocks (J18), taking hits (J19), grabs (J20),
-// in the arenas the example registers. The animation controller is the host's part: where the game
-// waits for the animator to be in a state, the test plays that state; where an animation would carry a
-// fist to the opponent, the test puts the fist there. Touches are in screen pixels, y from the bottom.
+// in the arenas the example registers. The animation controller is the host's part: the keys and pads
+// lead through it into the states the game waits for, its walk carries a fighter and its clips carry a
+// striking limb to the opponent; the test plays only states that no input leads to. Touches are in
+// screen pixels, y from the bottom.
 using System;
 using UnityEngine;
 using Xunit;
@@ -101,11 +102,10 @@ public class FightingTests : GameTest
 		Assert.Empty(queue.cmb);
 		Player.Key(KeyCode.U);
 		Assert.Single(queue.cmb);
-		// The controller takes hits 1 into the right jab, a state that leads on by hits: the next step goes.
-		a.Play("Base.jab-right-v2");
-		Host.Frame();
+		// The controller takes hits 1 into the left jab, a state that leads on by hits: the next step goes.
+		Assert.True(Player.WaitFor(() => queue.cmb.Count == 0, 1));
+		Assert.True(a.GetCurrentAnimatorStateInfo(0).IsName("Base.jab-left-v2"));
 		Assert.Equal(2, a.GetInteger("hits"));
-		Assert.Empty(queue.cmb);
 	}
 
 	[Fact]
@@ -113,15 +113,16 @@ public class FightingTests : GameTest
 	{
 		Fight("br", "sold");
 		Assert.DoesNotContain(Host.Log, l => l.Contains("Exception"));   // the first physics step found a striker
-		A(1).Play("Base.jab-right-v2");
+		Player.Key(KeyCode.U);   // hits 2, the right jab
+		Assert.True(Player.WaitFor(() => A(1).GetCurrentAnimatorStateInfo(0).IsName("Base.jab-right-v2"), 1));
 		Host.Frame();
 		Assert.Equal("empty empty hit empty empty", Tags(1));
 		Assert.Equal("- - - - front", Sides(2));
-		A(1).Play("Base.flare");
+		A(1).Play("Base.flare");   // one of Jeff's own, which no input leads to
 		Host.Frame();
 		Assert.Equal("empty empty empty hit hit", Tags(1));
 		Assert.Equal("- right - - -", Sides(2));
-		A(1).Play("Base.Idle");
+		Assert.True(Player.WaitFor(() => A(1).GetCurrentAnimatorStateInfo(0).IsName("Base.Idle"), 2));
 		Host.Frame();
 		Assert.Equal("empty empty empty empty empty", Tags(1));
 
@@ -132,9 +133,10 @@ public class FightingTests : GameTest
 		Assert.Equal("left - - - -", Sides(1));
 		Assert.Equal("empty empty empty empty empty", Tags(1));
 
+		// Martin's kork (the tutorial's combo ends in it) against the computer's left jab.
 		Fight("salt", "under");
+		Assert.True(Player.WaitFor(() => A(2).GetCurrentAnimatorStateInfo(0).IsName("Base.jab-left-v2"), 20));
 		A(1).Play("Base.kork");
-		A(2).Play("Base.jab-left-v2");
 		Host.Frame();
 		Assert.Equal("empty empty empty hit hit", Tags(1));
 		Assert.Equal("- right - - -", Sides(2));
@@ -146,12 +148,13 @@ public class FightingTests : GameTest
 	public void MultiAnimInfoStrikesInsideItsWindowAndBlocksTagTheBlockingArms()
 	{
 		Fight("secur", "teck");
-		A(1).Play("Base.lej-hit");
+		Player.Key(KeyCode.J);   // hits2 4, queued and taken into teck-vverhpravoy
+		Assert.True(Player.WaitFor(() => A(1).GetCurrentAnimatorStateInfo(0).IsName("Base.teck-vverhpravoy"), 1));
 		Host.Frame();
 		Assert.Equal("empty empty empty empty empty", Tags(1));
 		Assert.True(Player.WaitFor(() => A(1).GetCurrentAnimatorStateInfo(0).normalizedTime > 0.25f, 1));
 		Assert.Equal("empty empty empty empty hit", Tags(1));
-		Assert.Equal("- - - top -", Sides(2));
+		Assert.Equal("- - down - -", Sides(2));
 		Assert.True(Player.WaitFor(() => A(1).GetCurrentAnimatorStateInfo(0).normalizedTime > 0.85f, 1));
 		Assert.Equal("empty empty empty empty empty", Tags(1));
 
@@ -165,27 +168,31 @@ public class FightingTests : GameTest
 		Assert.DoesNotContain("blocks.low-back", Fist.states);   // only the skeleton's style has it
 	}
 
-	// The animation carries player1's striker to the spot on player2 for a few physics steps.
-	static void Land(HumanBodyBones striker, HumanBodyBones at, int frames = 4)
+	// The computer lets go of player2 and the clock stops: an opponent who stands still.
+	static void StillOpponent()
 	{
-		for (int i = 0; i < frames; i++)
-		{
-			Bone(1, striker).position = Bone(2, at).position;
-			Host.Frame();
-		}
+		Timer.start = false;
+		gamemanage_Lite.Lock = true;
+		Host.Frame();
+		gamemanage_Lite.Lock = false;
 	}
 
 	[Fact]
 	public void AHeadHitTakesTheAttacksDamageWithHitEffectShakeHookAndSlowMotion()
 	{
 		Fight("br", "sold");
+		StillOpponent();
 		Transform camera = GameObject.Find("Camera").transform;
-		A(1).Play("Base.jab-right-v2");   // tagged 10: damage 1, a strong blow
-		Land(HumanBodyBones.RightHand, HumanBodyBones.Neck, 2);
+		// D walks player1 up; the right jab (tagged 10: damage 1, a strong blow) lands on the head.
+		Input.KeyDown(KeyCode.D);
+		Assert.True(Player.WaitFor(() => Vector3.Distance(startgame.player1.transform.position, startgame.player2.transform.position) < 1.4f, 3));
+		Input.KeyUp(KeyCode.D);
+		Player.Key(KeyCode.U);
+		Assert.True(Player.WaitFor(() => A(2).GetFloat("hp") < 100, 1));
 		Assert.Equal(95, A(2).GetFloat("hp"));
 		Assert.True(A(2).GetBool("headhit"));
 		GameObject pot = GameObject.Find("pot(Clone)");
-		Assert.True(Vector3.Distance(pot.transform.position, Bone(2, HumanBodyBones.Neck).position) < 0.1f);
+		Assert.True(Vector3.Distance(pot.transform.position, Bone(2, HumanBodyBones.Neck).position) < 0.45f);
 		Assert.True(camera.GetComponent<CCamera>().IsInvoking("shake"));
 		float roll = (camera.eulerAngles.z + 180) % 360 - 180;
 		Assert.True(Mathf.Abs(roll) > 15 && Mathf.Abs(roll) < 31);
@@ -201,28 +208,29 @@ public class FightingTests : GameTest
 	[Fact]
 	public void BloodBelowSeventyOnTheFighterBelowFiftyBlocksSoftenAndZeroIsDeath()
 	{
-		Fight("br", "sold");
-		A(2).SetFloat("hp", 60);
-		A(1).Play("Base.jab-left-v2");
-		Land(HumanBodyBones.LeftHand, HumanBodyBones.Neck);
-		GameObject blood = GameObject.Find("krov(Clone)");
-		Assert.Equal(Bone(2, HumanBodyBones.Neck), blood.transform.parent);
-		Assert.True(Player.WaitFor(() => GameObject.Find("blood decal(Clone)") != null, 1));
+		// The computer walks in and jabs at player1's head.
+		Fight("sold", "br");
+		A(1).SetFloat("hp", 60);
+		Assert.True(Player.WaitFor(() => GameObject.Find("krov(Clone)") != null, 10));
+		Assert.Equal(Bone(1, HumanBodyBones.Neck), GameObject.Find("krov(Clone)").transform.parent);
+		Assert.True(Player.WaitFor(() => GameObject.Find("blood decal(Clone)") != null, 5));
 
 		// Below 50 the blood projector paints the fighter's skin once and goes.
-		A(2).SetFloat("hp", 45);
+		A(1).SetFloat("hp", 45);
 		Player.Wait(3);
-		Assert.Equal("RENDEC", startgame.player2.transform.Find("body").renderer.material.mainTexture.name);
-		Assert.Null(GameObject.Find("player2/Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Spine1/Bip01 Spine2/Bip01 Spine3/blood-decal"));
+		Assert.Equal("RENDEC", startgame.player1.transform.Find("body").renderer.material.mainTexture.name);
+		Assert.Null(GameObject.Find("player1/Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Spine1/Bip01 Spine2/Bip01 Spine3/blood-decal"));
 
-		// Blocking: a head blow costs a flat 1.
-		A(2).Play("blocks.blok");
-		A(1).Play("Base.jab-right-v2");
-		Land(HumanBodyBones.RightHand, HumanBodyBones.Neck);
-		Assert.Equal(44, A(2).GetFloat("hp"));
+		// B held blocks: a head blow costs a flat 1.
+		Input.KeyDown(KeyCode.B);
+		Assert.True(Player.WaitFor(() => A(1).GetCurrentAnimatorStateInfo(0).IsTag("blok"), 1));
+		float hp = A(1).GetFloat("hp");
+		Assert.True(Player.WaitFor(() => A(1).GetFloat("hp") < hp, 10));
+		Assert.Equal(hp - 1, A(1).GetFloat("hp"));
+		Input.KeyUp(KeyCode.B);
 
-		A(2).SetFloat("hp", 0);
-		Assert.True(Player.WaitFor(() => A(2).GetCurrentAnimatorStateInfo(0).IsName("pack.DIE"), 1));
+		A(1).SetFloat("hp", 0);
+		Assert.True(Player.WaitFor(() => A(1).GetCurrentAnimatorStateInfo(0).IsName("pack.DIE"), 1));
 		Assert.True(Player.WaitFor(() => gamemanage_Lite.Lock, 1));
 	}
 
@@ -243,8 +251,9 @@ public class FightingTests : GameTest
 	[Fact]
 	public void TheGrabKeyOrBothRightPadsPullTheOpponentInAndAHitBreaksFree()
 	{
-		// Against a player who stands still (a multiplayer fight's other side), not the computer.
-		Fight("br", "sold", "mult");
+		// Against a player who stands still (a multiplayer fight's other side), not the computer; Martin,
+		// whose script, unlike salterupr's, takes the grab key for player1 alone.
+		Fight("br", "salt", "mult");
 		GameObject p1 = startgame.player1, p2 = startgame.player2;
 		p2.transform.localPosition = p1.transform.localPosition + new Vector3(0.8f, 0, 0);
 		// Two fingers swipe right on the punch and the kick pad: the grab.
@@ -252,21 +261,20 @@ public class FightingTests : GameTest
 		Finger(900, 150, TouchPhase.Began, 1);
 		Input.AddTouch(0, new Vector2(1000, 500), TouchPhase.Moved);
 		Finger(1000, 150, TouchPhase.Moved, 1);
-		Assert.True(A(1).GetBool("catch"));
-		A(1).Play("catches.catch-fire");   // where the controller takes "catch"
+		Assert.True(A(1).GetBool("catch"));   // which the controller takes into catches.catch-fire
 		Input.AddTouch(0, new Vector2(1000, 500), TouchPhase.Ended);
 		Finger(1000, 150, TouchPhase.Ended, 1);
-		Assert.False(p1.collider.enabled || p2.collider.enabled || playersclam.clamp);
+		Assert.True(Player.WaitFor(() => !(p1.collider.enabled || p2.collider.enabled || playersclam.clamp), 1));
 		Assert.True(Player.WaitFor(() => A(2).GetCurrentAnimatorStateInfo(0).IsName("catches.grabbed"), 1));
 		Assert.True(A(1).GetCurrentAnimatorStateInfo(0).IsName("catches.grab"));
 		Assert.True(Player.WaitFor(() => A(1).GetInteger("catches") == 0, 2));
 		Assert.Equal(p1.transform.position, p2.transform.position);
 
 		// The key, and the opponent striking within half a second: both break off, control comes back.
+		Assert.True(Player.WaitFor(() => A(1).GetCurrentAnimatorStateInfo(0).IsTag("idle") && A(2).GetCurrentAnimatorStateInfo(0).IsTag("idle"), 4));
 		p2.transform.localPosition = p1.transform.localPosition + new Vector3(0.8f, 0, 0);
 		Player.Key(KeyCode.R);
-		A(1).Play("catches.catch-fire");
-		Host.Frame();
+		Assert.True(Player.WaitFor(() => A(1).GetCurrentAnimatorStateInfo(0).IsName("catches.catch-fire"), 1));
 		A(2).SetInteger("hits", 1);
 		Assert.True(Player.WaitFor(() => A(2).GetCurrentAnimatorStateInfo(0).IsName("catches.cancel"), 2));
 		Host.Frame();

@@ -191,14 +191,14 @@ public class MiscTests : GameTest
 		Host.Frame();
 		Animator a1 = Anim("player1"), a2 = Anim("player2");
 		Assert.Equal("cam", GameObject.Find("stndpos3").transform.parent.parent.name);
-		// player1's attack: player2 follows it, and its name is printed as it ends.
-		a1.SetFloat("vperedfl", 0.7f);
-		a1.CrossFade("jab-left-v2", 0.1f);
-		Player.Wait(2);
-		Assert.Equal(0.7f, a2.GetFloat("vperedfl"));
-		Assert.True(a2.GetNextAnimatorStateInfo(0).IsName("jab-left-v2"));
-		Player.Wait(60);
-		Assert.Contains("jab-left-v2", Host.Log);
+		// player1 walks and jabs on the fight's keys: player2 follows it, and its name is printed as it ends.
+		Input.KeyDown(KeyCode.D);
+		Player.Wait(5);
+		Assert.True(a1.GetFloat("vperedfl") > 0.6f && a2.GetFloat("vperedfl") == a1.GetFloat("vperedfl"));
+		Input.KeyUp(KeyCode.D);
+		Player.Key(KeyCode.Y);
+		Assert.True(Player.WaitFor(() => a2.GetNextAnimatorStateInfo(0).IsName("jab-left-v2"), 1));
+		Assert.True(Player.WaitFor(() => Host.Log.Contains("jab-left-v2"), 2));
 		a2.Play("jab-left-v2");
 		Player.Wait(55);
 		Assert.True(a2.GetNextAnimatorStateInfo(0).IsName("Idle"));

@@ -150,41 +150,46 @@ public class ModesTests : GameTest
 		Assert.True(Shows(language.tut09));
 		Input.KeyDown(KeyCode.Q);
 		Assert.True(Player.WaitFor(() => A(1).GetFloat("vniz") < -0.3f && A(1).GetFloat("vperedfl") < 0.5f, 1));
-		A(1).Play("Base.backflip");
-		Host.Frame();
+		Assert.True(Player.WaitFor(() => TutorialManager.poryadok == 3, 1));   // the controller's backflip
 		Input.KeyUp(KeyCode.Q);
 		Assert.True(Shows(language.tut10));
 		Player.Press(language.next);
 		Assert.False(A(2).GetComponent<TutorShadow>().enabled);
 
-		// The hits; one not asked for is taken back.
-		var hits = new[] { (language.tut11, new KeyCode[0], KeyCode.J, "hits2", 4, "Base.teck-vverhpravoy"), (language.tut12, new KeyCode[0], KeyCode.Y, "hits", 1, "Base.jab-left-v2"),
-			(language.tut13, new[] { KeyCode.D }, KeyCode.J, "hits2", 8, "Base.raiz"), (language.tut14, new[] { KeyCode.A }, KeyCode.H, "hits2", 5, "Base.backstab") };
-		foreach (var (text, held, key, param, value, state) in hits)
+		// The hits; one not asked for is taken back, and the controller takes the asked one into its state.
+		var hits = new[] { (language.tut11, new KeyCode[0], KeyCode.J, "hits2", 4), (language.tut12, new KeyCode[0], KeyCode.Y, "hits", 1),
+			(language.tut13, new[] { KeyCode.D }, KeyCode.J, "hits2", 8), (language.tut14, new[] { KeyCode.A }, KeyCode.H, "hits2", 5) };
+		foreach (var (text, held, key, param, value) in hits)
 		{
 			int step = TutorialManager.poryadok;
 			Assert.True(Shows(text));
+			Assert.True(Player.WaitFor(() => A(1).GetCurrentAnimatorStateInfo(0).IsTag("idle"), 2));
 			if (param == "hits")
 			{
 				Player.Key(KeyCode.J);
 				Assert.Equal(0, A(1).GetInteger("hits2"));
+				Assert.True(Player.WaitFor(() => A(1).GetCurrentAnimatorStateInfo(0).IsName("Base.Idle") && !A(1).IsInTransition(0), 2));
 			}
 			foreach (KeyCode k in held) Input.KeyDown(k);
 			Player.Key(key);
 			foreach (KeyCode k in held) Input.KeyUp(k);
 			Assert.Equal(value, A(1).GetInteger(param));
-			A(1).Play(state);   // what the controller does with it
-			Host.Frame();
-			Assert.Equal(step + 1, TutorialManager.poryadok);
+			Assert.True(Player.WaitFor(() => TutorialManager.poryadok == step + 1, 3));
 		}
-		// The combo, then the block.
+		// The combo, in slow motion: the advancing kick, then back and a kick twice as the hints show; then the block.
 		Assert.True(Shows(language.tut15));
-		foreach (string state in new[] { "Base.raiz", "Base.sprite-lev", "Base.sprite-pra", "Base.kork" }) { A(1).Play(state); Host.Frame(); }
+		Assert.True(Player.WaitFor(() => A(1).GetCurrentAnimatorStateInfo(0).IsName("Base.Idle") && !A(1).IsInTransition(0), 2));
+		foreach (KeyCode[] keys in new[] { new[] { KeyCode.D, KeyCode.J }, new[] { KeyCode.A, KeyCode.H }, new[] { KeyCode.A, KeyCode.J } })
+		{
+			int step = TutorialManager.poryadok;
+			Player.Hold(keys, 2);
+			Assert.True(Player.WaitFor(() => TutorialManager.poryadok == step + 1 && !A(1).IsInTransition(0), 5));
+		}
 		Assert.Equal(11, TutorialManager.poryadok);
 		Assert.True(Shows(language.tut16));
-		A(1).Play("blocks.blok");
-		Host.Frame();
-		Assert.True(Shows(language.tut17));
+		Input.KeyDown(KeyCode.B);
+		Assert.True(Player.WaitFor(() => Shows(language.tut17), 3));
+		Input.KeyUp(KeyCode.B);
 
 		// The practice fight: the computer takes the shadow; the player cannot fall, the shadow can.
 		Player.Press(language.start);

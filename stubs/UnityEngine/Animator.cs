@@ -1,8 +1,9 @@
-// Stand-in for Unity's Animator. There is no controller asset and no animation: parameters are
+// Stand-in for Unity's Animator. There is no controller asset and no clip: parameters are
 // stored and read back; Play/CrossFade set the current state (by name or hash), whose
-// normalizedTime advances with time; the states' tags, lengths, loop flags and exit-time
-// transitions come from the RuntimeAnimatorController the host fills in. What a controller's transitions would do, the
-// host does with Play or Transition. GetBoneTransform maps Unity's human bones to the Bip01 bones.
+// normalizedTime advances with time. The RuntimeAnimatorController the host fills in gives the
+// states' tags, lengths, loop flags and exit-time transitions, the transitions that parameters
+// call for, and what the clips would do to the body: a walking state's root motion, and where an
+// attack's blow lands. GetBoneTransform maps Unity's human bones to the Bip01 bones.
 using System;
 using System.Collections.Generic;
 
@@ -16,12 +17,17 @@ namespace UnityEngine
 
 	public enum AnimatorCullingMode { AlwaysAnimate, BasedOnRenderers }
 
-	/// <summary>The host's controller: each state's full name ("Layer.State"), tag, length and loop.</summary>
+	/// <summary>The host's controller: each state's full name ("Layer.State"), tag, length and loop,
+	/// its transitions, and what its clips do to the body.</summary>
 	public class RuntimeAnimatorController : Object
 	{
 		public sealed class State
 		{
 			public string Name, Tag = "", Exit; public float Length = 1; public bool Loop;
+			/// <summary>Root motion: metres a second along the body's facing per unit of WalkParameter past WalkRest.</summary>
+			public float Walk;
+			/// <summary>Where the limbs tagged StrikeTag are during the striking part (right, up, forward of the body); zero for none.</summary>
+			public Vector3 Strike;
 			int hash;
 			internal int Hash { get { if (hash == 0) hash = Animator.StringToHash(Name); return hash; } }
 		}
@@ -29,19 +35,23 @@ namespace UnityEngine
 		public int layerCount = 1;
 		/// <summary>The state the base layer starts in: the first one added, as in Unity's editor.</summary>
 		public string DefaultState;
+		/// <summary>A state that has played leaves from this normalized time, over the rest of it, by a transition of this user name.</summary>
+		public float ExitTime = 1;
+		public string ExitName;
+		public string WalkParameter, StrikeTag;
+		public float WalkRest, StrikeFrom, StrikeTo;
 		/// <summary>A state; exit is where its exit-time transition leads once it has played (not looped).</summary>
 		public void Add(string fullName, string tag = "", float length = 1, bool loop = false, string exit = null)
 		{
 			States[fullName] = new State { Name = fullName, Tag = tag, Length = length, Loop = loop, Exit = exit };
 			if (DefaultState == null) DefaultState = fullName;
 		}
-		/// <summary>A transition from any state, taken when an int parameter holds a value.</summary>
-		public sealed class Condition { public string Parameter, State; public int Value; }
-		public readonly List<Condition> Transitions = new List<Condition>();
-		public void AddTransition(string parameter, int value, string state)
-		{
-			Transitions.Add(new Condition { Parameter = parameter, Value = value, State = state });
-		}
+		/// <summary>A condition on a parameter: an int equal to Value ('='), a float below or above it ('<', '>'), a bool ('?', Value 1 true).</summary>
+		public sealed class Condition { public string Parameter; public char Op; public float Value; }
+		/// <summary>A transition from the state named or tagged From (any state when null, else only when no transition runs),
+		/// taken when all its conditions hold, into State over Seconds (at once when 0), under a user name.</summary>
+		public sealed class Transition { public string From, State, Name; public float Seconds; public Condition[] Conditions; }
+		public readonly List<Transition> Transitions = new List<Transition>();
 		internal State Find(string name)
 		{
 			State s;
@@ -86,6 +96,7 @@ namespace UnityEngine
 		Dictionary<string, object> parameters = new Dictionary<string, object>();
 		List<Layer> layers = new List<Layer>();
 		Dictionary<HumanBodyBones, Transform> boneCache = new Dictionary<HumanBodyBones, Transform>();
+		readonly Dictionary<Transform, Vector3> placed = new Dictionary<Transform, Vector3>();
 		public RuntimeAnimatorController runtimeAnimatorController;
 		public float speed = 1;
 		public int layerCount { get { return runtimeAnimatorController == null ? 0 : runtimeAnimatorController.layerCount; } }
@@ -185,17 +196,37 @@ namespace UnityEngine
 			return new AnimatorStateInfo { fullName = s.Name, tag = s.Tag, nameHash = s.Hash, normalizedTime = time, length = s.Length, loop = s.Loop };
 		}
 
+		bool Holds(RuntimeAnimatorController.Condition c)
+		{
+			switch (c.Op)
+			{
+				case '=': return GetInteger(c.Parameter) == c.Value;
+				case '<': return GetFloat(c.Parameter) < c.Value;
+				case '>': return GetFloat(c.Parameter) > c.Value;
+				default: return GetBool(c.Parameter) == (c.Value != 0);
+			}
+		}
+
 		internal void Advance(float dt)
 		{
-			if (layers.Count == 0 && runtimeAnimatorController != null) L(0);
-			if (runtimeAnimatorController != null)
-				foreach (RuntimeAnimatorController.Condition c in runtimeAnimatorController.Transitions)
-					if (GetInteger(c.Parameter) == c.Value && !GetCurrentAnimatorStateInfo(0).IsName(c.State)) Play(c.State, 0, 0);
-			foreach (Layer l in layers)
+			RuntimeAnimatorController c = runtimeAnimatorController;
+			if (layers.Count == 0 && c != null) L(0);
+			if (c != null)
+				foreach (RuntimeAnimatorController.Transition t in c.Transitions)
+				{
+					Layer b = layers[0];
+					AnimatorStateInfo now = Info(b.current, b.time);
+					if (t.From != null && (b.next != null || !now.IsName(t.From) && !now.IsTag(t.From))) continue;
+					if (now.IsName(t.State) || Info(b.next, 0).IsName(t.State) || !Array.TrueForAll(t.Conditions, Holds)) continue;
+					Transition(t.State, t.Name, t.Seconds);
+					break;
+				}
+			for (int i = 0; i < layers.Count; i++)
 			{
+				Layer l = layers[i];
 				if (l.current == null) continue;
 				l.time += dt * speed / Mathf.Max(l.current.Length, 1e-4f);
-				if (l.next == null && !l.current.Loop && l.current.Exit != null && l.time >= 1) { l.current = Resolve(l.current.Exit, 0); l.time = 0; }
+				if (l.next == null && !l.current.Loop && l.current.Exit != null && l.time >= c.ExitTime) Transition(l.current.Exit, c.ExitName, (1 - l.time) * l.current.Length, i);
 				if (l.next == null) continue;
 				l.transitionTime += dt * speed;
 				if (l.transitionTime < l.transitionLength) continue;
@@ -204,6 +235,16 @@ namespace UnityEngine
 				l.next = null;
 				l.transitionName = null;
 			}
+			// What the clips do to the body: a walk moves it along its facing; in an attack's striking
+			// part the striking limbs are where the blow lands, and go back after.
+			foreach (KeyValuePair<Transform, Vector3> p in placed) if (p.Key != null) p.Key.localPosition = p.Value;
+			placed.Clear();
+			RuntimeAnimatorController.State s = layers.Count == 0 ? null : layers[0].current;
+			if (s == null || !applyRootMotion) return;
+			if (s.Walk != 0) transform.position += transform.forward * ((GetFloat(c.WalkParameter) - c.WalkRest) * s.Walk * dt);
+			if (s.Strike == Vector3.zero || layers[0].time < c.StrikeFrom || layers[0].time > c.StrikeTo) return;
+			foreach (Transform t in transform.Hierarchy())
+				if (t.tag == c.StrikeTag) { placed[t] = t.localPosition; t.position = transform.position + transform.rotation * s.Strike; }
 		}
 
 		static readonly Dictionary<HumanBodyBones, string> bip = new Dictionary<HumanBodyBones, string>

@@ -84,10 +84,10 @@ namespace UnityEngine
 	{
 		public delegate void WindowFunction(int id);
 
-		/// <summary>One thing OnGUI drew this frame, in screen pixels (y from the top).</summary>
+		/// <summary>One thing OnGUI drew this frame, in screen pixels (y from the top), and the object whose script drew it.</summary>
 		public sealed class Item
 		{
-			public string Kind, Text;
+			public string Kind, Text, Owner;
 			public Rect Rect;
 			public float Alpha;
 			public int Window, Columns;
@@ -103,6 +103,7 @@ namespace UnityEngine
 		static List<Item> drawing = new List<Item>();
 		static Vector2? click;
 		static int target = -1, currentWindow;
+		static string owner;
 		static bool layoutPass;
 		static Vector2 offset;
 		static readonly List<KeyValuePair<int, Action>> windows = new List<KeyValuePair<int, Action>>();
@@ -152,6 +153,7 @@ namespace UnityEngine
 				color = backgroundColor = contentColor = Color.white;
 				enabled = true; matrix = Matrix4x4.identity; currentSkin = null; offset = Vector2.zero; currentWindow = 0;
 				GUILayout.Begin(new Rect(0, 0, Screen.width, Screen.height));
+				owner = b.name;
 				Host.Deliver(b, "OnGUI");
 				for (int i = 0; i < windows.Count; i++)
 				{
@@ -185,7 +187,7 @@ namespace UnityEngine
 		// Records a control; returns where a click on it fell (in its own rect) when it is the target.
 		static Vector2? Record(string kind, Rect r, string text)
 		{
-			Item it = new Item { Kind = kind, Rect = ToScreen(r), Text = text ?? "", Alpha = color.a, Window = currentWindow };
+			Item it = new Item { Kind = kind, Rect = ToScreen(r), Text = text ?? "", Alpha = color.a, Window = currentWindow, Owner = owner };
 			drawing.Add(it);
 			int index = drawing.Count - 1;
 			if (layoutPass || index != target || !enabled || !click.HasValue) return null;

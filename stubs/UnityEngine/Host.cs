@@ -52,7 +52,7 @@ namespace UnityEngine
 			Objects.Clear(); sceneNames.Clear(); scenes.Clear(); awaiting.Clear(); started.Clear(); awoken.Clear();
 			destroyQueue.Clear(); invokes.Clear(); routines.Clear(); Log.Clear(); OpenedUrls.Clear();
 			pendingLevel = null; loading = 0; QuitRequested = false; FrameCount = 0; FrameTime = 0.02f;
-			PlayerPrefs.Reload(); Time.Reset(); Input.Clear(); GUI.Reset(); Network.Reset();
+			PlayerPrefs.Reload(); Time.Reset(); Random.Reset(); Input.Clear(); GUI.Reset(); Network.Reset();
 			Application.loadedLevel = -1; Application.loadedLevelName = "";
 			AudioListener.volume = 1; QualitySettings.level = -1; Resources.Clear(); Handheld.Vibrations.Clear();
 		}

@@ -336,6 +336,7 @@ namespace UnityEngine
 	{
 		// A fixed seed makes a run repeatable; the host may set its own.
 		static System.Random rng = new System.Random(1);
+		internal static void Reset() { rng = new System.Random(1); }
 		public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
 		// Integer form excludes max, as in Unity.
 		public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
