@@ -96,13 +96,14 @@ public static class FightScene
 	};
 
 	/// <summary>Where the attacks aim, for the host's clips: "height: states", the height of the opponent's
-	/// part each blow meets at Reach in front (the prefab's neck and feet); the others aim at its spine.</summary>
+	/// part each blow meets (the prefab's neck and feet; the others aim at its spine), reaching out to Reach
+	/// in front, the distance the computer strikes from.</summary>
 	static readonly string[] AimTable =
 	{
 		"1.7: Base.jab-left-v2, Base.jab-right-v2, Base.perednee-hit, Base.teck-vverhpravoy, Base.teck-vverhlevoy, Base.pronosniylevoyrukoy, Base.pronosniypravoyrukoy",
 		"0.1: Base.lej-hit, Base.s ponojki-l",
 	};
-	const float Reach = 1.1f, SpineHeight = 1.1f, WalkSpeed = 1.5f;
+	const float Reach = 1.5f, SpineHeight = 1.1f, WalkSpeed = 1.5f;
 
 	public static RuntimeAnimatorController Controller() { return Controller(StateTable); }
 
@@ -304,13 +305,11 @@ public static class FightScene
 		RuntimeAnimatorController controller = Controller();
 		GameObject[] pers = Array.ConvertAll(Fighters, f => Host.Prefab(Prefab(f, controller)));
 
-		GameObject centre = Build.Obj("centre");
+		Clamps();
 		Build.Obj("start1", position: new Vector3(-1.5f, 0, 0));
 		Build.Obj("start2", position: new Vector3(1.5f, 0, 0)).transform.rotation = Quaternion.Euler(0, 180, 0);
 		Build.Obj("cut1", position: new Vector3(-1, 0, 0));
 		Build.Obj("cut2", position: new Vector3(1, 0, 0));
-		Build.Obj("clamp1", position: new Vector3(6, 0, 0));
-		Build.Obj("clamp2", position: new Vector3(-6, 0, 0));
 
 		CameraRig();
 
@@ -320,7 +319,6 @@ public static class FightScene
 			s.pers6 = pers[5]; s.pers7 = pers[6]; s.pers8 = pers[7]; s.pers9 = pers[8]; s.pers10 = pers[9];
 			s.gameObject.AddComponent<NetworkView>();
 		});
-		Build.Add<playersclam>(centre);
 		Build.Obj("pil").AddComponent<BoxCollider>();   // the floor, where a fall raises dust
 		Effects();
 		// The fight's interface, shown from the first round: health bars and the touch pads.
@@ -344,6 +342,14 @@ public static class FightScene
 		});
 		Build.Add<cutscenes>(intro);
 		Decorations(level);
+	}
+
+	/// <summary>"centre", which keeps the fighters on one line and apart (playersclam), and its clamps.</summary>
+	public static void Clamps()
+	{
+		Build.Add<playersclam>(Build.Obj("centre"));
+		Build.Obj("clamp1", position: new Vector3(6, 0, 0));
+		Build.Obj("clamp2", position: new Vector3(-6, 0, 0));
 	}
 
 	/// <summary>The camera rig: "cam" at the fighters' midpoint, "camchild" at the framing distance, and

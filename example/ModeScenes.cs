@@ -35,7 +35,8 @@ public static partial class Scenes
 	/// <summary>The tutorial: the player's Martin and his shadow (TutorShadow; the computer takes it for
 	/// the practice fight), frozen until the lessons start; the teacher (TutorialManager) with its
 	/// intro camera, drawn over the fight's camera (which runs from the start: salterfalls needs the
-	/// "hit" its CCamera gives the stand) until the lessons start; the pads (outside the round's interface, which shows
+	/// "hit" its CCamera gives the stand) until the lessons start; the clamps that keep the fighters apart;
+	/// the pads (outside the round's interface, which shows
 	/// only for the practice fight) and the fixed buttons' picture; the round's interface, clock and
 	/// banners; the in-level menu; and Martin training at the bag in the background.</summary>
 	static void Tutorial()
@@ -47,7 +48,8 @@ public static partial class Scenes
 		GameObject cam1 = Build.Obj("cam1", tag: "MainCamera", position: new Vector3(0, 1.5f, 5));
 		cam1.AddComponent<Camera>().depth = 1;
 		cam1.transform.LookAt(new Vector3(0, 1, 0));
-		Build.Obj("centre");
+		// The practice fight's fighters kept on one line and apart, as in a fight.
+		FightScene.Clamps();
 		GameObject cam2 = FightScene.CameraRig();
 		FightScene.Pads(null);
 		GameObject ui = FightScene.Round(Lite);

@@ -26,7 +26,8 @@ namespace UnityEngine
 			public string Name, Tag = "", Exit; public float Length = 1; public bool Loop;
 			/// <summary>Root motion: metres a second along the body's facing per unit of WalkParameter past WalkRest.</summary>
 			public float Walk;
-			/// <summary>Where the limbs tagged StrikeTag are during the striking part (right, up, forward of the body); zero for none.</summary>
+			/// <summary>Where the limbs tagged StrikeTag reach over the striking part, out from the body's axis at
+			/// that height (right, up, forward of the body); zero for none.</summary>
 			public Vector3 Strike;
 			int hash;
 			internal int Hash { get { if (hash == 0) hash = Animator.StringToHash(Name); return hash; } }
@@ -235,16 +236,18 @@ namespace UnityEngine
 				l.next = null;
 				l.transitionName = null;
 			}
-			// What the clips do to the body: a walk moves it along its facing; in an attack's striking
-			// part the striking limbs are where the blow lands, and go back after.
+			// What the clips do to the body: a walk moves it along its facing; over an attack's striking
+			// part the striking limbs reach out to where the blow lands, and go back after.
 			foreach (KeyValuePair<Transform, Vector3> p in placed) if (p.Key != null) p.Key.localPosition = p.Value;
 			placed.Clear();
 			RuntimeAnimatorController.State s = layers.Count == 0 ? null : layers[0].current;
 			if (s == null || !applyRootMotion) return;
 			if (s.Walk != 0) transform.position += transform.forward * ((GetFloat(c.WalkParameter) - c.WalkRest) * s.Walk * dt);
-			if (s.Strike == Vector3.zero || layers[0].time < c.StrikeFrom || layers[0].time > c.StrikeTo) return;
+			float reach = (layers[0].time - c.StrikeFrom) / (c.StrikeTo - c.StrikeFrom);
+			if (s.Strike == Vector3.zero || reach < 0 || reach > 1) return;
+			Vector3 at = transform.position + transform.rotation * Vector3.Lerp(new Vector3(0, s.Strike.y, 0), s.Strike, reach);
 			foreach (Transform t in transform.Hierarchy())
-				if (t.tag == c.StrikeTag) { placed[t] = t.localPosition; t.position = transform.position + transform.rotation * s.Strike; }
+				if (t.tag == c.StrikeTag) { placed[t] = t.localPosition; t.position = at; }
 		}
 
 		static readonly Dictionary<HumanBodyBones, string> bip = new Dictionary<HumanBodyBones, string>
