@@ -72,7 +72,7 @@ public static partial class Scenes
 		c.Add("Base.Idle", "idle", 1, true);
 		c.Add("Base.jab-left-v2", "8");
 		c.Add("Base Layer.blokst", "blok", 1, true);
-		RuntimeAnimatorController fight = FightScene.Controller(new[] { "idle: Base.Idle*~", "8: Base.jab-left-v2", "blok: Base Layer.blokst*" });
+		RuntimeAnimatorController fight = FightScene.Controller(new[] { "idle: Base.Idle*", "8: Base.jab-left-v2", "blok: Base Layer.blokst*" });
 		fight.layerCount = 3;
 		player.AddComponent<Animator>().runtimeAnimatorController = fight;
 		const string spine = FightScene.Spine + "/", neck = FightScene.Neck + "/Bip01 ";

@@ -8,7 +8,7 @@
 //   drag X1 Y1 X2 Y2 N   a finger down at X1 Y1, moved to X2 Y2 over N frames, lifted there
 //   wait N       let N frames pass (50 a second)
 //   hover NAME   the mouse goes over the object NAME (it gets OnMouseEnter)
-//   where NAME   where the object NAME is and how it is turned
+//   where NAME   where the object NAME is, how it is turned, and the animator state it plays
 //   quit         end
 // Options: --lite (the Lite edition), --lang Russian (the phone's language), --scene NAME (start
 // in that scene instead of the boot, e.g. "iTween samples", "Web posters", "Debug", "Network test").
@@ -118,7 +118,11 @@ public static class Program
 				break;
 			case "where":
 				GameObject at = GameObject.Find(rest);
-				Console.WriteLine(at == null ? "  (no object \"" + rest + "\")" : "  " + rest + " at " + at.transform.position + ", turned " + at.transform.eulerAngles);
+				Animator an = at == null ? null : at.GetComponent<Animator>();
+				string state = null;
+				if (an != null && an.runtimeAnimatorController != null)
+					foreach (string n in an.runtimeAnimatorController.States.Keys) if (an.GetCurrentAnimatorStateInfo(0).IsName(n)) state = n;
+				Console.WriteLine(at == null ? "  (no object \"" + rest + "\")" : "  " + rest + " at " + at.transform.position + ", turned " + at.transform.eulerAngles + (state == null ? "" : ", playing " + state));
 				break;
 			default:
 				Console.WriteLine("  commands: click X Y, press TEXT, key K, hold K N, drag X1 Y1 X2 Y2 N, wait N, hover NAME, where NAME, quit");
