@@ -78,11 +78,12 @@ public static class FightScene
 	};
 
 	/// <summary>The transitions the fighters' input calls for, over a tenth of a second: "from | conditions |
-	/// state", from the states (names or tags) the scripts wait for input in, when all the conditions hold (an
-	/// int "p=n", a float "p&lt;x" or "p&gt;x", a bool "p" or "!p"). The punches and kicks are the attacks that
-	/// every fighter's script tags, those the tutorial checks for what it asks (hits 1, hits2 4, 5 and 8, its
-	/// combo and the backflip) in its place; block, grab and crouch (with the arm swing it leads to) as the
-	/// scripts wait for them.</summary>
+	/// state", from the states (names or tags) where the scripts wait for input, when all the conditions hold
+	/// (an int "p=n", a float "p&lt;x" or "p&gt;x", a bool "p" or "!p"). hits 1 and hits2 4, 5 and 8 lead where
+	/// the tutorial checks for them, the other punch and kicks to the rest of the attacks that every fighter's
+	/// script tags; the backflip and the combo (raiz, sprite-lev, sprite-pra, kork) as the tutorial's steps and
+	/// hints ask; the block, the grab's reach and the crouch, with the arm swing that zadral calls for, where
+	/// the scripts wait for them.</summary>
 	static readonly string[] TransitionTable =
 	{
 		"idle, low | hits=1 | Base.jab-left-v2", "idle, low | hits=2 | Base.jab-right-v2",

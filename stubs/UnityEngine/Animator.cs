@@ -47,7 +47,7 @@ namespace UnityEngine
 			States[fullName] = new State { Name = fullName, Tag = tag, Length = length, Loop = loop, Exit = exit };
 			if (DefaultState == null) DefaultState = fullName;
 		}
-		/// <summary>A condition on a parameter: an int equal to Value ('='), a float below or above it ('<', '>'), a bool ('?', Value 1 true).</summary>
+		/// <summary>A condition on a parameter: an int equal to Value ('='), a float below or above it ('&lt;', '&gt;'), a bool ('?', Value 1 true).</summary>
 		public sealed class Condition { public string Parameter; public char Op; public float Value; }
 		/// <summary>A transition from the state named or tagged From (any state when null, else only when no transition runs),
 		/// taken when all its conditions hold, into State over Seconds (at once when 0), under a user name.</summary>
