@@ -521,12 +521,12 @@ public static int Difficult=2;
 				if (Network.isClient == false) {
 				w1 = false;
 				multwin.pr1 = true;
-				arcade.SetActive(true);
+				if(rejim != "arcad" && rejim != string.Empty && rejim != "odin" && rejim != "surv") {
 				avtori.SetActive(true);
 				mult.SetActive(true);
 				nastr.SetActive(true);
-				odin.SetActive(true);
 				vihod.SetActive(true);
+				}
 				} else if (Network.isClient) {
 				w1 = false;
 				multwin.pr1 = true; 

@@ -429,12 +429,12 @@ public class Viborpers_Lite : MonoBehaviour
 
 		if (GUI.Button(new Rect(Screen.width / 13, Screen.height / 1.5f, Screen.width / 7f, Screen.height / 15f), language.cancel)){
 			if (Network.isClient == false){
-				Viborpers_Lite.w1 = false; multwin_Lite.pr1 = true; arcade.SetActive (true);
+				Viborpers_Lite.w1 = false; multwin_Lite.pr1 = true;
+				if (rejim != "arcad" && rejim != string.Empty && rejim != "odin" && rejim != "surv"){
 				avtori.SetActive (true);
 				mult.SetActive (true);
 				nastr.SetActive (true);
-				odin.SetActive (true);
-				vihod.SetActive (true);
+				vihod.SetActive (true);}
 			}else if(Network.isClient == true){
 				Viborpers_Lite.w1 = false;
 				multwin_Lite.pr1 = true;

@@ -93,6 +93,28 @@ public class SetupTests : GameTest
 		Assert.Equal("NA", Setup().karti[8].name);
 	}
 
+	[Fact]
+	public void CancelBringsBackTheMenuTheFighterWindowOpenedFrom()
+	{
+		foreach (bool lite in new[] { false, true })
+		{
+			BootToMenu(lite);
+			OpenSetup();
+			Player.Press(language.cancel);
+			Player.Press(language.back);
+			Assert.True(Player.WaitFor(() => DisplayEF.Loading, 5));
+			Assert.DoesNotContain(language.authors, Shown());
+			Assert.NotNull(Player.Find(language.singleplayer));
+			Player.Press(language.multiplayer);
+			Player.Press(language.createserv);
+			Player.Press(language.cancel);
+			Assert.Null(Player.Find(language.single));
+			Player.Press(language.createserv);
+			Assert.Contains(language.choosefi, Shown());
+			Network.Disconnect();
+		}
+	}
+
 	static Viborpers Setup() { return (Viborpers)Object.FindObjectOfType(typeof(Viborpers)); }
 
 }
