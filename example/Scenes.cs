@@ -102,7 +102,8 @@ public static partial class Scenes
 		Build.Add<survi>(Item("survival"));
 
 		GameObject windows = Build.Obj("windows");
-		Build.Add<SurvWindow>(windows);
+		// The Lite menu answers Survival with the buy window (arcade_Lite).
+		if (!lite) Build.Add<SurvWindow>(windows);
 		Build.Add<tutwin>(windows);
 		if (lite)
 		{

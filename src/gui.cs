@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Quit dialog on the "vihod" object, enabled by the Quit button: Yes quits, No closes it and
-/// returns to the menu.
+/// Quit dialog on the "vihod" object, enabled by the Quit button: Yes quits, No returns to the
+/// menu.
 /// </summary>
 public class gui : MonoBehaviour {
 	public GUISkin skin;
@@ -18,8 +18,11 @@ public class gui : MonoBehaviour {
 		}
 		if (GUI.Button(new Rect(Screen.width/4, Screen.height/6, Screen.width/7f, Screen.height/15f), language.no)) {
 			vihod.globalgui = 0;
-			Camerago.pos = Camerago.cam1;
-			enabled = false;
 		}
+	}
+
+	// vihod closes the dialog once the state has changed; the camera then goes back to the main view.
+	void OnDisable () {
+		Camerago.pos = Camerago.cam1;
 	}
 }

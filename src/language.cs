@@ -150,4 +150,11 @@ public class language {
 	public static string NeverShowAgain = "Never show again: ";
 	public static string InterCamera = "Interactive camera behaviour:";
 	public static string WiFiSameConnect = "Both players must be on the same Wi-Fi network";
+
+	// The English texts as they start, put back when the setting is not Russian.
+	static readonly System.Reflection.FieldInfo[] texts = typeof(language).GetFields();
+	static readonly object[] english = System.Array.ConvertAll(texts, f => f.GetValue(null));
+	public static void English () {
+		for (int i = 0; i < texts.Length; i++) texts[i].SetValue(null, english[i]);
+	}
 }

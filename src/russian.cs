@@ -170,6 +170,8 @@ public class russian : MonoBehaviour {
 			// НОВОЕ
 			language.InterCamera = "Интерактивное поведение камеры:";
 			language.WiFiSameConnect = "Оба игрока должны находится в одной Wi-Fi сети";
+		} else {
+			language.English ();
 		}
 	}
 }

@@ -96,10 +96,11 @@ public class MenuTests : GameTest
 		BootToMenu();
 		Player.Press("Quit");
 		Assert.Contains("window   \"Do you really want to quit?\"", Shown());
+		Assert.True(Player.WaitFor(() => Dist(5) < 1, 10));
 		Player.Press("No");
 		Assert.DoesNotContain("Do you really", Shown());
 		Assert.Equal(0f, vihod.globalgui);
-		Assert.Same(GameObject.Find("campos1").transform, Camerago.pos);
+		Assert.True(Player.WaitFor(() => Dist(1) < 1, 10));
 		Player.Press("Quit");
 		Player.Press("Yes");
 		Assert.True(Host.QuitRequested);
@@ -116,6 +117,10 @@ public class MenuTests : GameTest
 		BootToMenu();
 		Assert.Equal(0, nastoykigui.langint);
 		Assert.NotNull(Player.Find("Один Игрок"));
+		Player.Press("Настройки");
+		Player.Press("English");
+		Player.Wait(10);
+		Assert.NotNull(Player.Find("Single player"));
 	}
 
 	[Fact]
@@ -219,6 +224,11 @@ public class MenuTests : GameTest
 		Player.Press("Arcade");
 		Player.Press("Buy!");
 		Assert.Equal(new[] { store, store }, Host.OpenedUrls);
+		Player.Press("Survival");
+		Assert.Contains("window   \"Thank you!\"", Shown());
+		Assert.DoesNotContain("window   \"Survival\"", Shown());
+		Player.Press("Cancel");
+		Assert.DoesNotContain("Thank you!", Shown());
 		Reload("Mainmenu2_Lite");
 		Assert.Contains("window   \"Thank you!\"", Shown());
 	}
