@@ -1,5 +1,5 @@
 // The player's hands and eyes on the host: taps, presses of what is on screen, keys, waiting,
-// and the screen as text (enabled GUI texts, and what OnGUI drew).
+// and the screen as text (enabled GUI texts, what OnGUI drew, and what plays).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -74,7 +74,8 @@ public static class Player
 		return condition();
 	}
 
-	/// <summary>What the screen shows: the enabled GUI texts, then what OnGUI drew, a line each.</summary>
+	/// <summary>What the screen shows: the enabled GUI texts, then what OnGUI drew, a line each, and
+	/// what the speakers play (each playing source's clip and volume, the listener's volume).</summary>
 	public static List<string> Screen()
 	{
 		List<string> lines = new List<string>();
@@ -85,8 +86,13 @@ public static class Player
 			if (it.Alpha < 0.05f || it.Text == "" || it.Kind == "Texture") continue;
 			lines.Add(it.Kind.ToLowerInvariant().PadRight(8) + " \"" + it.Text.Replace("\n", " ") + "\"");
 		}
+		foreach (AudioSource a in UnityEngine.Object.FindObjectsOfType<AudioSource>())
+			if (a.isPlaying) lines.Add("plays    \"" + a.clip.name + "\" at volume " + Volume(a.volume));
+		lines.Add("sound    volume " + Volume(AudioListener.volume));
 		return lines;
 	}
+
+	static string Volume(float v) { return v.ToString("0.00", CultureInfo.InvariantCulture); }
 
 	/// <summary>The scene's name and what the screen shows.</summary>
 	public static string Show()
