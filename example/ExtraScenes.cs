@@ -1,6 +1,6 @@
 // Scenes of their own for scripts that no scene loads by name (start one with --scene NAME):
-// the iTween samples, the web posters with the FPS statistics, and the debug and network test
-// scripts, with the objects those scripts look up and blank placeholders for art.
+// the iTween samples, the web posters with the FPS statistics, the debug scripts and the two
+// network test panels, with the objects those scripts look up and blank placeholders for art.
 using System.IO;
 using UnityEngine;
 
@@ -12,6 +12,7 @@ public static partial class Scenes
 		Host.RegisterScene("Web posters", WebPosters);
 		Host.RegisterScene("Debug", DebugScripts);
 		Host.RegisterScene("Network test", NetworkTest);
+		Host.RegisterScene("RPC test", RpcTest);
 	}
 
 	/// <summary>A cube bobbing (MoveSample), a cube rocking and wandering (RotateSample), the info text.</summary>
@@ -89,9 +90,9 @@ public static partial class Scenes
 		Build.Add<EqualTest>(Build.Obj("EqualTest"), e => e.homa = rig);
 	}
 
-	/// <summary>The network test panels: create a server or connect, RPC buttons (servotest, under
-	/// serialize's, gets their RPCs and sets its animator), and the serialized health counters; the
-	/// server's networked copy is "ins".</summary>
+	/// <summary>The serialized counters: create a server or connect (the server's networked copy of
+	/// "ins" comes to both), serialize's row and seri's counter below it, each written by the copy
+	/// that owns its view (the server) and read in the other.</summary>
 	static void NetworkTest()
 	{
 		GameObject ins = Build.Obj("ins");
@@ -100,11 +101,21 @@ public static partial class Scenes
 		GameObject panel = Build.Obj("network test");
 		panel.AddComponent<Animator>();
 		panel.AddComponent<NetworkView>().observed = Build.Add<serialize>(panel, s => s.ins = ins);
+		GameObject health = Build.Obj("seri");
+		health.AddComponent<NetworkView>().observed = Build.Add<seri>(health);
+	}
+
+	/// <summary>The RPC panel: servertest creates the server or connects (servotest's own two buttons
+	/// there do nothing), servotest's buttons send RPCs that set its animator in both copies, a client
+	/// answers each (stoped), and its "Ping" box shows the time until the answer.</summary>
+	static void RpcTest()
+	{
+		GameObject panel = Build.Obj("rpc test");
+		panel.AddComponent<Animator>();
+		panel.AddComponent<NetworkView>();
 		Build.Add<servertest>(panel);
 		Build.Add<servotest>(panel);
 		Build.Obj("Main Camera", tag: "MainCamera").AddComponent<Camera>();
-		GameObject health = Build.Obj("seri");
-		health.AddComponent<NetworkView>().observed = Build.Add<seri>(health);
 	}
 
 	/// <summary>A visible object: a renderer whose material has a blank texture named after it.</summary>

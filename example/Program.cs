@@ -4,7 +4,7 @@
 //   click X Y    tap at screen pixels (from the top left)
 //   press TEXT   tap the button, toggle or cell showing TEXT
 //   key K        press key K (a letter, or a Unity KeyCode name) for one frame
-//   wait N       let N frames pass (50 a second)
+//   wait N       let N frames pass (50 a second, in real time while hosting or joined)
 //   hover NAME   the mouse goes over the object NAME (it gets OnMouseEnter)
 //   where NAME   where the object NAME is and how it is turned
 //   quit         end
@@ -14,6 +14,8 @@ using System;
 using System.IO;
 using System.Net;
 using System.Net.Http;
+using System.Threading;
+using System.Threading.Tasks;
 using UnityEngine;
 
 public static class Program
@@ -40,7 +42,7 @@ public static class Program
 
 		bool any = false;
 		string line;
-		while (!Host.QuitRequested && (line = Console.ReadLine()) != null)
+		while (!Host.QuitRequested && (line = NextLine()) != null)
 		{
 			line = line.Trim();
 			if (line == "" || line.StartsWith("#")) continue;
@@ -78,6 +80,20 @@ public static class Program
 		Console.WriteLine(last);
 	}
 
+	static bool Joined { get { return Network.peerType != NetworkPeerType.Disconnected; } }
+	static Task<string> reading;
+
+	// The player's next line. While this copy hosts or joins a network game, the game runs on in
+	// real time until the line comes, as on a phone, so that the other copy is answered.
+	static string NextLine()
+	{
+		reading = reading ?? Task.Run(Console.ReadLine);
+		while (Joined && !Host.QuitRequested && !reading.Wait((int)(Host.FrameTime * 1000))) Host.Frame();
+		string line = Host.QuitRequested ? null : reading.Result;
+		reading = null;
+		return line;
+	}
+
 	static string Strip(string shown) { return shown.Substring(shown.IndexOf(')') + 1); }
 
 	static bool Run(string line)
@@ -98,7 +114,8 @@ public static class Program
 				Player.Key((KeyCode)Enum.Parse(typeof(KeyCode), rest, true));
 				break;
 			case "wait":
-				Player.Wait(rest == "" ? 50 : int.Parse(rest));
+				// Joined to another copy, each frame takes its real time, so that both run side by side.
+				for (int i = 0, n = rest == "" ? 50 : int.Parse(rest); i < n && !Host.QuitRequested; i++) { Host.Frame(); if (Joined) Thread.Sleep((int)(Host.FrameTime * 1000)); }
 				break;
 			case "hover":
 				GameObject over = GameObject.Find(rest);

@@ -5,6 +5,8 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -111,9 +113,21 @@ public abstract class GameTest : IDisposable
 		Player.Wait(2);
 	}
 
+	TcpListener otherServer;
+
+	/// <summary>The other phone's server, on this machine at the game's port: a joining copy's
+	/// connection reaches it, and the test delivers the other phone's RPCs itself.</summary>
+	protected TcpListener OtherPhoneServes()
+	{
+		otherServer = new TcpListener(IPAddress.Loopback, 25000);
+		otherServer.Start();
+		return otherServer;
+	}
+
 	public void Dispose()
 	{
 		Host.Reset();
+		if (otherServer != null) otherServer.Stop();
 		try { Directory.Delete(Dir, true); } catch (IOException) { }
 	}
 }

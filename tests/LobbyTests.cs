@@ -1,7 +1,8 @@
-// J26 Wi-Fi lobby (the LAN announcement over real UDP on 127.0.0.1, the legacy network through the
-// stand-in, whose NetworkView.Receive plays the other phone's RPCs) and J27 Bluetooth (the plugin
-// stand-in's device).
+// J26 Wi-Fi lobby (the LAN announcement over real UDP on 127.0.0.1, a join reaching a server that
+// the test opens on this machine, NetworkView.Receive playing the other phone's RPCs) and J27
+// Bluetooth (the plugin stand-in's device).
 using System;
+using System.Net.Sockets;
 using UnityEngine;
 using Xunit;
 
@@ -34,9 +35,10 @@ public class LobbyTests : GameTest, IDisposable
 		OtherPhone().Start2();
 		Assert.True(Player.WaitFor(() => Shown().Contains("label    \"" + SystemInfo.deviceName + "\""), 2));
 		Assert.Contains("label    \"1/2\"", Shown());
+		TcpListener server = OtherPhoneServes();
 		Player.Press("Next...");
 		Assert.True(Network.isClient);
-		Assert.Equal("127.0.0.1:25000", Network.connectedTo);
+		Assert.True(server.Pending());
 	}
 
 	void IDisposable.Dispose()
@@ -83,6 +85,22 @@ public class LobbyTests : GameTest, IDisposable
 		Player.Wait(2);
 		Assert.DoesNotContain("Waiting for the other player...", Shown());
 		Assert.Contains(Network.Sent, m => m.Name == "forserver");
+	}
+
+	[Fact]
+	public void JoiningAServerThatDoesNotAnswerFailsAndTheListTellsToShareTheNetwork()
+	{
+		OpenLobby(false);
+		Player.Press("Join");
+		// Announced, with no game server behind it.
+		broadCASTLAN other = OtherPhone();
+		other.Start2();
+		Assert.True(Player.WaitFor(() => Player.Find("Next...") != null, 2));
+		Player.Press("Next...");
+		Assert.Equal(NetworkPeerType.Disconnected, Network.peerType);
+		Assert.DoesNotContain("Choose your fighter:", Shown());
+		other.Decline();
+		Assert.True(Player.WaitFor(() => Shown().Contains("Both players must be on the same Wi-Fi network"), 5));
 	}
 
 	[Fact]
@@ -134,9 +152,10 @@ public class LobbyTests : GameTest, IDisposable
 		Assert.False(BluetoothMultiplayerAndroid.Listening);
 		Assert.False(Network.isServer);
 
+		TcpListener server = OtherPhoneServes();
 		BluetoothMultiplayerAndroidManager.DevicePicked(new BluetoothDevice { name = "phone", address = "00:11:22:33:44:55" });
 		Assert.Equal("00:11:22:33:44:55", BluetoothMultiplayerAndroid.ConnectedTo);
-		Assert.Equal("127.0.0.1:25000", Network.connectedTo);
+		Assert.True(server.Pending());
 		Application.LoadLevel(menu);
 		Player.Wait(2);
 		Assert.Null(BluetoothMultiplayerAndroid.ConnectedTo);

@@ -3,7 +3,9 @@
 // the fight. HTTP goes to a local server acting as the proxy, so the hosts that the scripts name
 // are never reached.
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -136,7 +138,7 @@ public class MiscTests : GameTest
 	}
 
 	[Fact]
-	public void DebugScriptsShowInfoLogKeysCastRaysListTexturesAndTheNetworkPanelsSendTheirRpcs()
+	public void DebugScriptsShowInfoLogKeysCastRaysAndListTextures()
 	{
 		Start(scene: "Debug");
 		List<Ray> rays = new List<Ray>();
@@ -147,7 +149,6 @@ public class MiscTests : GameTest
 		Assert.Contains("OperatingSystem: " + SystemInfo.operatingSystem, Host.Log);
 		Assert.Contains("LightmapFar-0", Host.Log);
 		Assert.True(Network.isServer);
-		Assert.Equal(25000, Network.listenPort);
 
 		Player.Key(KeyCode.F5);
 		Assert.Contains("Detected key code: F5", Host.Log);
@@ -166,20 +167,49 @@ public class MiscTests : GameTest
 		Player.Wait(50);
 		Assert.InRange(cube.eulerAngles.y - turned, 29.9f, 30.1f);
 		Assert.InRange(GUI.Drawn.Find(it => it.Text == "[tex]").Rect.width, 101, 105);
+	}
 
-		Start(scene: "Network test");
-		Host.Frame();
-		Player.Press("Create server");
-		Assert.Contains("box      \"init\"", Shown());
-		Assert.NotNull(GameObject.Find("ins(Clone)"));
-		Player.Press("Interger");
-		Player.Press("float");
-		Assert.Equal(new[] { "Instantiate", "inter", "floot" }, Network.Sent.ConvertAll(m => m.Name));
-		Assert.Equal(RPCMode.AllBuffered, Network.Sent[1].Mode);
-		Player.Tap(1075, 35);
-		Player.Tap(1075, 325);
-		Assert.Contains("box      \"Ping:3\"", Shown());
-		Assert.Contains("box      \"3\"", Shown());
+	[Fact]
+	public void TwoCopiesOfTheNetworkTestJoinAndTheServersNetworkedCopyAndCounterReachTheOther()
+	{
+		// The other copy is the example in a process of its own, with its own PlayerPrefs; it hosts.
+		ProcessStartInfo info = new ProcessStartInfo("dotnet") { RedirectStandardInput = true, RedirectStandardOutput = true };
+		foreach (string arg in new[] { Path.Combine(AppContext.BaseDirectory, "Example.dll"), "--scene", "Network test" }) info.ArgumentList.Add(arg);
+		info.Environment["PLAYERPREFS_FILE"] = Path.Combine(Dir, "other-prefs.txt");
+		BlockingCollection<string> shown = new BlockingCollection<string>();
+		using (Process other = Process.Start(info))
+		{
+			other.OutputDataReceived += (o, e) => { if (e.Data != null) shown.Add(e.Data); };
+			other.BeginOutputReadLine();
+			try
+			{
+				other.StandardInput.WriteLine("press Create server");
+				string line;
+				while (shown.TryTake(out line, 20000) && line != "  box      \"init\"") { }
+				Assert.Equal("  box      \"init\"", line);
+
+				Start(scene: "Network test");
+				Host.Frame();
+				Player.Press("Connect");
+				Assert.Contains("box      \"conn\"", Shown());
+				Assert.True(InRealTime(() => GameObject.Find("ins(Clone)") != null));
+				other.StandardInput.WriteLine("press bool");
+				Assert.True(InRealTime(() => Shown().Contains("box      \"3\"")));
+			}
+			finally
+			{
+				Network.Disconnect();
+				other.StandardInput.WriteLine("quit");
+				if (!other.WaitForExit(5000)) other.Kill();
+			}
+		}
+	}
+
+	/// <summary>Runs frames at their real pace, as the other copy does, until the condition holds (at most 5 s).</summary>
+	static bool InRealTime(Func<bool> condition)
+	{
+		for (int i = 0; i < 250 && !condition(); i++) { Thread.Sleep(20); Host.Frame(); }
+		return condition();
 	}
 
 	static Animator Anim(string name) { return GameObject.Find(name).GetComponent<Animator>(); }
@@ -211,15 +241,19 @@ public class MiscTests : GameTest
 		Player.Key(KeyCode.U);
 		Assert.NotNull(GameObject.Find("udar(Clone)"));
 
-		// The servo panel's RPCs: serialize's button and the other peer's; a client reports back.
-		Start(scene: "Network test");
+		// The RPC panel: servertest joins the other phone's server, servotest's RPCs (its button's and
+		// the other phone's) set its animator, and a client answers each.
+		Start(scene: "RPC test");
 		Host.Frame();
+		TcpListener server = OtherPhoneServes();
 		Player.Press("Connect");
-		GameObject panel = GameObject.Find("network test");
+		Assert.Contains("box      \"conn\"", Shown());
+		GameObject panel = GameObject.Find("rpc test");
 		panel.networkView.Receive("bal");
 		Player.Press("float");
-		Assert.True(Anim("network test").GetBool("bool") && Anim("network test").GetFloat("float") == 1);
+		Assert.True(Anim("rpc test").GetBool("bool") && Anim("rpc test").GetFloat("float") == 1);
 		Assert.Contains(Network.Sent, m => m.Name == "stoped");
+		server.Stop();
 
 		BootToMenu();
 		Arena("br", "sold", "nature");

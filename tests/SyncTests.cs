@@ -1,6 +1,7 @@
-// J28 the synced multiplayer fight, from the lobby into the arena. The legacy network is the
-// stand-in: what this phone sends lands in Network.Sent, and the other phone's RPCs are delivered
-// with NetworkView.Receive on the view it addresses (by name in the menu, by view ID on a fighter).
+// J28 the synced multiplayer fight, from the lobby into the arena. The test plays the other phone:
+// what this phone sends is read in Network.Sent, and the other phone's RPCs are delivered with
+// NetworkView.Receive on the view it addresses (by name in the menu, by view ID on a fighter); a
+// joining phone reaches a server that the test opens on this machine.
 using System;
 using UnityEngine;
 using Xunit;
@@ -86,6 +87,7 @@ public class SyncTests : GameTest
 		Player.Wait(5);
 		// Joined over Bluetooth, the shortest way in (J27); the server's version arrives.
 		BluetoothMultiplayerAndroid.BluetoothEnabled = true;
+		OtherPhoneServes();
 		BluetoothMultiplayerAndroidManager.DevicePicked(new BluetoothDevice { address = "00:11:22:33:44:55" });
 		View("multipleer").Receive("VersionSend", multwin.VersionCode);
 		Player.Wait(5);

@@ -1,8 +1,8 @@
 // Stand-in for the Unity player's main loop, run by the host program (the example or a test):
-// scenes registered by name, one Frame() call per frame (Start, FixedUpdate, Update, Invoke,
-// coroutines, animators, LateUpdate, OnGUI, then pending Destroy and LoadLevel), messages by
-// name and Instantiate. Also the engine's static services: Application, Time, Screen, Input,
-// Debug, PlayerPrefs, SystemInfo, QualitySettings and Resources.
+// scenes registered by name, one Frame() call per frame (Start, what the network brought,
+// FixedUpdate, Update, Invoke, coroutines, animators, LateUpdate, OnGUI, then pending Destroy
+// and LoadLevel), messages by name and Instantiate. Also the engine's static services:
+// Application, Time, Screen, Input, Debug, PlayerPrefs, SystemInfo, QualitySettings and Resources.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -22,6 +22,8 @@ namespace UnityEngine
 		static readonly List<KeyValuePair<Object, float>> destroyQueue = new List<KeyValuePair<Object, float>>();
 		static readonly List<Invocation> invokes = new List<Invocation>();
 		static readonly List<Routine> routines = new List<Routine>();
+		/// <summary>The prefabs by name, for Network.Instantiate in the other copy.</summary>
+		internal static readonly Dictionary<string, GameObject> Prefabs = new Dictionary<string, GameObject>();
 		static string pendingLevel;
 		static int loading;
 
@@ -50,7 +52,7 @@ namespace UnityEngine
 		{
 			foreach (GameObject go in Objects.ToArray()) go.OnDestroyed();
 			Objects.Clear(); sceneNames.Clear(); scenes.Clear(); awaiting.Clear(); started.Clear(); awoken.Clear();
-			destroyQueue.Clear(); invokes.Clear(); routines.Clear(); Log.Clear(); OpenedUrls.Clear();
+			destroyQueue.Clear(); invokes.Clear(); routines.Clear(); Log.Clear(); OpenedUrls.Clear(); Prefabs.Clear();
 			pendingLevel = null; loading = 0; QuitRequested = false; FrameCount = 0; FrameTime = 0.02f;
 			PlayerPrefs.Reload(); Time.Reset(); Input.Clear(); GUI.Reset(); Network.Reset();
 			Application.loadedLevel = -1; Application.loadedLevelName = "";
@@ -75,6 +77,7 @@ namespace UnityEngine
 		{
 			foreach (Transform t in go.transform.Hierarchy()) { t.gameObject.prefab = true; Objects.Remove(t.gameObject); }
 			awaiting.RemoveAll(c => c.go.prefab);
+			Prefabs[go.name] = go;
 			return go;
 		}
 
@@ -84,6 +87,7 @@ namespace UnityEngine
 			FrameCount++;
 			Time.Advance(FrameTime);
 			RunStarts();
+			Network.Poll();
 			while (Time.fixedTime + Time.fixedDeltaTime <= Time.time + 1e-6f)
 			{
 				Time.fixedTime += Time.fixedDeltaTime;
@@ -387,6 +391,7 @@ namespace UnityEngine
 			destroyQueue.RemoveAll(d => d.Key.destroyed);
 			Application.loadedLevel = sceneNames.IndexOf(name);
 			Application.loadedLevelName = name;
+			NetworkView.sceneViews = 0;
 			Build(scenes[name]);
 			if (notify) Broadcast("OnLevelWasLoaded", Application.loadedLevel, true);
 		}
