@@ -150,7 +150,16 @@ namespace UnityEngine
 				{
 					BinaryReader r = new BinaryReader(tcp.GetStream());
 					bool closed = false;
-					try { for (;;) { byte[] m = r.ReadBytes(r.ReadInt32()); inbox.Enqueue(() => Take(this, m)); } }
+					try
+					{
+						for (;;)
+						{
+							int n = r.ReadInt32();
+							byte[] m = r.ReadBytes(n);
+							if (m.Length < n) throw new EndOfStreamException();
+							inbox.Enqueue(() => Take(this, m));
+						}
+					}
 					catch (EndOfStreamException) { closed = true; }
 					catch (Exception e) when (e is IOException || e is ObjectDisposedException) { }
 					inbox.Enqueue(() => Lost(this, closed));
