@@ -167,8 +167,9 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>An RPC that arrived for a view this copy has not built yet.</summary>
-		sealed class Waiting { public NetworkViewID view; public string name; public object[] args; public float until; }
+		/// <summary>An RPC that arrived for a view this copy has not built yet; its arguments are read
+		/// when it is delivered (an animator controller is found among that level's animators).</summary>
+		sealed class Waiting { public NetworkViewID view; public string name; public BinaryReader args; public float until; }
 
 		/// <summary>RPCs sent to the other peer, in order.</summary>
 		public static readonly List<Message> Sent = new List<Message>();
@@ -330,16 +331,18 @@ namespace UnityEngine
 				if (v != null && !v.isMine) v.Serialize(s);
 				return;
 			}
-			Waiting rpc = new Waiting { view = view, name = r.ReadString(), args = new object[r.ReadByte()], until = Time.realtimeSinceStartup + 10 };
-			for (int i = 0; i < rpc.args.Length; i++) rpc.args[i] = Read(r);
+			Waiting rpc = new Waiting { view = view, name = r.ReadString(), args = r, until = Time.realtimeSinceStartup + 10 };
 			if (!Deliver(rpc)) waiting.Add(rpc);
 		}
 
 		static bool Deliver(Waiting rpc)
 		{
 			NetworkView v = Find(rpc.view);
-			if (v != null) v.Receive(rpc.name, rpc.args);
-			return v != null;
+			if (v == null) return false;
+			object[] args = new object[rpc.args.ReadByte()];
+			for (int i = 0; i < args.Length; i++) args[i] = Read(rpc.args);
+			v.Receive(rpc.name, args);
+			return true;
 		}
 
 		static NetworkView Find(NetworkViewID id) { return Array.Find(Object.FindObjectsOfType<NetworkView>(), v => v.viewID == id); }
