@@ -6,7 +6,7 @@
 //   key K        press key K (a letter, or a Unity KeyCode name) for one frame
 //   hold K N     hold key K (or keys together, "D+J") down for N frames
 //   drag X1 Y1 X2 Y2 N   a finger down at X1 Y1, moved to X2 Y2 over N frames, lifted there
-//   wait N       let N frames pass (50 a second)
+//   wait N       let N frames pass (50 a second, in real time while hosting or joined)
 //   hover NAME   the mouse goes over the object NAME (it gets OnMouseEnter)
 //   where NAME   where the object NAME is, how it is turned, and the animator state it plays
 //   quit         end
@@ -16,6 +16,8 @@ using System;
 using System.IO;
 using System.Net;
 using System.Net.Http;
+using System.Threading;
+using System.Threading.Tasks;
 using UnityEngine;
 
 public static class Program
@@ -42,7 +44,7 @@ public static class Program
 
 		bool any = false;
 		string line;
-		while (!Host.QuitRequested && (line = Console.ReadLine()) != null)
+		while (!Host.QuitRequested && (line = NextLine()) != null)
 		{
 			line = line.Trim();
 			if (line == "" || line.StartsWith("#")) continue;
@@ -80,6 +82,20 @@ public static class Program
 		Console.WriteLine(last);
 	}
 
+	static bool Joined { get { return Network.peerType != NetworkPeerType.Disconnected; } }
+	static Task<string> reading;
+
+	// The player's next line. While this copy hosts or joins a network game, the game runs on in
+	// real time until the line comes, as on a phone, so that the other copy is answered.
+	static string NextLine()
+	{
+		reading = reading ?? Task.Run(Console.ReadLine);
+		while (Joined && !Host.QuitRequested && !reading.Wait((int)(Host.FrameTime * 1000))) Host.Frame();
+		string line = Host.QuitRequested ? null : reading.Result;
+		reading = null;
+		return line;
+	}
+
 	static string Strip(string shown) { return shown.Substring(shown.IndexOf(')') + 1); }
 
 	static bool Run(string line)
@@ -108,7 +124,8 @@ public static class Program
 				Player.Drag(p[0], p[1], p[2], p[3], (int)p[4]);
 				break;
 			case "wait":
-				Player.Wait(rest == "" ? 50 : int.Parse(rest));
+				// Joined to another copy, each frame takes its real time, so that both run side by side.
+				for (int i = 0, n = rest == "" ? 50 : int.Parse(rest); i < n && !Host.QuitRequested; i++) { Host.Frame(); if (Joined) Thread.Sleep((int)(Host.FrameTime * 1000)); }
 				break;
 			case "hover":
 				GameObject over = GameObject.Find(rest);
