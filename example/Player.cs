@@ -14,9 +14,9 @@ public static class Player
 		Vector2 p = new Vector2(x, UnityEngine.Screen.height - y);
 		Input.AddTouch(0, p, TouchPhase.Began);
 		GUI.Click(x, y);
-		Host.Frame();
+		Frame();
 		Input.AddTouch(0, p, TouchPhase.Ended);
-		Host.Frame();
+		Frame();
 	}
 
 	/// <summary>Taps what the screen shows with this text (a button, toggle, or a toolbar or grid cell).</summary>
@@ -54,7 +54,7 @@ public static class Player
 	public static void Key(KeyCode k)
 	{
 		Input.Tap(k);
-		Host.Frame();
+		Frame();
 	}
 
 	/// <summary>Keys held down together for some frames, then let go.</summary>
@@ -63,7 +63,7 @@ public static class Player
 		foreach (KeyCode k in keys) Input.KeyDown(k);
 		Wait(frames);
 		foreach (KeyCode k in keys) Input.KeyUp(k);
-		Host.Frame();
+		Frame();
 	}
 
 	/// <summary>A finger put down at x1, y1 (screen pixels from the top left), moved to x2, y2 over the
@@ -74,15 +74,25 @@ public static class Player
 		{
 			float t = frames == 0 ? 1 : (float)i / frames;
 			Input.AddTouch(0, new Vector2(x1 + (x2 - x1) * t, UnityEngine.Screen.height - y1 - (y2 - y1) * t), i == 0 ? TouchPhase.Began : TouchPhase.Moved);
-			Host.Frame();
+			Frame();
 		}
 		Input.AddTouch(0, new Vector2(x2, UnityEngine.Screen.height - y2), TouchPhase.Ended);
+		Frame();
+	}
+
+	/// <summary>Whether each frame takes its real time: the example's, while joined to another copy, so
+	/// that both copies run side by side.</summary>
+	public static Func<bool> RealTime = () => false;
+
+	static void Frame()
+	{
 		Host.Frame();
+		if (RealTime()) System.Threading.Thread.Sleep((int)(Host.FrameTime * 1000));
 	}
 
 	public static void Wait(int frames)
 	{
-		for (int i = 0; i < frames && !Host.QuitRequested; i++) Host.Frame();
+		for (int i = 0; i < frames && !Host.QuitRequested; i++) Frame();
 	}
 
 	/// <summary>Waits until the condition holds, at most the seconds given; returns whether it held.</summary>

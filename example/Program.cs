@@ -16,7 +16,6 @@ using System;
 using System.IO;
 using System.Net;
 using System.Net.Http;
-using System.Threading;
 using System.Threading.Tasks;
 using UnityEngine;
 
@@ -36,6 +35,7 @@ public static class Program
 			HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:8080");
 		Host.LogWriter = line => Console.WriteLine("  log: " + line);
 
+		Player.RealTime = () => Joined;
 		Scenes.Register(lite);
 		Host.LoadScene(scene >= 0 && scene + 1 < args.Length ? args[scene + 1] : "Start");
 		Host.Frame();
@@ -124,8 +124,7 @@ public static class Program
 				Player.Drag(p[0], p[1], p[2], p[3], (int)p[4]);
 				break;
 			case "wait":
-				// Joined to another copy, each frame takes its real time, so that both run side by side.
-				for (int i = 0, n = rest == "" ? 50 : int.Parse(rest); i < n && !Host.QuitRequested; i++) { Host.Frame(); if (Joined) Thread.Sleep((int)(Host.FrameTime * 1000)); }
+				Player.Wait(rest == "" ? 50 : int.Parse(rest));
 				break;
 			case "hover":
 				GameObject over = GameObject.Find(rest);
