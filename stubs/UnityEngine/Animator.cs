@@ -213,15 +213,17 @@ namespace UnityEngine
 			RuntimeAnimatorController c = runtimeAnimatorController;
 			if (layers.Count == 0 && c != null) L(0);
 			if (c != null)
+			{
+				Layer b = layers[0];
+				AnimatorStateInfo now = Info(b.current, b.time), next = Info(b.next, 0);
 				foreach (RuntimeAnimatorController.Transition t in c.Transitions)
 				{
-					Layer b = layers[0];
-					AnimatorStateInfo now = Info(b.current, b.time);
 					if (t.From != null && (b.next != null || !now.IsName(t.From) && !now.IsTag(t.From))) continue;
-					if (now.IsName(t.State) || Info(b.next, 0).IsName(t.State) || !Array.TrueForAll(t.Conditions, Holds)) continue;
+					if (now.IsName(t.State) || next.IsName(t.State) || !Array.TrueForAll(t.Conditions, Holds)) continue;
 					Transition(t.State, t.Name, t.Seconds);
 					break;
 				}
+			}
 			for (int i = 0; i < layers.Count; i++)
 			{
 				Layer l = layers[i];
