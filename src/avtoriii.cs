@@ -25,21 +25,24 @@ public class avtoriii : MonoBehaviour {
 		GUI.Label(new Rect (Screen.width/20,Screen.width/20 + otstup*4, Screen.width/2.8f, Screen.width), language.Av4);
 		GUI.DrawTexture(RepRect, Rep);
 		// press latches so a held touch opens the link only once; it is cleared again as soon as a
-		// touch lies outside the image.
+		// touch lies outside the image or no finger is down.
 		for(var i =0;i<Input.touchCount;i++)
 		{
 			var touch = Input.touches[i];
-			if(RepRect.Contains(touch.position) && !press)
+			// Touches count from the screen's bottom left; RepRect is in the window's GUI space.
+			var pos = GUIUtility.ScreenToGUIPoint(new Vector2(touch.position.x, Screen.height - touch.position.y));
+			if(RepRect.Contains(pos) && !press)
 			{
 				Application.OpenURL("http://vk.com/examplestudio");
 				press=true;
 			}
-			else if(!RepRect.Contains(touch.position))
+			else if(!RepRect.Contains(pos))
 			{
 				press=false;
 				
 			}
 			
 		}
+		if(Input.touchCount == 0) press=false;
 	}
 }

@@ -158,7 +158,7 @@ public class MenuTests : GameTest
 		Assert.Contains("window   \"Thanks to:\"", Shown());
 		Assert.Contains(language.Av1, Shown());
 		Rect logo = GUI.Drawn.Find(i => i.Text == "[Rep]").Rect;
-		Player.Tap(logo.x + logo.width / 2, logo.y + logo.height / 2);
+		Player.Tap(logo.x + logo.width / 2, logo.y + logo.height / 8);   // its upper part: the tap is read in the window's space
 		Assert.Equal(new[] { "http://vk.com/examplestudio" }, Host.OpenedUrls);
 	}
 

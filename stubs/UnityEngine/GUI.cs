@@ -194,6 +194,13 @@ namespace UnityEngine
 			return new Vector2(click.Value.x - it.Rect.x, click.Value.y - it.Rect.y);
 		}
 
+		// The inverse of ToScreen: a screen point in the space of the window or group being drawn.
+		internal static Vector2 ToLocal(Vector2 p)
+		{
+			Vector3 q = matrix.inverse.MultiplyPoint3x4(new Vector3(p.x, p.y, 0));
+			return new Vector2(q.x - offset.x, q.y - offset.y);
+		}
+
 		static string Text(Texture t) { return t == null ? "" : "[" + t.name + "]"; }
 
 		public static void Label(Rect r, string text) { Record("Label", r, text); }
@@ -268,6 +275,7 @@ namespace UnityEngine
 
 	public static class GUIUtility
 	{
+		public static Vector2 ScreenToGUIPoint(Vector2 screenPoint) { return GUI.ToLocal(screenPoint); }
 		public static void RotateAroundPivot(float angle, Vector2 pivot)
 		{
 			GUI.matrix = Matrix4x4.TRS(pivot, Quaternion.Euler(0, 0, angle), Vector3.one) * Matrix4x4.TRS(-pivot, Quaternion.identity, Vector3.one) * GUI.matrix;
