@@ -141,7 +141,7 @@ public class CCamera : MonoBehaviour {
             Vector3 vec2;
             Vector3 vec1;
             // The camera eases toward the halfway point between target and stnd. The reset ends
-            // only once stnd2 is within 0.05 of stnd itself.
+            // once stnd2 is within 0.05 of that point.
             vec2 = (target.position + stnd.position) / 2;
             vec1 = (player1.position + player2.position) / 2;
             vec1 = new Vector3(vec1.x, vec1.y + 0.2f, vec1.z);
@@ -150,7 +150,7 @@ public class CCamera : MonoBehaviour {
 
             stnd2.LookAt(vec1);
 
-            if (Vector3.Distance(stnd2.localPosition, stnd.localPosition) <= 0.05)
+            if (Vector3.Distance(stnd2.position, vec2) <= 0.05)
             {
                 Reset = false;
             }

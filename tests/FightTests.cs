@@ -177,6 +177,11 @@ public class FightTests : GameTest
 		CCamera.Reset = true;
 		Assert.True(Player.WaitFor(() => !CCamera.Reset, 30));
 		Assert.True(Vector3.Distance(CCamera.stnd2.localPosition, CCamera.stnd.localPosition) <= 0.05f);
+		// Another place picked: the reset ends halfway between it and the standard one.
+		CCamera.ChangeState();
+		CCamera.Reset = true;
+		Assert.True(Player.WaitFor(() => !CCamera.Reset, 30));
+		Assert.True(Vector3.Distance(CCamera.stnd2.localPosition, CCamera.stnd.localPosition) > 0.5f);
 	}
 
 	[Fact]
