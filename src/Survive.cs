@@ -175,7 +175,7 @@ public class Survive : MonoBehaviour {
 		DestroyImmediate(animop.gameObject);				//старый папапа
 		// The old opponent has to be gone first, because the new one is renamed player2 and found
 		// by that name in Testo and Pl2Surv.
-		animop = (Instantiate(Boyci[RandomPers()], start2.position, Quaternion.Euler(-start2.right)) as GameObject).GetComponent<Animator>();				//новый папапа
+		animop = (Instantiate(Boyci[RandomPers()], start2.position, Quaternion.LookRotation(start2.right)) as GameObject).GetComponent<Animator>();				//новый папапа
 		animop.transform.parent = GameObject.Find("centre").transform;
 		animop.name = "player2";
 		Testo();
