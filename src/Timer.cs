@@ -59,8 +59,8 @@ public class Timer : MonoBehaviour {		//справка, как работает 
 			pr3 = true;
 		}
 
-		// With a threshold of 10, exactly ten seconds is shown as "010".
-		if (secundi <= 10) nol = "0";
+		// Below ten seconds a leading zero keeps two digits.
+		if (secundi < 10) nol = "0";
 		else nol = "";
 
 		guiText.text = ""+(int)(time/60)+":"+nol+(int)(secundi);//сам вывод
