@@ -76,11 +76,10 @@ public static int Difficult=2;
 		 init = true;
 	}
  
- // These assign references, not copies, so BoyciReal and boyci share one array, and kartiReal and
- // karti share one list. Writing NA into boyci or karti therefore writes it into the "Real" side
- // as well.
- BoyciReal = boyci;
- kartiReal = karti;
+ // Copies, not references, so writing NA into boyci or karti leaves the real pictures on the
+ // "Real" side for NARefresh to put back.
+ BoyciReal = (Texture2D[])boyci.Clone();
+ kartiReal = new List<Texture>(karti);
  multgo = false;
  arcade = GameObject.Find("arcade");
 	avtori = GameObject.Find("avtori");
@@ -118,7 +117,7 @@ public static int Difficult=2;
 		skin6.padding.bottom=Screen.width/250;
 		
 		info.fontSize=Screen.width/50;
-		scrl=Screen.width/3;
+		scrl=Screen.width/3f;
 		
 		ResetDefaults();
 		
