@@ -516,6 +516,7 @@ public class gamemanage_Lite : MonoBehaviour
 	            Destroy (objs[i].material.mainTexture);
 	            objs[i].material.mainTexture = decalTexture;
 				objs[i].gameObject.layer = lay;
+	            Destroy (proj.material);
 	            Destroy (decalTextureCamera.gameObject);
 	        }
 	    }
