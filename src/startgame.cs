@@ -232,8 +232,8 @@ public class startgame : MonoBehaviour {
 	/// Round reset. It is called by message, so the name must not change.
 	/// </summary>
 	void startup(){	
-		// Before cutscene step 6, poses, positions and facing are fully reset; later, only a
-		// fighter lying in DIE is sent to RISE.
+		// Before cutscene step 6, poses, positions and facing are fully reset; later, only the
+		// fighters lying in DIE are sent to RISE.
 		if(cutscenes.poryadok < 6 && Viborpers.rejim != "surv"){
 			anim1.Play("env2", 0, 0);
 			anim2.Play("env2", 0, 0);
@@ -246,7 +246,7 @@ public class startgame : MonoBehaviour {
 		else if(anim1.GetCurrentAnimatorStateInfo(0).IsName("pack.DIE") && Viborpers.rejim != "surv"){
 			anim1.CrossFade("pack.RISE", 0.15f, 0, 0.2f);
 		}
-		else if(anim2.GetCurrentAnimatorStateInfo(0).IsName("pack.DIE") && Viborpers.rejim != "surv"){
+		if(cutscenes.poryadok >= 6 && anim2.GetCurrentAnimatorStateInfo(0).IsName("pack.DIE") && Viborpers.rejim != "surv"){
 			anim2.CrossFade("pack.RISE", 0.15f, 0, 0.2f);
 		}
 		anim1.SetBool("vzglyad", true);
