@@ -271,6 +271,7 @@ public class INGAME_MENU : MonoBehaviour
         menu_active = false;
         cutscenes.poryadok = 0;
         playersclam.clamp = true;
+        gamemanage_Lite.Lock = false;
         Timer.time = 180;
         Timer.start = false;
         CCamera.Reset = false;

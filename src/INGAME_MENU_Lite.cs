@@ -256,6 +256,7 @@ public class INGAME_MENU_Lite : MonoBehaviour
 				INGAME_MENU.menu_active = menu_active;
 				cutscenes.poryadok = 0;
 				playersclam.clamp = true;
+				gamemanage_Lite.Lock = false;
 				Timer.time = 180;
 				Timer.start = false;
 				CCamera.Reset = false;

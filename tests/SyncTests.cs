@@ -173,6 +173,7 @@ public class SyncTests : GameTest
 		}
 		Assert.Equal(lite, Sent("Rematch") != null);
 		Assert.Equal(0, cutscenes.poryadok);
+		Assert.False(gamemanage_Lite.Lock);   // the new match starts unlocked, as a single player's rematch
 		Player.Wait(2);
 		Assert.Null(GameObject.Find("UIgame"));   // the arena loaded afresh
 		Assert.Equal(2, Network.Sent.FindAll(m => m.Name == "serik").Count);
