@@ -133,7 +133,7 @@ public class LeeWay : MonoBehaviour
 			vpered = Mathf.Lerp(vpered,-0.5f,Time.deltaTime*15);
 			anim.SetFloat("vperedfl",vpered);
 		}
-		if(yf < -0.2f && xf > 0.49f && peredvijv2.usl || Input.GetKey(KeyCode.E)){
+		if(yf < -0.2f && xf > 0.51f && peredvijv2.usl || Input.GetKey(KeyCode.E)){
 			vniz = Mathf.Lerp(vniz,-1f,Time.deltaTime*15);
 			anim.SetFloat("vniz",vniz);
 			vpered = Mathf.Lerp(vpered,2,Time.deltaTime*15);
@@ -162,7 +162,7 @@ public class LeeWay : MonoBehaviour
 		
 		// vniz relaxes at a third of the press rate (5 versus 15), so crouch and jump blend out
 		// slower than in.
-		if(yf == 0 && !Input.GetKey(KeyCode.Z) && !Input.GetKey(KeyCode.X) && !Input.GetKey(KeyCode.C)){
+		if(yf == 0 && !Input.GetKey(KeyCode.Z) && !Input.GetKey(KeyCode.X) && !Input.GetKey(KeyCode.C) && !Input.GetKey(KeyCode.Q) && !Input.GetKey(KeyCode.E)){
 			vniz = Mathf.Lerp(vniz,0,Time.deltaTime*5);
 			anim.SetFloat("vniz",vniz);
 		}

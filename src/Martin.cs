@@ -261,7 +261,7 @@ public class Martin : MonoBehaviour {
 					vpered = Mathf.Lerp(vpered, -0.5f, Time.deltaTime*5);
 					anim.SetFloat("vperedfl", vpered);
 				}
-				if(peredvijv2.osy < -0.2f&&peredvijv2.osx > 0.49f&&peredvijv2.usl==true||Input.GetKey(KeyCode.E)==true) { 
+				if(peredvijv2.osy < -0.2f&&peredvijv2.osx > 0.51f&&peredvijv2.usl==true||Input.GetKey(KeyCode.E)==true) { 
 					vniz = Mathf.Lerp(vniz, -1, Time.deltaTime*5);
 					anim.SetFloat("vniz", vniz);
 					vpered = Mathf.Lerp(vpered, 2, Time.deltaTime*5);
@@ -283,7 +283,7 @@ public class Martin : MonoBehaviour {
 					vpered = Mathf.Lerp(vpered, 0.5f, Time.deltaTime*5);
 					anim.SetFloat("vperedfl", vpered);
 				}
-				if(peredvijv2.osy==0&&!Input.GetKey(KeyCode.Z)&&!Input.GetKey(KeyCode.X)&&!Input.GetKey(KeyCode.C)) { 
+				if(peredvijv2.osy==0&&!Input.GetKey(KeyCode.Z)&&!Input.GetKey(KeyCode.X)&&!Input.GetKey(KeyCode.C)&&!Input.GetKey(KeyCode.Q)&&!Input.GetKey(KeyCode.E)) { 
 					vniz = Mathf.Lerp(vniz, 0, Time.deltaTime*5);
 					anim.SetFloat("vniz", vniz);
 				}

@@ -241,7 +241,7 @@ public class salterupr : MonoBehaviour {
                 vpered = Mathf.Lerp(vpered, -0.5f, Time.deltaTime * 5);
 				anim.SetFloat ("vperedfl", vpered);
 			}
-			if (peredvijv2.osy < -0.2f && peredvijv2.osx > 0.49f & peredvijv2.usl == true || Input.GetKey (KeyCode.E)) {//стик фаил вправо вниз
+			if (peredvijv2.osy < -0.2f && peredvijv2.osx > 0.51f & peredvijv2.usl == true || Input.GetKey (KeyCode.E)) {//стик фаил вправо вниз
 				vniz=	Mathf.Lerp(vniz,-1f,Time.deltaTime*5);
 				anim.SetFloat("vniz",vniz);
                 vpered = Mathf.Lerp(vpered, 2f, Time.deltaTime * 5);
@@ -265,10 +265,8 @@ public class salterupr : MonoBehaviour {
                 vpered = Mathf.Lerp(vpered, 0.5f, Time.deltaTime * 5);
 				anim.SetFloat ("vperedfl", vpered);
 			}
-			// The check looks at Z, X and C but not Q or E, so vniz still eases back to 0 while Q
-			// or E is held.
-			if (peredvijv2.osy == 0f&!Input.GetKey(KeyCode.Z)&!Input.GetKey(KeyCode.X)&!Input.GetKey(KeyCode.C)) {
-				//Если стик не наклонён по вертикали и не зажаты Z, X, C, возвращаем vniz к 0
+			if (peredvijv2.osy == 0f&!Input.GetKey(KeyCode.Z)&!Input.GetKey(KeyCode.X)&!Input.GetKey(KeyCode.C)&!Input.GetKey(KeyCode.Q)&!Input.GetKey(KeyCode.E)) {
+				//Если стик не наклонён по вертикали и не зажаты Z, X, C, Q, E, возвращаем vniz к 0
 				vniz=	Mathf.Lerp(vniz,0f,Time.deltaTime*5);
 				anim.SetFloat("vniz",vniz);}
 //Дополнительное управление: удары руками и ногами

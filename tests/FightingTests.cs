@@ -281,4 +281,26 @@ public class FightingTests : GameTest
 		Assert.True(p1.collider.enabled && p2.collider.enabled && playersclam.clamp);
 		Assert.Equal(0, A(1).GetInteger("catches"));
 	}
+
+	[Fact]
+	public void TheStickStraightUpWalksNowhereAndQRaisesAllTheWay()
+	{
+		foreach (string f in new[] { "salt", "sold", "teck" })
+		{
+			Fight(f, "br");
+			StillOpponent();
+			// The stick pushed straight up the screen, x at its rest: not the up-forward diagonal, no walk forward.
+			Finger(240, 180, TouchPhase.Began);
+			for (int i = 0; i < 30; i++) Finger(240, 260, TouchPhase.Moved);
+			Assert.True(peredvijv2.osx == 0.5f && peredvijv2.osy < -0.2f);
+			Assert.True(A(1).GetFloat("vperedfl") < 0.6f);
+			Finger(240, 260, TouchPhase.Ended);
+			if (f == "sold") continue;
+			// Q held with the stick at rest: vniz does not stall halfway.
+			Input.KeyDown(KeyCode.Q);
+			Player.Wait(60);
+			Assert.True(A(1).GetFloat("vniz") < -0.85f);
+			Input.KeyUp(KeyCode.Q);
+		}
+	}
 }
