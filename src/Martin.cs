@@ -487,7 +487,7 @@ public class Martin : MonoBehaviour {
 					combo1 = 0;
 					anim.SetBool("combo1", false);
 				}
-				if(cb11) {
+				if(cb11&&sensupravnogi.left==true) {
 					time = 0;
 					combo1 += 1;
 					cb11 = false;

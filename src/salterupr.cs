@@ -398,7 +398,7 @@ public class salterupr : MonoBehaviour {
 								combo1=0;
 							anim.SetBool("combo1",false);
 						}
-                        if (cb11)
+                        if (cb11&sensupravnogi.left == true)
                         {//инициирую комбинацию
 								time=0;
 								combo1++;//дабявляю в значения комбинации

@@ -303,4 +303,32 @@ public class FightingTests : GameTest
 			Input.KeyUp(KeyCode.Q);
 		}
 	}
+
+	/// <summary>A swipe on the kick pad from its middle to x.</summary>
+	static void Kick(float x)
+	{
+		Finger(900, 150, TouchPhase.Began);
+		Finger(x, 150, TouchPhase.Moved);
+		Finger(x, 150, TouchPhase.Ended);
+	}
+
+	[Fact]
+	public void TheKickPadsComboTakesLeftRightLeftEachWithinASecond()
+	{
+		foreach (string f in new[] { "salt", "sold" })
+		{
+			Fight(f, "br");
+			StillOpponent();
+			// A left kick, then a pause over a second: right and left after it do not complete the combo.
+			Kick(800);
+			Player.Wait(60);
+			Kick(1000);
+			Kick(800);
+			Assert.Equal(0, A(1).GetInteger("combo"));
+			// That last left begins it again: right and left now do.
+			Kick(1000);
+			Kick(800);
+			Assert.Equal(1, A(1).GetInteger("combo"));
+		}
+	}
 }
