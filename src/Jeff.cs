@@ -620,9 +620,10 @@ void pruka(){
 		}
 		}
 	
-	// Only player1 can set "catch". For any other name the flag is always written false.
+	// Only the locally owned fighter (as for input) can set "catch". The other fighter's copy is
+	// always written false.
 	if (Input.GetKey (KeyCode.R)|| (sensupravruki.right && sensupravnogi.right) ){
-		if (name=="player1"){
+		if ((name=="player1" && !Network.isClient) || (Network.isClient && name=="player2")){
 		anim.SetBool("catch",true);
 		}
 		else

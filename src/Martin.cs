@@ -533,9 +533,9 @@ public class Martin : MonoBehaviour {
 					}
 				}
 			}
-			// Only player1 can set catch, and this runs on every peer, outside the input check at
-			// line 214.
-			if((Input.GetKey(KeyCode.R)||sensupravruki.right==true && sensupravnogi.right==true) && name=="player1") {
+			// Only the locally owned fighter can set catch, as for input; this runs on every peer,
+			// outside the input check, so the other fighter's copy is written false.
+			if((Input.GetKey(KeyCode.R)||sensupravruki.right==true && sensupravnogi.right==true) && (name=="player1"&&Network.isClient==false||Network.isClient==true&&name=="player2")) {
 				anim.SetBool("catch", true);
 			}
 			else {

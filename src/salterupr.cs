@@ -449,7 +449,8 @@ public class salterupr : MonoBehaviour {
 						}
 					}
 
-		if (Input.GetKey (KeyCode.R) || (sensupravruki.right == true && sensupravnogi.right == true)) {//Если зажаты кнопка R или же вправо правая нога и вправо правая рука
+		// Only the fighter this side controls grabs, as for input; the other one's copy is written false.
+		if ((Input.GetKey (KeyCode.R) || (sensupravruki.right == true && sensupravnogi.right == true)) && ((name == "player1" && Network.isClient == false) || (name == "player2" && Network.isClient == true))) {//Если зажаты кнопка R или же вправо правая нога и вправо правая рука
 				anim.SetBool ("catch", true);}else{//то заходим в скутчение/захват
 				anim.SetBool ("catch", false);}
 

@@ -252,7 +252,7 @@ public class FightingTests : GameTest
 	public void TheGrabKeyOrBothRightPadsPullTheOpponentInAndAHitBreaksFree()
 	{
 		// Against a player who stands still (a multiplayer fight's other side), not the computer; Martin,
-		// whose script, unlike salterupr's, takes the grab key for player1 alone.
+		// whose script, like salterupr's, takes the grab key for the fighter this side controls alone.
 		Fight("br", "salt", "mult");
 		GameObject p1 = startgame.player1, p2 = startgame.player2;
 		p2.transform.localPosition = p1.transform.localPosition + new Vector3(0.8f, 0, 0);
@@ -280,6 +280,12 @@ public class FightingTests : GameTest
 		Host.Frame();
 		Assert.True(p1.collider.enabled && p2.collider.enabled && playersclam.clamp);
 		Assert.Equal(0, A(1).GetInteger("catches"));
+
+		// The computer's salterupr does not grab on the player's key.
+		Fight("br", "sold");
+		Player.Key(KeyCode.R);
+		Assert.True(A(1).GetBool("catch"));
+		Assert.False(A(2).GetBool("catch"));
 	}
 
 	[Fact]

@@ -118,6 +118,10 @@ public class SyncTests : GameTest
 		Assert.InRange(Music().time, 30, 30.1f);
 
 		Assert.True(Player.WaitFor(() => Timer.start, 40));
+		// Its grab key grabs with its own fighter, not the server's.
+		Player.Key(KeyCode.R);
+		Assert.True(A(startgame.player2).GetBool("catch"));
+		Assert.False(A(startgame.player1).GetBool("catch"));
 		Network.Sent.Clear();
 		Host.Frame();
 		Assert.Equal(v2.viewID, Sent("Move").View);
