@@ -27,8 +27,8 @@ public class LeeWay : MonoBehaviour
 	MultiAnimInfo muan;
 	
 	/// <summary>
-	/// Seconds the low-tagged state must accumulate before the zadral flag is raised; zadraltime is
-	/// never reset in the shown code.
+	/// Seconds the low-tagged state must last before the zadral flag is raised; zadraltime starts
+	/// again from 0 whenever the fighter is out of that state.
 	/// </summary>
 	public float Vremya_dlya_zadral = 3; //время зажатия блока, при котором начинается поднимание рук
 
@@ -101,10 +101,13 @@ public class LeeWay : MonoBehaviour
 		state = anim.GetCurrentAnimatorStateInfo(0);
 
 
+		time += Time.deltaTime;
 		bloktime += Time.deltaTime;
 
 		if(state.IsTag("low")){
 			zadraltime += Time.deltaTime;
+		}else{
+			zadraltime = 0;
 		}
 		if(Input.anyKey){
 			anim.SetBool("vstaet",true);

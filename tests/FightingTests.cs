@@ -337,4 +337,20 @@ public class FightingTests : GameTest
 			Assert.Equal(1, A(1).GetInteger("combo"));
 		}
 	}
+
+	[Fact]
+	public void ACrouchHeldThreeSecondsSwingsTheArmsButShortCrouchesDoNotAddUp()
+	{
+		// LeeWay: two crouches of two seconds, then one of three.
+		Fight("teck", "br");
+		StillOpponent();
+		for (int i = 0; i < 2; i++)
+		{
+			Player.Hold(new[] { KeyCode.Z }, 100);
+			Assert.True(A(1).GetCurrentAnimatorStateInfo(0).IsName("Base.low"));
+			Assert.True(Player.WaitFor(() => A(1).GetCurrentAnimatorStateInfo(0).IsName("Base.Idle"), 1));
+		}
+		Player.Hold(new[] { KeyCode.Z }, 160);
+		Assert.True(A(1).GetCurrentAnimatorStateInfo(0).IsName("Base.pronosniylevoyrukoy"));
+	}
 }
