@@ -338,7 +338,7 @@ void pruka(){
 	vpered = Mathf.Lerp(vpered, -0.5f, Time.deltaTime * 5);
 	anim.SetFloat("vperedfl", vpered);
 	}
-	if ((peredvijv2.osy<-0.2f && peredvijv2.osx>0.49f && peredvijv2.usl ) ||(Input.GetKey (KeyCode.E))){
+	if ((peredvijv2.osy<-0.2f && peredvijv2.osx>0.51f && peredvijv2.usl ) ||(Input.GetKey (KeyCode.E))){
 		vniz = Mathf.Lerp(vniz, -1, Time.deltaTime * 5);
 	anim.SetFloat("vniz", vniz);
 	vpered = Mathf.Lerp(vpered, 2, Time.deltaTime * 5);
@@ -366,7 +366,7 @@ void pruka(){
 	anim.SetFloat("vperedfl", vpered);
 	}
 	
-	if (peredvijv2.osy==0 && !(Input.GetKey (KeyCode.Z)) && !(Input.GetKey (KeyCode.X))  && !(Input.GetKey (KeyCode.C)) ) {
+	if (peredvijv2.osy==0 && !(Input.GetKey (KeyCode.Z)) && !(Input.GetKey (KeyCode.X))  && !(Input.GetKey (KeyCode.C)) && !(Input.GetKey (KeyCode.Q)) && !(Input.GetKey (KeyCode.E)) ) {
 		vniz = Mathf.Lerp(vniz, 0, Time.deltaTime * 5);
 	anim.SetFloat("vniz", vniz);
 	}
@@ -620,9 +620,10 @@ void pruka(){
 		}
 		}
 	
-	// Only player1 can set "catch". For any other name the flag is always written false.
+	// Only the locally owned fighter (as for input) can set "catch". The other fighter's copy is
+	// always written false.
 	if (Input.GetKey (KeyCode.R)|| (sensupravruki.right && sensupravnogi.right) ){
-		if (name=="player1"){
+		if ((name=="player1" && !Network.isClient) || (Network.isClient && name=="player2")){
 		anim.SetBool("catch",true);
 		}
 		else

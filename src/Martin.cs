@@ -261,7 +261,7 @@ public class Martin : MonoBehaviour {
 					vpered = Mathf.Lerp(vpered, -0.5f, Time.deltaTime*5);
 					anim.SetFloat("vperedfl", vpered);
 				}
-				if(peredvijv2.osy < -0.2f&&peredvijv2.osx > 0.49f&&peredvijv2.usl==true||Input.GetKey(KeyCode.E)==true) { 
+				if(peredvijv2.osy < -0.2f&&peredvijv2.osx > 0.51f&&peredvijv2.usl==true||Input.GetKey(KeyCode.E)==true) { 
 					vniz = Mathf.Lerp(vniz, -1, Time.deltaTime*5);
 					anim.SetFloat("vniz", vniz);
 					vpered = Mathf.Lerp(vpered, 2, Time.deltaTime*5);
@@ -283,7 +283,7 @@ public class Martin : MonoBehaviour {
 					vpered = Mathf.Lerp(vpered, 0.5f, Time.deltaTime*5);
 					anim.SetFloat("vperedfl", vpered);
 				}
-				if(peredvijv2.osy==0&&!Input.GetKey(KeyCode.Z)&&!Input.GetKey(KeyCode.X)&&!Input.GetKey(KeyCode.C)) { 
+				if(peredvijv2.osy==0&&!Input.GetKey(KeyCode.Z)&&!Input.GetKey(KeyCode.X)&&!Input.GetKey(KeyCode.C)&&!Input.GetKey(KeyCode.Q)&&!Input.GetKey(KeyCode.E)) { 
 					vniz = Mathf.Lerp(vniz, 0, Time.deltaTime*5);
 					anim.SetFloat("vniz", vniz);
 				}
@@ -487,7 +487,7 @@ public class Martin : MonoBehaviour {
 					combo1 = 0;
 					anim.SetBool("combo1", false);
 				}
-				if(cb11) {
+				if(cb11&&sensupravnogi.left==true) {
 					time = 0;
 					combo1 += 1;
 					cb11 = false;
@@ -533,9 +533,9 @@ public class Martin : MonoBehaviour {
 					}
 				}
 			}
-			// Only player1 can set catch, and this runs on every peer, outside the input check at
-			// line 214.
-			if((Input.GetKey(KeyCode.R)||sensupravruki.right==true && sensupravnogi.right==true) && name=="player1") {
+			// Only the locally owned fighter can set catch, as for input; this runs on every peer,
+			// outside the input check, so the other fighter's copy is written false.
+			if((Input.GetKey(KeyCode.R)||sensupravruki.right==true && sensupravnogi.right==true) && (name=="player1"&&Network.isClient==false||Network.isClient==true&&name=="player2")) {
 				anim.SetBool("catch", true);
 			}
 			else {

@@ -252,7 +252,7 @@ public class FightingTests : GameTest
 	public void TheGrabKeyOrBothRightPadsPullTheOpponentInAndAHitBreaksFree()
 	{
 		// Against a player who stands still (a multiplayer fight's other side), not the computer; Martin,
-		// whose script, unlike salterupr's, takes the grab key for player1 alone.
+		// whose script, like salterupr's, takes the grab key for the fighter this side controls alone.
 		Fight("br", "salt", "mult");
 		GameObject p1 = startgame.player1, p2 = startgame.player2;
 		p2.transform.localPosition = p1.transform.localPosition + new Vector3(0.8f, 0, 0);
@@ -280,5 +280,77 @@ public class FightingTests : GameTest
 		Host.Frame();
 		Assert.True(p1.collider.enabled && p2.collider.enabled && playersclam.clamp);
 		Assert.Equal(0, A(1).GetInteger("catches"));
+
+		// The computer's salterupr does not grab on the player's key.
+		Fight("br", "sold");
+		Player.Key(KeyCode.R);
+		Assert.True(A(1).GetBool("catch"));
+		Assert.False(A(2).GetBool("catch"));
+	}
+
+	[Fact]
+	public void TheStickStraightUpWalksNowhereAndQRaisesAllTheWay()
+	{
+		foreach (string f in new[] { "salt", "sold", "teck" })
+		{
+			Fight(f, "br");
+			StillOpponent();
+			// The stick pushed straight up the screen, x at its rest: not the up-forward diagonal, no walk forward.
+			Finger(240, 180, TouchPhase.Began);
+			for (int i = 0; i < 30; i++) Finger(240, 260, TouchPhase.Moved);
+			Assert.True(peredvijv2.osx == 0.5f && peredvijv2.osy < -0.2f);
+			Assert.True(A(1).GetFloat("vperedfl") < 0.6f);
+			Finger(240, 260, TouchPhase.Ended);
+			if (f == "sold") continue;
+			// Q held with the stick at rest: vniz does not stall halfway.
+			Input.KeyDown(KeyCode.Q);
+			Player.Wait(60);
+			Assert.True(A(1).GetFloat("vniz") < -0.85f);
+			Input.KeyUp(KeyCode.Q);
+		}
+	}
+
+	/// <summary>A swipe on the kick pad from its middle to x.</summary>
+	static void Kick(float x)
+	{
+		Finger(900, 150, TouchPhase.Began);
+		Finger(x, 150, TouchPhase.Moved);
+		Finger(x, 150, TouchPhase.Ended);
+	}
+
+	[Fact]
+	public void TheKickPadsComboTakesLeftRightLeftEachWithinASecond()
+	{
+		foreach (string f in new[] { "salt", "sold" })
+		{
+			Fight(f, "br");
+			StillOpponent();
+			// A left kick, then a pause over a second: right and left after it do not complete the combo.
+			Kick(800);
+			Player.Wait(60);
+			Kick(1000);
+			Kick(800);
+			Assert.Equal(0, A(1).GetInteger("combo"));
+			// That last left begins it again: right and left now do.
+			Kick(1000);
+			Kick(800);
+			Assert.Equal(1, A(1).GetInteger("combo"));
+		}
+	}
+
+	[Fact]
+	public void ACrouchHeldThreeSecondsSwingsTheArmsButShortCrouchesDoNotAddUp()
+	{
+		// LeeWay: two crouches of two seconds, then one of three.
+		Fight("teck", "br");
+		StillOpponent();
+		for (int i = 0; i < 2; i++)
+		{
+			Player.Hold(new[] { KeyCode.Z }, 100);
+			Assert.True(A(1).GetCurrentAnimatorStateInfo(0).IsName("Base.low"));
+			Assert.True(Player.WaitFor(() => A(1).GetCurrentAnimatorStateInfo(0).IsName("Base.Idle"), 1));
+		}
+		Player.Hold(new[] { KeyCode.Z }, 160);
+		Assert.True(A(1).GetCurrentAnimatorStateInfo(0).IsName("Base.pronosniylevoyrukoy"));
 	}
 }
