@@ -684,18 +684,14 @@ public class salterfalls : MonoBehaviour
             anim.SetBool("vzglyad", false);
         }
 
-        // Look-at weight eases toward 1 or 0 at rate 3 per second. SetLookAtPosition and
-        // SetLookAtWeight only take effect from the IK pass, not from FixedUpdate.
+        // Look-at weight eases toward 1 or 0 at rate 3 per second; OnAnimatorIK applies it.
         if (anim.GetBool("vzglyad") && !state.IsTag("low"))
         {
             golpov = Mathf.Lerp(golpov, 1f, Time.deltaTime * 3f);
-            anim.SetLookAtPosition(animop.GetBoneTransform(HumanBodyBones.Neck).transform.position);
-            anim.SetLookAtWeight(golpov, 0.1f, 1f, 1f, 0.7f);
         }
         else
         {
             golpov = Mathf.Lerp(golpov, 0, Time.deltaTime * 3f);
-            anim.SetLookAtWeight(golpov, 0.1f, 1f, 1f, 0.7f);
         }
 
         // Death, backroll and the cross-body arm states ignore all new hit reactions; this runs
@@ -707,6 +703,13 @@ public class salterfalls : MonoBehaviour
             anim.SetBool("headhit", false);
         }
 
+    }
+
+    // The look-at toward the opponent's neck, which the Animator takes only in its IK pass.
+    void OnAnimatorIK(int layerIndex)
+    {
+        anim.SetLookAtPosition(animop.GetBoneTransform(HumanBodyBones.Neck).transform.position);
+        anim.SetLookAtWeight(golpov, 0.1f, 1f, 1f, 0.7f);
     }
 
     // Параметры движения: при блокировке сбрасываются, иначе берутся из ввода игрока

@@ -281,4 +281,15 @@ public class FightingTests : GameTest
 		Assert.True(p1.collider.enabled && p2.collider.enabled && playersclam.clamp);
 		Assert.Equal(0, A(1).GetInteger("catches"));
 	}
+
+	// The look-at from the IK pass.
+
+	[Fact]
+	public void EachFighterLooksAtTheOpponentsNeckFromTheIKPass()
+	{
+		Fight("br", "sold");
+		Assert.True(Player.WaitFor(() => A(1).lookAtWeight > 0.9f && A(2).lookAtWeight > 0.9f, 2));
+		Assert.True(Vector3.Distance(A(1).lookAtPosition, Bone(2, HumanBodyBones.Neck).position) < 0.1f);
+		Assert.True(Vector3.Distance(A(2).lookAtPosition, Bone(1, HumanBodyBones.Neck).position) < 0.1f);
+	}
 }

@@ -106,6 +106,7 @@ namespace UnityEngine
 		public AnimatorCullingMode cullingMode;
 		public Vector3 lookAtPosition;
 		public float lookAtWeight;
+		bool inIK;
 
 		public static int StringToHash(string name)
 		{
@@ -141,8 +142,9 @@ namespace UnityEngine
 		public void SetBool(string n, bool v) { parameters[n] = v; }
 		public bool GetBool(string n) { object v = Get(n); return v is bool && (bool)v; }
 		public void SetLayerWeight(int layer, float w) { L(layer).weight = w; }
-		public void SetLookAtPosition(Vector3 p) { lookAtPosition = p; }
-		public void SetLookAtWeight(float w, float body, float head, float eyes, float clamp) { lookAtWeight = w; }
+		// As in Unity, the look-at is taken only in the IK pass (OnAnimatorIK); elsewhere it has no effect.
+		public void SetLookAtPosition(Vector3 p) { if (inIK) lookAtPosition = p; }
+		public void SetLookAtWeight(float w, float body, float head, float eyes, float clamp) { if (inIK) lookAtWeight = w; }
 
 		RuntimeAnimatorController.State Resolve(string name, int layer)
 		{
@@ -238,6 +240,11 @@ namespace UnityEngine
 				l.next = null;
 				l.transitionName = null;
 			}
+			// The base layer's IK pass: OnAnimatorIK(0) to the scripts of this object.
+			inIK = true;
+			foreach (Component k in gameObject.components.ToArray())
+				if (k is MonoBehaviour && ((MonoBehaviour)k).enabled && Host.Started(k)) Host.Deliver(k, "OnAnimatorIK", 0, true);
+			inIK = false;
 			// What the clips do to the body: a walk moves it along its facing; over an attack's striking
 			// part the striking limbs reach out to where the blow lands, and go back after.
 			foreach (KeyValuePair<Transform, Vector3> p in placed) if (p.Key != null) p.Key.localPosition = p.Value;

@@ -135,6 +135,7 @@ namespace UnityEngine
 		}
 
 		internal static void Register(GameObject go) { Objects.Add(go); }
+		internal static bool Started(Component c) { return started.Contains(c); }
 
 		internal static void ComponentAdded(Component c)
 		{
