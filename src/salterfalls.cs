@@ -287,7 +287,7 @@ public class salterfalls : MonoBehaviour
 
         // Нужно для смерти, низкой стойки и уклонений спиной назад. Сделано, чтобы анимации смерти и уклонения спиной можно было переигрывать.
 
-        bool deadhp = anim.GetFloat("hp").Equals(0.0f);
+        bool deadhp = anim.GetFloat("hp") <= 0f;
 
         if (deadhp || state.IsName("Base.backroll") || state.IsTag("pronosniypravoyrukoy") || state.IsTag("pronosniylevoyrukoy"))
         {
