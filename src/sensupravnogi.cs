@@ -45,6 +45,7 @@ public class sensupravnogi : MonoBehaviour {
 	
 	private int countlround;
 	private int countrround;
+	private int fid;
 	
 	private Rect granica;
 	private Rect pix;
@@ -133,10 +134,16 @@ public class sensupravnogi : MonoBehaviour {
 				    right = sens22.HitTest(touch.position);
 				    left = sens21.HitTest(touch.position);
 				    centre = sens2.HitTest(touch.position);
-
+				    fid = touch.fingerId;
 			    }
 				else{
-					left = false;
+					// The pad's finger has slid out of the zone: its strike ends. Another finger
+					// leaves the flags as they are.
+					if(touch.fingerId == fid){
+						left = false;
+						right = false;
+						centre = false;
+					}
 					rightup = false;
 					leftup = false;
 					up = false;
@@ -148,10 +155,19 @@ public class sensupravnogi : MonoBehaviour {
 					sens22.pixelInset = new Rect(Screen.width/3.1f, -scrvis/2 + Screen.width/13, Screen.width/16, Screen.width/16);
 				    // In fixed mode, right is read from sens21 and left from sens22, the reverse
 				    // of floating mode.
-				    right = sens21.HitTest(touch.position);
-				    left = sens22.HitTest(touch.position);
+				    // The punch pad's buttons share the zone: a finger on neither of these buttons
+				    // leaves the flags to the one that was.
+				    if(touch.fingerId == fid || sens21.HitTest(touch.position) || sens22.HitTest(touch.position)){
+					    right = sens21.HitTest(touch.position);
+					    left = sens22.HitTest(touch.position);
+					    fid = touch.fingerId;
+				    }
 			    }
 				else{
+					if(touch.fingerId == fid){
+						left = false;
+						right = false;
+					}
 					rightup = false;
 					leftup = false;
 					up = false;

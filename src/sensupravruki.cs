@@ -43,6 +43,7 @@ public class sensupravruki : MonoBehaviour {
 	
 	private int countlround;
 	private int countrround;
+	private int fid;
 	
 	private Rect granica;
 	private Rect pix;
@@ -122,10 +123,16 @@ public class sensupravruki : MonoBehaviour {
 				    right = sens12.HitTest(touch.position);
 				    left = sens11.HitTest(touch.position);
 				    centre = sens1.HitTest(touch.position);
-
+				    fid = touch.fingerId;
 			    }
 				else{
-					left = false;
+					// The pad's finger has slid out of the zone: its strike ends. Another finger
+					// leaves the flags as they are.
+					if(touch.fingerId == fid){
+						left = false;
+						right = false;
+						centre = false;
+					}
 					rightup = false;
 					leftup = false;
 					up = false;
@@ -136,12 +143,22 @@ public class sensupravruki : MonoBehaviour {
 				if(NijGranica.Contains(touch.position) && touch.phase != TouchPhase.Ended && touch.phase != TouchPhase.Canceled){
 				    sens11.pixelInset = new Rect(Screen.width/3.1f, -scrvis/2 + Screen.width/5, Screen.width/16, Screen.width/16);
 					sens12.pixelInset = new Rect(Screen.width/3.85f, -scrvis/2 + Screen.width/7.2f, Screen.width/16, Screen.width/16);
-				    right = sens11.HitTest(touch.position);
-				    left = sens12.HitTest(touch.position);
-					// In fixed mode centre follows left, so one button sets both.
-					centre = left;
+					// The kick pad's buttons share the zone: a finger on neither of these buttons
+					// leaves the flags to the one that was.
+					if(touch.fingerId == fid || sens11.HitTest(touch.position) || sens12.HitTest(touch.position)){
+					    right = sens11.HitTest(touch.position);
+					    left = sens12.HitTest(touch.position);
+						// In fixed mode centre follows left, so one button sets both.
+						centre = left;
+					    fid = touch.fingerId;
+					}
 			    }
 				else{
+					if(touch.fingerId == fid){
+						left = false;
+						right = false;
+						centre = false;
+					}
 					rightup = false;
 					leftup = false;
 					up = false;

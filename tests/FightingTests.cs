@@ -282,7 +282,7 @@ public class FightingTests : GameTest
 		Assert.Equal(0, A(1).GetInteger("catches"));
 	}
 
-	// The look-at from the IK pass.
+	// The look-at from the IK pass, and which finger a pad follows.
 
 	[Fact]
 	public void EachFighterLooksAtTheOpponentsNeckFromTheIKPass()
@@ -291,5 +291,40 @@ public class FightingTests : GameTest
 		Assert.True(Player.WaitFor(() => A(1).lookAtWeight > 0.9f && A(2).lookAtWeight > 0.9f, 2));
 		Assert.True(Vector3.Distance(A(1).lookAtPosition, Bone(2, HumanBodyBones.Neck).position) < 0.1f);
 		Assert.True(Vector3.Distance(A(2).lookAtPosition, Bone(1, HumanBodyBones.Neck).position) < 0.1f);
+	}
+
+	[Fact]
+	public void APadsStrikeEndsWhenItsFingerSlidesOffThePadNotWhenAnotherFingerMoves()
+	{
+		Fight("br", "sold");
+		// The kick pad's right swipe, then the finger slides up out of its zone (short of the punch pad's).
+		Finger(900, 150, TouchPhase.Began);
+		Finger(1000, 150, TouchPhase.Moved);
+		Assert.True(sensupravnogi.right);
+		Finger(1000, 344, TouchPhase.Moved);
+		Assert.False(sensupravnogi.right || sensupravnogi.centre);
+		Finger(1000, 344, TouchPhase.Ended);
+		// The punch pad's, sliding down out of its zone.
+		Finger(900, 500, TouchPhase.Began);
+		Finger(1000, 500, TouchPhase.Moved);
+		Assert.True(sensupravruki.right);
+		Finger(1000, 344, TouchPhase.Moved);
+		Assert.False(sensupravruki.right || sensupravruki.centre);
+		Finger(1000, 344, TouchPhase.Ended);
+
+		// A finger that came down on the stick after the punch pad's leaves the left punch to it.
+		Input.AddTouch(0, new Vector2(900, 500), TouchPhase.Began);
+		Finger(200, 200, TouchPhase.Began, 1);
+		Input.AddTouch(0, new Vector2(800, 500), TouchPhase.Moved);
+		Finger(210, 200, TouchPhase.Moved, 1);
+		Assert.True(sensupravruki.left);
+		Input.AddTouch(0, new Vector2(800, 500), TouchPhase.Ended);
+		Finger(210, 200, TouchPhase.Ended, 1);
+
+		// The Buttons mode: the punch and kick pads' right buttons held together, which grab.
+		nastoykigui.upravlenie = 1;
+		Input.AddTouch(0, new Vector2(1093, 296), TouchPhase.Began);
+		Finger(1172, 218, TouchPhase.Began, 1);
+		Assert.True(sensupravruki.right && sensupravnogi.right);
 	}
 }
