@@ -37,6 +37,7 @@ public class sensupravdvij : MonoBehaviour {
 	public static bool usl;
 	
 	public static int count;
+	private int fid;
 	
 	public static Touch touch;
 
@@ -86,7 +87,7 @@ public class sensupravdvij : MonoBehaviour {
 			Rect pix = sens3.pixelInset;
     		if(granica.Contains(touch.position)){
     			if (Input.GetTouch(i).phase == TouchPhase.Began){
-	        			
+	        			fid = touch.fingerId;
 						// GUITexture insets are measured from the screen centre, so half the
 						// screen size is subtracted and the knob is clamped to the zone. Example:
 						// at 1280×720, a touch at x=100 gives 100−640−42.7 = −582.7, inside the
@@ -150,21 +151,22 @@ public class sensupravdvij : MonoBehaviour {
 			}
 		    if((granica.Contains(touch.position))){}
 				
-			usl = touch.phase == TouchPhase.Canceled || touch.phase == TouchPhase.Ended;
+			// The flags come from the finger that last came down on the pad; another finger
+			// leaves them as they are.
+			if(touch.fingerId == fid){
+				usl = touch.phase == TouchPhase.Canceled || touch.phase == TouchPhase.Ended;
 
-			// The flags come from the last touch in the loop, so a later finger overwrites an
-			// earlier one.
-			vperedpr = sens37.HitTest(touch.position);
-			nazadpr = sens38.HitTest(touch.position);
+				vperedpr = sens37.HitTest(touch.position);
+				nazadpr = sens38.HitTest(touch.position);
+				
+				vpered = sens32.HitTest(touch.position);
+				nazad = sens31.HitTest(touch.position);
+				
+				vniz = sens36.HitTest(touch.position);
+			}
 			
-			vpered = sens32.HitTest(touch.position);
-			nazad = sens31.HitTest(touch.position);
-			
-			vniz = sens36.HitTest(touch.position);
-			
-			// Changes the loop bound mid-loop: a tap count lower than the index ends the loop
-			// early.
-			t = touch.tapCount;
+			// The tap count of the last touch.
+			count = touch.tapCount;
 			
 			
 			if(sens3.HitTest(touch.position)){
