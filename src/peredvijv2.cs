@@ -16,7 +16,7 @@ public class peredvijv2 : MonoBehaviour {
 	private bool pr;
 	public static bool usl;
 	public static bool centre;
-	private int fid;
+	private int fid = -1;
 	private Rect granica;
 	private Rect pix;
 	private GUITexture empty;
@@ -97,15 +97,16 @@ public class peredvijv2 : MonoBehaviour {
 				osy = (sens3.pixelInset.center.y - sens31.pixelInset.center.y) / (Screen.width/5f);
 				empty.pixelInset = new Rect(sens3.pixelInset.x + sens3.pixelInset.width/2 - (Screen.width/8)/2 , sens3.pixelInset.y + sens3.pixelInset.height/2 - (Screen.width/8)/2 , Screen.width/8 , Screen.width/8);
 				centre = empty.HitTest (touch.position);
+				fid = touch.fingerId;
 			}
-			// The knob snaps back only if the touch lifts inside the zone.
-			if(touch.phase == TouchPhase.Ended && granica.Contains (touch.position))
+			// The knob snaps back when the stick's finger lifts, inside the zone or out of it.
+			if(touch.phase == TouchPhase.Ended && touch.fingerId == fid)
 			{
 				pix = new Rect(center.x, center.y, (Screen.width/8),(Screen.width/8));
 				sens31.pixelInset =pix;
 			}
-			// Any touch ending anywhere resets every output, even if another finger is still down.
-			if(touch.phase == TouchPhase.Ended)
+			// The stick's finger lifting resets every output; another finger's leaves them.
+			if(touch.phase == TouchPhase.Ended && touch.fingerId == fid)
 			{
 				centre = false;
 				usl = false;
