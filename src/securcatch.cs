@@ -287,13 +287,14 @@ public class securcatch : MonoBehaviour {
 		}
 	}
 	void Catch(){
-		// cutscenes.rnd chooses the variant; only variant one arms the blood effect, any other
-		// value picks variant two.
+		// cutscenes.rnd chooses the variant; any value other than 1 picks variant two. Both arm
+		// the blood effect.
 		if(cutscenes.rnd==1){
 			pr3=true;
 			ef=true;
 		}else{
 			pr4=true;
+			ef=true;
 		}
 		pr=true;
 	}
