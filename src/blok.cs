@@ -29,6 +29,7 @@ public class blok : MonoBehaviour {
 	bool lowbalock;
 	bool udarhands;
 	float time;
+	float time2;
 	bool car;
 	int currsast;
 	
@@ -213,8 +214,8 @@ public class blok : MonoBehaviour {
 	
 	}
 	/// <summary>
-	/// Clears the low/middle flags (after Fistik) or the prav/lev flags (after Fistik2) after 2 s.
-	/// Both timers share one time field, so if both are active it advances twice per step.
+	/// Clears the low/middle flags (after Fistik) or the prav/lev flags (after Fistik2) 2 s after
+	/// the last of them, each on its own timer.
 	/// </summary>
 	void retern(){
 		if(car)
@@ -231,13 +232,13 @@ public class blok : MonoBehaviour {
 		}
 		if(carar)
 		{
-			time += Time.fixedDeltaTime;
-			if(time>=2)
+			time2 += Time.fixedDeltaTime;
+			if(time2>=2)
 		{
 			anim.SetBool("prav",false);
 			anim.SetBool("lev",false);
 			carar = false;
-			time = 0;
+			time2 = 0;
 			
 		}
 		}
@@ -590,6 +591,7 @@ public class blok : MonoBehaviour {
 		anim.SetBool("low",up);
 		anim.SetBool("middle",utz);
 		car = true;
+		time = 0;
 	}
 	/// <summary>
 	/// Same as Fistik for the left and right flags, with its own 2 s reset.
@@ -601,6 +603,7 @@ public class blok : MonoBehaviour {
 		anim.SetBool("prav",prav);
 		anim.SetBool("lev",lev);
 		carar = true;
+		time2 = 0;
 	}
 
 }
