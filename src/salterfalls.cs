@@ -716,7 +716,8 @@ public class salterfalls : MonoBehaviour
     void LateUpdate()
     {
         // While locked, forward input eases to 0.5 and down input eases to 0 at rate 5 per second.
-        // Otherwise only player1 or the locally owned copy reads player input.
+        // Otherwise only the fighter this side controls reads player input: player1 on the host or
+        // offline, player2 on a client.
         if (gamemanage_Lite.Lock)
         {
             anim.SetInteger("hits", 0);
@@ -724,7 +725,7 @@ public class salterfalls : MonoBehaviour
             anim.SetFloat("vperedfl", Mathf.Lerp(anim.GetFloat("vperedfl"), 0.5f, Time.deltaTime * 5f));
             anim.SetFloat("vniz", Mathf.Lerp(anim.GetFloat("vniz"), 0.0f, Time.deltaTime * 5f));
         }
-        else if (name == "player1" || view.isMine)
+        else if (name == "player1" && !Network.isClient || Network.isClient && name == "player2")
         {
             anim.SetFloat("vperedfl", Mathf.Lerp(anim.GetFloat("vperedfl"), peredvijv2.osx, Time.deltaTime * 5f));
             anim.SetFloat("vniz", Mathf.Lerp(anim.GetFloat("vniz"), peredvijv2.osy, Time.deltaTime * 5f));

@@ -282,7 +282,7 @@ public class FightingTests : GameTest
 		Assert.Equal(0, A(1).GetInteger("catches"));
 	}
 
-	// The look-at from the IK pass, and which finger a pad follows.
+	// The look-at from the IK pass, what the stick drives, and which finger a pad follows.
 
 	[Fact]
 	public void EachFighterLooksAtTheOpponentsNeckFromTheIKPass()
@@ -291,6 +291,17 @@ public class FightingTests : GameTest
 		Assert.True(Player.WaitFor(() => A(1).lookAtWeight > 0.9f && A(2).lookAtWeight > 0.9f, 2));
 		Assert.True(Vector3.Distance(A(1).lookAtPosition, Bone(2, HumanBodyBones.Neck).position) < 0.1f);
 		Assert.True(Vector3.Distance(A(2).lookAtPosition, Bone(1, HumanBodyBones.Neck).position) < 0.1f);
+	}
+
+	[Fact]
+	public void TheStickWalksThePlayersFighterNotTheComputers()
+	{
+		Fight("br", "sold");
+		StillOpponent();
+		Finger(200, 200, TouchPhase.Began);
+		for (int i = 1; i <= 10; i++) Finger(200 - i * 10, 200, TouchPhase.Moved);
+		Assert.True(A(1).GetFloat("vperedfl") < 0.4f);
+		Assert.Equal(0.5f, A(2).GetFloat("vperedfl"));
 	}
 
 	[Fact]
