@@ -287,7 +287,7 @@ public class salterfalls : MonoBehaviour
 
         // Нужно для смерти, низкой стойки и уклонений спиной назад. Сделано, чтобы анимации смерти и уклонения спиной можно было переигрывать.
 
-        bool deadhp = anim.GetFloat("hp").Equals(0.0f);
+        bool deadhp = anim.GetFloat("hp") <= 0f;
 
         if (deadhp || state.IsName("Base.backroll") || state.IsTag("pronosniypravoyrukoy") || state.IsTag("pronosniylevoyrukoy"))
         {
@@ -684,18 +684,14 @@ public class salterfalls : MonoBehaviour
             anim.SetBool("vzglyad", false);
         }
 
-        // Look-at weight eases toward 1 or 0 at rate 3 per second. SetLookAtPosition and
-        // SetLookAtWeight only take effect from the IK pass, not from FixedUpdate.
+        // Look-at weight eases toward 1 or 0 at rate 3 per second; OnAnimatorIK applies it.
         if (anim.GetBool("vzglyad") && !state.IsTag("low"))
         {
             golpov = Mathf.Lerp(golpov, 1f, Time.deltaTime * 3f);
-            anim.SetLookAtPosition(animop.GetBoneTransform(HumanBodyBones.Neck).transform.position);
-            anim.SetLookAtWeight(golpov, 0.1f, 1f, 1f, 0.7f);
         }
         else
         {
             golpov = Mathf.Lerp(golpov, 0, Time.deltaTime * 3f);
-            anim.SetLookAtWeight(golpov, 0.1f, 1f, 1f, 0.7f);
         }
 
         // Death, backroll and the cross-body arm states ignore all new hit reactions; this runs
@@ -709,11 +705,19 @@ public class salterfalls : MonoBehaviour
 
     }
 
+    // The look-at toward the opponent's neck, which the Animator takes only in its IK pass.
+    void OnAnimatorIK(int layerIndex)
+    {
+        anim.SetLookAtPosition(animop.GetBoneTransform(HumanBodyBones.Neck).transform.position);
+        anim.SetLookAtWeight(golpov, 0.1f, 1f, 1f, 0.7f);
+    }
+
     // Параметры движения: при блокировке сбрасываются, иначе берутся из ввода игрока
     void LateUpdate()
     {
         // While locked, forward input eases to 0.5 and down input eases to 0 at rate 5 per second.
-        // Otherwise only player1 or the locally owned copy reads player input.
+        // Otherwise only the fighter this side controls reads player input: player1 on the host or
+        // offline, player2 on a client.
         if (gamemanage_Lite.Lock)
         {
             anim.SetInteger("hits", 0);
@@ -721,7 +725,7 @@ public class salterfalls : MonoBehaviour
             anim.SetFloat("vperedfl", Mathf.Lerp(anim.GetFloat("vperedfl"), 0.5f, Time.deltaTime * 5f));
             anim.SetFloat("vniz", Mathf.Lerp(anim.GetFloat("vniz"), 0.0f, Time.deltaTime * 5f));
         }
-        else if (name == "player1" || view.isMine)
+        else if (name == "player1" && !Network.isClient || Network.isClient && name == "player2")
         {
             anim.SetFloat("vperedfl", Mathf.Lerp(anim.GetFloat("vperedfl"), peredvijv2.osx, Time.deltaTime * 5f));
             anim.SetFloat("vniz", Mathf.Lerp(anim.GetFloat("vniz"), peredvijv2.osy, Time.deltaTime * 5f));
