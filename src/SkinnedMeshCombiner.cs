@@ -54,7 +54,8 @@ public class SkinnedMeshCombiner : MonoBehaviour {
 		
 			vert[i] = ci.mesh.vertexCount;
 		
-			ci.transform = smri.transform.localToWorldMatrix;
+			// Vertices are taken into this object's local space, the space its bind poses start from.
+			ci.transform = transform.worldToLocalMatrix * smri.transform.localToWorldMatrix;
 			combine.Add(ci);
 		
 			// Source objects are removed after their mesh is recorded; the shared meshes are still
@@ -67,7 +68,7 @@ public class SkinnedMeshCombiner : MonoBehaviour {
 		for (int i = 0; i < transforms.Count; i++) {
 			// Each bind pose is rebuilt from the bone's current world pose, so combining should
 			// happen while the character is in its bind pose.
-			bindposes.Add(transforms[i].worldToLocalMatrix * transform.worldToLocalMatrix);
+			bindposes.Add(transforms[i].worldToLocalMatrix * transform.localToWorldMatrix);
 		}
 		
 		SkinnedMeshRenderer r = gameObject.AddComponent<SkinnedMeshRenderer>();

@@ -40,6 +40,15 @@ public class QualityTests : GameTest
 		Assert.Equal(new[] { 0, 0.5f, 0.5f, 0, 0.5f, 1, 1, 0.5f }, Array.ConvertAll(r.sharedMesh.uv, u => u.x));
 		Assert.Equal(new[] { 0, 0, 0, 0, 1, 1, 1, 1 }, Array.ConvertAll(r.sharedMesh.boneWeights, w => w.boneIndex0));
 		Assert.Equal(2, r.bones.Length);
+		// Skinned by its bone, each vertex stays where its part had it on that bone, though Martin
+		// stands away from the origin and has turned since.
+		Vector3[] quad = { new Vector3(0, 0, 0), new Vector3(1, 0, 0), new Vector3(1, 1, 0), new Vector3(0, 1, 0) };
+		for (int i = 0; i < 8; i++)
+		{
+			Transform bone = r.bones[r.sharedMesh.boneWeights[i].boneIndex0];
+			Vector3 skinned = (bone.localToWorldMatrix * r.sharedMesh.bindposes[r.sharedMesh.boneWeights[i].boneIndex0]).MultiplyPoint3x4(r.sharedMesh.vertices[i]);
+			Assert.True(Vector3.Distance(skinned, bone.TransformPoint(quad[i % 4])) < 1e-4f);
+		}
 	}
 
 	[Fact]
