@@ -47,6 +47,9 @@ public class SkinnedMeshCombiner : MonoBehaviour {
 			
 			if (smri.material.mainTexture != null) {
 				textures.Add(smri.renderer.material.mainTexture as Texture2D);
+			} else {
+				// A part without a texture still takes a rect of its own, a plain white one.
+				textures.Add(Texture2D.whiteTexture);
 			}
 		
 			CombineInstance ci = new CombineInstance();

@@ -49,6 +49,14 @@ public class QualityTests : GameTest
 			Vector3 skinned = (bone.localToWorldMatrix * r.sharedMesh.bindposes[r.sharedMesh.boneWeights[i].boneIndex0]).MultiplyPoint3x4(r.sharedMesh.vertices[i]);
 			Assert.True(Vector3.Distance(skinned, bone.TransformPoint(quad[i % 4])) < 1e-4f);
 		}
+		// A body without a texture takes a white rect of its own, and the shoes keep theirs.
+		Application.LoadLevel("ring");
+		Host.Frame();
+		GameObject.Find("Martin/salt_7").renderer.sharedMaterial.mainTexture = null;
+		Player.Wait(2);
+		r = GameObject.Find("Martin").GetComponent<SkinnedMeshRenderer>();
+		Assert.Equal(new[] { 0, 0.5f, 0.5f, 0, 0.5f, 1, 1, 0.5f }, Array.ConvertAll(r.sharedMesh.uv, u => u.x));
+		Assert.Equal(1, ((Texture2D)r.sharedMaterial.mainTexture).GetPixel(0, 0).r);
 	}
 
 	[Fact]

@@ -81,6 +81,16 @@ namespace UnityEngine
 			this.width = width; this.height = height; this.format = format;
 			pixels = new Color[width * height];
 		}
+		static Texture2D white;
+		// Unity's small all-white texture, one for all.
+		public static Texture2D whiteTexture
+		{
+			get
+			{
+				if (white == null) { white = new Texture2D(4, 4) { name = "UnityWhite" }; for (int i = 0; i < 16; i++) white.pixels[i] = Color.white; }
+				return white;
+			}
+		}
 		Color[] Pixels { get { if (pixels == null || pixels.Length != width * height) pixels = new Color[width * height]; return pixels; } }
 		public Color GetPixel(int x, int y) { return Pixels[Mathf.Clamp(y, 0, height - 1) * width + Mathf.Clamp(x, 0, width - 1)]; }
 		public void SetPixel(int x, int y, Color c) { if (x >= 0 && y >= 0 && x < width && y < height) Pixels[y * width + x] = c; }
