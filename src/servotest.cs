@@ -35,9 +35,8 @@ public class servotest : MonoBehaviour {
 		// time counts only between a button press (stop = false) and the stoped RPC (stop = true).
 		if(!stop)time += Time.fixedDeltaTime;
 		anim.SetLookAtWeight(1,0,1f,1,0.7f);
-		// Camera.current can be null outside rendering callbacks, so this line depends on a camera
-		// being current during FixedUpdate.
-		anim.SetLookAtPosition(Camera.current.transform.position);
+		// Camera.current is null outside rendering callbacks, so the look-at takes the main camera.
+		anim.SetLookAtPosition(Camera.main.transform.position);
 				
 		if(anim.GetFloat("float")>0)
 		{

@@ -241,7 +241,8 @@ namespace UnityEngine
 		public int cullingMask = -1;
 		public RenderTexture targetTexture;
 		public static Camera main { get { GameObject go = GameObject.FindGameObjectWithTag("MainCamera"); return go == null ? null : go.camera; } }
-		public static Camera current { get { return main; } }
+		// Unity sets it only inside rendering callbacks, and nothing renders here.
+		public static Camera current { get { return null; } }
 		public void Render() { }
 	}
 
