@@ -285,7 +285,8 @@ public class MiscTests : GameTest
 		Vector3 skull = GameObject.Find("skull").transform.position, p2 = startgame.player2.transform.position;
 		Assert.True(Mathf.Abs(skull.x - p2.x) < 1.5f && skull.y - p2.y > -1.5f && skull.y - p2.y < 3.5f);
 
-		// A multiplayer fight's server sends each fighter's controller once the rounds begin.
+		// A multiplayer fight's server sends each fighter's controller by its name once the rounds
+		// begin, and a fighter takes the controller of the name that comes.
 		Viborpers.rejim = "mult";
 		Network.InitializeServer(2, 25000);
 		Application.LoadLevel("123");
@@ -293,7 +294,10 @@ public class MiscTests : GameTest
 		Assert.DoesNotContain(Network.Sent, m => m.Name == "seri");
 		Assert.True(Player.WaitFor(() => cutscenes.poryadok > 5, 40));
 		Host.Frame();
-		Assert.Contains(Network.Sent, m => m.Name == "seri" && m.From == "player2" && ReferenceEquals(m.Args[0], Anim("player2").runtimeAnimatorController));
+		Assert.Contains(Network.Sent, m => m.Name == "seri" && m.From == "player2" && (string)m.Args[0] == Anim("player2").runtimeAnimatorController.name);
+		Anim("player2").runtimeAnimatorController = new RuntimeAnimatorController { name = "other" };
+		startgame.player2.networkView.Receive("seri", Anim("player1").runtimeAnimatorController.name);
+		Assert.Same(Anim("player1").runtimeAnimatorController, Anim("player2").runtimeAnimatorController);
 	}
 
 	[Fact]

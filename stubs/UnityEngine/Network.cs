@@ -1,16 +1,16 @@
 // Stand-in for Unity's legacy networking (Network, NetworkView, RPC, BitStream): a small real link
 // over TCP between two copies of the game on this machine. InitializeServer listens on its port;
 // Connect reaches the address and port it is given and sends OnConnectedToServer, or
-// OnFailedToConnect when nothing answers. RPCs cross with their arguments (the types the scripts
-// send; an animator controller by its name), buffered ones are replayed to a copy that joins
-// later, Network.Instantiate makes the prefab of that name in the other copy, and a view's
-// observed script writes OnSerializeNetworkView 15 times a second where the view is owned and
-// reads it in the other copy. What arrived is taken at the start of a frame, until it loads a
-// level (the rest waits for that level); an RPC for a view not built yet, as the other copy loaded
-// the level first, waits for it up to 10 s. Scene views are numbered in the order their level
-// builds them, the same in both copies. Network.Sent records the RPCs this copy sent, and
-// NetworkView.Receive takes one as if the other copy had sent it: the tests play the other phone
-// with them.
+// OnFailedToConnect when nothing answers. RPCs cross with their arguments (numbers, bools, strings,
+// vectors, rotations, view IDs; one with another argument, such as an animator controller, fails
+// to send, as in Unity), buffered ones are replayed to a copy that joins later, Network.Instantiate
+// makes the prefab of that name in the other copy, and a view's observed script writes
+// OnSerializeNetworkView 15 times a second where the view is owned and reads it in the other copy.
+// What arrived is taken at the start of a frame, until it loads a level (the rest waits for that
+// level); an RPC for a view not built yet, as the other copy loaded the level first, waits for it
+// up to 10 s. Scene views are numbered in the order their level builds them, the same in both
+// copies. Network.Sent records the RPCs this copy sent, and NetworkView.Receive takes one as if the
+// other copy had sent it: the tests play the other phone with them.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -69,14 +69,15 @@ namespace UnityEngine
 		{
 			if (Network.peerType != NetworkPeerType.Disconnected)
 			{
-				Network.Sent.Add(new Network.Message { View = id, Name = name, Mode = mode, Args = args, From = gameObject.name });
-				Network.Send(Network.Pack(mode == RPCMode.Others ? 'R' : 'B', w =>
+				byte[] m = Network.Pack(mode == RPCMode.Others ? 'R' : 'B', w =>
 				{
 					Network.Write(w, id);
 					w.Write(name);
 					w.Write((byte)args.Length);
 					foreach (object a in args) Network.Write(w, a);
-				}));
+				});
+				Network.Sent.Add(new Network.Message { View = id, Name = name, Mode = mode, Args = args, From = gameObject.name });
+				Network.Send(m);
 			}
 			if (mode == RPCMode.AllBuffered) Receive(name, args);
 		}
@@ -168,7 +169,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>An RPC that arrived for a view this copy has not built yet; its arguments are read
-		/// when it is delivered (an animator controller is found among that level's animators).</summary>
+		/// when it is delivered.</summary>
 		sealed class Waiting { public NetworkViewID view; public string name; public BinaryReader args; public float until; }
 
 		/// <summary>RPCs sent to the other peer, in order.</summary>
@@ -367,7 +368,6 @@ namespace UnityEngine
 			else if (a is Vector3) { Vector3 v = (Vector3)a; w.Write('v'); w.Write(v.x); w.Write(v.y); w.Write(v.z); }
 			else if (a is Quaternion) { Quaternion q = (Quaternion)a; w.Write('q'); w.Write(q.x); w.Write(q.y); w.Write(q.z); w.Write(q.w); }
 			else if (a is NetworkViewID) { NetworkViewID id = (NetworkViewID)a; w.Write('n'); w.Write(id.id); w.Write(id.ownerIndex); }
-			else if (a is RuntimeAnimatorController) { w.Write('c'); w.Write(((RuntimeAnimatorController)a).name); }
 			else throw new ArgumentException("An RPC cannot send " + a);
 		}
 
@@ -381,12 +381,7 @@ namespace UnityEngine
 				case 's': return r.ReadString();
 				case 'v': return new Vector3(r.ReadSingle(), r.ReadSingle(), r.ReadSingle());
 				case 'q': return new Quaternion(r.ReadSingle(), r.ReadSingle(), r.ReadSingle(), r.ReadSingle());
-				case 'n': return new NetworkViewID { id = r.ReadInt32(), ownerIndex = r.ReadInt32() };
-				default:
-					// The same controller in this copy: the one of that name an animator here uses.
-					string name = r.ReadString();
-					Animator a = Array.Find(Object.FindObjectsOfType<Animator>(), x => x.runtimeAnimatorController != null && x.runtimeAnimatorController.name == name);
-					return a == null ? null : a.runtimeAnimatorController;
+				default: return new NetworkViewID { id = r.ReadInt32(), ownerIndex = r.ReadInt32() };
 			}
 		}
 	}
