@@ -67,9 +67,9 @@ public class syns : MonoBehaviour {
 		lejit = anim.GetBool("lejit");
 		headhit = anim.GetBool("headhit");
 		
-		// State changes are broadcast only once the cutscene sequence is past step 5, so intro
-		// animations are never sent.
-		if(anim.GetCurrentAnimatorStateInfo(0).nameHash!=curst && cutscenes.poryadok>5)
+		// The owned fighter's state changes are broadcast only once the cutscene sequence is past
+		// step 5, so intro animations are never sent.
+		if(anim.GetCurrentAnimatorStateInfo(0).nameHash!=curst && cutscenes.poryadok>5 && (name == "player2" && Network.isClient || name == "player1" && Network.isServer))
 		{
 			networkView.RPC ("ser3", RPCMode.Others, anim.GetCurrentAnimatorStateInfo(0).nameHash );
 			curst = anim.GetCurrentAnimatorStateInfo(0).nameHash;
@@ -91,6 +91,9 @@ public class syns : MonoBehaviour {
 									networkView.RPC ("ser3", RPCMode.Others, anim.GetCurrentAnimatorStateInfo (0).nameHash);
 									curst = anim.GetCurrentAnimatorStateInfo (0).nameHash;
 							}
+					} else {
+							// Other states are not sent but followed, so a reaction that comes again is sent again.
+							curst = anim.GetCurrentAnimatorStateInfo (0).nameHash;
 					}
 			}
 		}
