@@ -64,8 +64,9 @@ public class jizni : MonoBehaviour {
 		else
 		{
 			animo.SetBool("blok", false);
-			// Outside a block, health3 follows health so that the next block starts from the
-			// current value.
+			// Outside a block, health2 and health3 follow health so that the next block starts from
+			// the current value and charges only the damage taken in it.
+			health2 = health;
 			health3 = health;
 		}
 		

@@ -232,11 +232,16 @@ public class MiscTests : GameTest
 		a2.Play("jab-left-v2");
 		Player.Wait(55);
 		Assert.True(a2.GetNextAnimatorStateInfo(0).IsName("Idle"));
-		// A hit while blocking counts a quarter.
+		// A hit outside a block counts in full, and is not charged again by the block; a hit while
+		// blocking counts a quarter.
+		jizni.health = 80;
+		Host.Frame();
 		a1.Play("Base Layer.blokst");
+		Host.Frame();
+		Assert.Contains("button   \"Health: 80\"", Shown());
 		jizni.health = 60;
 		Host.Frame();
-		Assert.Contains("button   \"Health: 90\"", Shown());
+		Assert.Contains("button   \"Health: 75\"", Shown());
 		Assert.True(a1.GetBool("pol2") && a1.GetBool("blok"));
 		Player.Key(KeyCode.U);
 		Assert.NotNull(GameObject.Find("udar(Clone)"));
