@@ -218,9 +218,12 @@ public class MiscTests : GameTest
 	public void FighterDebugScriptsTheServoPanelSync3AndArenaDecorationsDoWhatTheySay()
 	{
 		Start(scene: "Debug");
+		// A second camchild in the "cam" rig: the stands go under each in turn, and stay in the last.
+		Transform second = new GameObject("camchild").transform;
+		second.parent = GameObject.Find("cam").transform;
 		Host.Frame();
 		Animator a1 = Anim("player1"), a2 = Anim("player2");
-		Assert.Equal("cam", GameObject.Find("stndpos3").transform.parent.parent.name);
+		Assert.Same(second, GameObject.Find("stndpos3").transform.parent);
 		// player1 walks and jabs on the fight's keys: player2 follows it, and its name is printed as it ends.
 		Input.KeyDown(KeyCode.D);
 		Player.Wait(5);
