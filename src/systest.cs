@@ -13,8 +13,8 @@ public class systest : MonoBehaviour {
 	/// </summary>
 	void OnGUI () {
 			
-		// The box is labelled VideoCardName but shows SystemInfo.deviceName.
-		GUI.Box (new Rect (30, (30.0f + topborder), Screen.width - (Screen.width/5), 25), "VideoCardName: " + SystemInfo.deviceName);
+		// Display VideoCardName
+		GUI.Box (new Rect (30, (30.0f + topborder), Screen.width - (Screen.width/5), 25), "VideoCardName: " + SystemInfo.graphicsDeviceName);
 		
 		// Display VideoCardID
 		GUI.Box (new Rect (30, (60.0f + topborder), Screen.width - (Screen.width/5), 25), "VideoCardID: " + SystemInfo.graphicsDeviceID);

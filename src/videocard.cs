@@ -1,8 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Logs graphics and system details once at startup. The first label reads VideoCardName but shows
-/// SystemInfo.deviceName.
+/// Logs graphics and system details once at startup.
 /// </summary>
 public class videocard : MonoBehaviour {
 	
@@ -12,7 +11,7 @@ public class videocard : MonoBehaviour {
 		
 		
 		// Display VideoCardName
-		Debug.Log ("VideoCardName: " + SystemInfo.deviceName);
+		Debug.Log ("VideoCardName: " + SystemInfo.graphicsDeviceName);
 		
 		// Display VideoCardID
 		Debug.Log("VideoCardID: " + SystemInfo.graphicsDeviceID);

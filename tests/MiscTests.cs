@@ -144,7 +144,7 @@ public class MiscTests : GameTest
 		List<Ray> rays = new List<Ray>();
 		Physics.RaycastHandler = (ray, distance) => { rays.Add(ray); return null; };
 		Host.Frame();
-		Assert.Contains("box      \"VideoCardName: stand-in\"", Shown());
+		Assert.Contains("box      \"VideoCardName: " + SystemInfo.graphicsDeviceName + "\"", Shown());
 		Assert.Contains("box      \"MaxTextureSize: 4096\"", Shown());
 		Assert.Contains("OperatingSystem: " + SystemInfo.operatingSystem, Host.Log);
 		Assert.Contains("LightmapFar-0", Host.Log);
