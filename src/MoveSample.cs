@@ -8,6 +8,6 @@ public class MoveSample : MonoBehaviour
 	void Start()
 	{				
 		//move the cube up 1 then back again. Note how we are passing in a few more arguments than we usually do:
-		iTween.MoveBy (gameObject, iTween.Hash ("y", 1, "easeInBounce", "easeInOutExpo", "loopType", "pingPong", "delay", .3));
+		iTween.MoveBy (gameObject, iTween.Hash ("y", 1, "easeType", "easeInOutExpo", "loopType", "pingPong", "delay", .3));
 	}
 }
