@@ -221,6 +221,7 @@ public class multwin : MonoBehaviour {
 		if(GUI.Button(new Rect (Screen.width/6,Screen.height/5.5f,Screen.width/7f,Screen.height/15f),"OK"))
 		{
 			pr2 = false;
+			pr1 = true;
 			// Cleared so the next connection waits for a fresh version.
 			OtherVersion = string.Empty;
 			
