@@ -42,9 +42,9 @@ public class serialize : MonoBehaviour {
 			stop=false;
 		}
 		if (GUI.Button (new Rect (1000,10,150,50), "bool")) {
-			// This changes health, but the serializer overwrites health from currentHealth when
-			// writing and from the stream when reading.
-			health+=3;}
+			// The serializer writes health from currentHealth, so the count is kept there too.
+			health+=3;
+			currentHealth=health;}
 		if (GUI.Button (new Rect (1200,10,150,50), "float")) {
 			time=0;
 			networkView.RPC("floot",RPCMode.AllBuffered);
