@@ -47,6 +47,9 @@ public class SkinnedMeshCombiner : MonoBehaviour {
 			
 			if (smri.material.mainTexture != null) {
 				textures.Add(smri.renderer.material.mainTexture as Texture2D);
+			} else {
+				// A part without a texture still takes a rect of its own, a plain white one.
+				textures.Add(Texture2D.whiteTexture);
 			}
 		
 			CombineInstance ci = new CombineInstance();
@@ -54,7 +57,8 @@ public class SkinnedMeshCombiner : MonoBehaviour {
 		
 			vert[i] = ci.mesh.vertexCount;
 		
-			ci.transform = smri.transform.localToWorldMatrix;
+			// Vertices are taken into this object's local space, the space its bind poses start from.
+			ci.transform = transform.worldToLocalMatrix * smri.transform.localToWorldMatrix;
 			combine.Add(ci);
 		
 			// Source objects are removed after their mesh is recorded; the shared meshes are still
@@ -67,7 +71,7 @@ public class SkinnedMeshCombiner : MonoBehaviour {
 		for (int i = 0; i < transforms.Count; i++) {
 			// Each bind pose is rebuilt from the bone's current world pose, so combining should
 			// happen while the character is in its bind pose.
-			bindposes.Add(transforms[i].worldToLocalMatrix * transform.worldToLocalMatrix);
+			bindposes.Add(transforms[i].worldToLocalMatrix * transform.localToWorldMatrix);
 		}
 		
 		SkinnedMeshRenderer r = gameObject.AddComponent<SkinnedMeshRenderer>();

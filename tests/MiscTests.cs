@@ -144,7 +144,7 @@ public class MiscTests : GameTest
 		List<Ray> rays = new List<Ray>();
 		Physics.RaycastHandler = (ray, distance) => { rays.Add(ray); return null; };
 		Host.Frame();
-		Assert.Contains("box      \"VideoCardName: stand-in\"", Shown());
+		Assert.Contains("box      \"VideoCardName: " + SystemInfo.graphicsDeviceName + "\"", Shown());
 		Assert.Contains("box      \"MaxTextureSize: 4096\"", Shown());
 		Assert.Contains("OperatingSystem: " + SystemInfo.operatingSystem, Host.Log);
 		Assert.Contains("LightmapFar-0", Host.Log);
@@ -218,9 +218,12 @@ public class MiscTests : GameTest
 	public void FighterDebugScriptsTheServoPanelSync3AndArenaDecorationsDoWhatTheySay()
 	{
 		Start(scene: "Debug");
+		// A second camchild in the "cam" rig: the stands go under each in turn, and stay in the last.
+		Transform second = new GameObject("camchild").transform;
+		second.parent = GameObject.Find("cam").transform;
 		Host.Frame();
 		Animator a1 = Anim("player1"), a2 = Anim("player2");
-		Assert.Equal("cam", GameObject.Find("stndpos3").transform.parent.parent.name);
+		Assert.Same(second, GameObject.Find("stndpos3").transform.parent);
 		// player1 walks and jabs on the fight's keys: player2 follows it, and its name is printed as it ends.
 		Input.KeyDown(KeyCode.D);
 		Player.Wait(5);
@@ -232,11 +235,16 @@ public class MiscTests : GameTest
 		a2.Play("jab-left-v2");
 		Player.Wait(55);
 		Assert.True(a2.GetNextAnimatorStateInfo(0).IsName("Idle"));
-		// A hit while blocking counts a quarter.
+		// A hit outside a block counts in full, and is not charged again by the block; a hit while
+		// blocking counts a quarter.
+		jizni.health = 80;
+		Host.Frame();
 		a1.Play("Base Layer.blokst");
+		Host.Frame();
+		Assert.Contains("button   \"Health: 80\"", Shown());
 		jizni.health = 60;
 		Host.Frame();
-		Assert.Contains("button   \"Health: 90\"", Shown());
+		Assert.Contains("button   \"Health: 75\"", Shown());
 		Assert.True(a1.GetBool("pol2") && a1.GetBool("blok"));
 		Player.Key(KeyCode.U);
 		Assert.NotNull(GameObject.Find("udar(Clone)"));
@@ -285,7 +293,8 @@ public class MiscTests : GameTest
 		Vector3 skull = GameObject.Find("skull").transform.position, p2 = startgame.player2.transform.position;
 		Assert.True(Mathf.Abs(skull.x - p2.x) < 1.5f && skull.y - p2.y > -1.5f && skull.y - p2.y < 3.5f);
 
-		// A multiplayer fight's server sends each fighter's controller once the rounds begin.
+		// A multiplayer fight's server sends each fighter's controller by its name once the rounds
+		// begin, and a fighter takes the controller of the name that comes.
 		Viborpers.rejim = "mult";
 		Network.InitializeServer(2, 25000);
 		Application.LoadLevel("123");
@@ -293,7 +302,10 @@ public class MiscTests : GameTest
 		Assert.DoesNotContain(Network.Sent, m => m.Name == "seri");
 		Assert.True(Player.WaitFor(() => cutscenes.poryadok > 5, 40));
 		Host.Frame();
-		Assert.Contains(Network.Sent, m => m.Name == "seri" && m.From == "player2" && ReferenceEquals(m.Args[0], Anim("player2").runtimeAnimatorController));
+		Assert.Contains(Network.Sent, m => m.Name == "seri" && m.From == "player2" && (string)m.Args[0] == Anim("player2").runtimeAnimatorController.name);
+		Anim("player2").runtimeAnimatorController = new RuntimeAnimatorController { name = "other" };
+		startgame.player2.networkView.Receive("seri", Anim("player1").runtimeAnimatorController.name);
+		Assert.Same(Anim("player1").runtimeAnimatorController, Anim("player2").runtimeAnimatorController);
 	}
 
 	[Fact]

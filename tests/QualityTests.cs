@@ -40,6 +40,23 @@ public class QualityTests : GameTest
 		Assert.Equal(new[] { 0, 0.5f, 0.5f, 0, 0.5f, 1, 1, 0.5f }, Array.ConvertAll(r.sharedMesh.uv, u => u.x));
 		Assert.Equal(new[] { 0, 0, 0, 0, 1, 1, 1, 1 }, Array.ConvertAll(r.sharedMesh.boneWeights, w => w.boneIndex0));
 		Assert.Equal(2, r.bones.Length);
+		// Skinned by its bone, each vertex stays where its part had it on that bone, though Martin
+		// stands away from the origin and has turned since.
+		Vector3[] quad = { new Vector3(0, 0, 0), new Vector3(1, 0, 0), new Vector3(1, 1, 0), new Vector3(0, 1, 0) };
+		for (int i = 0; i < 8; i++)
+		{
+			Transform bone = r.bones[r.sharedMesh.boneWeights[i].boneIndex0];
+			Vector3 skinned = (bone.localToWorldMatrix * r.sharedMesh.bindposes[r.sharedMesh.boneWeights[i].boneIndex0]).MultiplyPoint3x4(r.sharedMesh.vertices[i]);
+			Assert.True(Vector3.Distance(skinned, bone.TransformPoint(quad[i % 4])) < 1e-4f);
+		}
+		// A body without a texture takes a white rect of its own, and the shoes keep theirs.
+		Application.LoadLevel("ring");
+		Host.Frame();
+		GameObject.Find("Martin/salt_7").renderer.sharedMaterial.mainTexture = null;
+		Player.Wait(2);
+		r = GameObject.Find("Martin").GetComponent<SkinnedMeshRenderer>();
+		Assert.Equal(new[] { 0, 0.5f, 0.5f, 0, 0.5f, 1, 1, 0.5f }, Array.ConvertAll(r.sharedMesh.uv, u => u.x));
+		Assert.Equal(1, ((Texture2D)r.sharedMaterial.mainTexture).GetPixel(0, 0).r);
 	}
 
 	[Fact]
