@@ -161,8 +161,9 @@ public class INGAME_MENU : MonoBehaviour
                 log = GUI.Window(1, log, LOG, "", MultLOG);
         }
 
-        // F4 sets step 15 and player2's hp to 0 from the keyboard.
-        if (Input.GetKeyDown(KeyCode.F4))
+        // F4 sets step 15 and player2's hp to 0 from the keyboard, once player2 is out (the intro
+        // keeps it hidden).
+        if (Input.GetKeyDown(KeyCode.F4) && GameObject.Find("player2") != null)
         {
             cutscenes.poryadok = 15;
             GameObject.Find("player2").GetComponent<Animator>().SetFloat("hp", 0);

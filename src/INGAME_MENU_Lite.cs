@@ -147,7 +147,7 @@ public class INGAME_MENU_Lite : MonoBehaviour
 				}
 		
 		
-				if (Input.GetKeyDown (KeyCode.F4)) {
+				if (Input.GetKeyDown (KeyCode.F4) && GameObject.Find ("player2") != null) {
 						cutscenes.poryadok = 15;
 						GameObject.Find ("player2").GetComponent<Animator> ().SetFloat ("hp", 0);
 				}

@@ -118,6 +118,9 @@ public class FightTests : GameTest
 		{
 			Fight("br", "sold", lite ? "123_Lite" : "roof", lite: lite);
 			Assert.Equal(lite, GameObject.Find("INGAME_MENU").GetComponent<INGAME_MENU_Lite>() != null);
+			// The debug key during the intro, while player2 is hidden, leaves the fight to go on.
+			Assert.True(Player.WaitFor(() => GameObject.Find("player2") == null, 1));
+			Player.Key(KeyCode.F4);
 			ToRound();
 			TapPause();
 			Assert.Equal(0.001f, Time.timeScale);
