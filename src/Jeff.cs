@@ -57,58 +57,58 @@ void Start () {
 /// hitboxes untouched.
 /// </summary>
 void pruka(){
-	foreach (GameObject gameObject1 in GameObject.FindGameObjectsWithTag("empty")){
+	foreach (GameObject mesto in GameObject.FindGameObjectsWithTag("empty")){
 		
-		if (gameObject1.transform.IsChildOf(pravayaruka)){
-		gameObject1.tag ="hit";
+		if (mesto.transform.IsChildOf(pravayaruka)){
+		mesto.tag ="hit";
          }
 	}
 	// The second loop needs the IsChildOf(transform) check, otherwise it would clear the
 	// opponent's active "hit" tags as well.
-	foreach (GameObject gameObject1 in GameObject.FindGameObjectsWithTag("hit")){
-		if (!gameObject1.transform.IsChildOf(pravayaruka) && gameObject1.transform.IsChildOf(transform)){
-		gameObject1.tag ="empty";
+	foreach (GameObject mesto in GameObject.FindGameObjectsWithTag("hit")){
+		if (!mesto.transform.IsChildOf(pravayaruka) && mesto.transform.IsChildOf(transform)){
+		mesto.tag ="empty";
          }
 	}
 }
 	void lruka(){
-		foreach (GameObject gameObject1 in GameObject.FindGameObjectsWithTag("empty")){
+		foreach (GameObject mesto in GameObject.FindGameObjectsWithTag("empty")){
 		
-		if (gameObject1.transform.IsChildOf(levayaruka)){
-		gameObject1.tag ="hit";
+		if (mesto.transform.IsChildOf(levayaruka)){
+		mesto.tag ="hit";
         }
 	}
-		foreach (GameObject gameObject1 in GameObject.FindGameObjectsWithTag("hit")){
-		if (!gameObject1.transform.IsChildOf(levayaruka) && gameObject1.transform.IsChildOf(transform)){
-		gameObject1.tag ="empty";
+		foreach (GameObject mesto in GameObject.FindGameObjectsWithTag("hit")){
+		if (!mesto.transform.IsChildOf(levayaruka) && mesto.transform.IsChildOf(transform)){
+		mesto.tag ="empty";
          }
 	}
 	}
 	
 	void pnoga(){
-		foreach (GameObject gameObject1 in GameObject.FindGameObjectsWithTag("empty")){
+		foreach (GameObject mesto in GameObject.FindGameObjectsWithTag("empty")){
 		
-		if (gameObject1.transform.IsChildOf(pravayanoga)){
-		gameObject1.tag ="hit";
+		if (mesto.transform.IsChildOf(pravayanoga)){
+		mesto.tag ="hit";
          }
 	}
-	foreach (GameObject gameObject1 in GameObject.FindGameObjectsWithTag("hit")){
-		if (!gameObject1.transform.IsChildOf(pravayanoga) && gameObject1.transform.IsChildOf(transform)){
-		gameObject1.tag ="empty";
+	foreach (GameObject mesto in GameObject.FindGameObjectsWithTag("hit")){
+		if (!mesto.transform.IsChildOf(pravayanoga) && mesto.transform.IsChildOf(transform)){
+		mesto.tag ="empty";
          }
 	}
 	}
 	
 		void lnoga(){
-		foreach (GameObject gameObject1 in GameObject.FindGameObjectsWithTag("empty")){
+		foreach (GameObject mesto in GameObject.FindGameObjectsWithTag("empty")){
 		
-		if (gameObject1.transform.IsChildOf(levayanoga)){
-		gameObject1.tag ="hit";
+		if (mesto.transform.IsChildOf(levayanoga)){
+		mesto.tag ="hit";
         }
 	}
-		foreach (GameObject gameObject1 in GameObject.FindGameObjectsWithTag("hit")){
-		if (!gameObject1.transform.IsChildOf(levayanoga) &&  gameObject1.transform.IsChildOf(transform)){
-		gameObject1.tag ="empty";
+		foreach (GameObject mesto in GameObject.FindGameObjectsWithTag("hit")){
+		if (!mesto.transform.IsChildOf(levayanoga) &&  mesto.transform.IsChildOf(transform)){
+		mesto.tag ="empty";
          }
 	}
 	}
@@ -117,30 +117,30 @@ void pruka(){
 	/// Both legs at once, for spins and flares. A hitbox stays "hit" if it sits under either thigh.
 	/// </summary>
 	void dnoga(){
-	foreach (GameObject gameObject1 in GameObject.FindGameObjectsWithTag("empty")){
+	foreach (GameObject mesto in GameObject.FindGameObjectsWithTag("empty")){
 		
-		if (gameObject1.transform.IsChildOf(levayanoga) || gameObject1.transform.IsChildOf(pravayanoga) ){
-		gameObject1.tag ="hit";
+		if (mesto.transform.IsChildOf(levayanoga) || mesto.transform.IsChildOf(pravayanoga) ){
+		mesto.tag ="hit";
         }
 	}
-	foreach (GameObject gameObject1 in GameObject.FindGameObjectsWithTag("hit")){
-		if (!gameObject1.transform.IsChildOf(levayanoga) && !gameObject1.transform.IsChildOf(pravayanoga)
-		 && gameObject1.transform.IsChildOf(transform)){
-		gameObject1.tag ="empty";
+	foreach (GameObject mesto in GameObject.FindGameObjectsWithTag("hit")){
+		if (!mesto.transform.IsChildOf(levayanoga) && !mesto.transform.IsChildOf(pravayanoga)
+		 && mesto.transform.IsChildOf(transform)){
+		mesto.tag ="empty";
          }
 	}
 	}
 	
 	void head (){
-		foreach (GameObject gameObject1 in GameObject.FindGameObjectsWithTag("empty")){
+		foreach (GameObject mesto in GameObject.FindGameObjectsWithTag("empty")){
 		
-		if (gameObject1.transform.IsChildOf(golova)){
-		gameObject1.tag ="hit";
+		if (mesto.transform.IsChildOf(golova)){
+		mesto.tag ="hit";
         }
 	}
-		foreach (GameObject gameObject1 in GameObject.FindGameObjectsWithTag("hit")){
-		if (!gameObject1.transform.IsChildOf(golova) && gameObject1.transform.IsChildOf(transform)){
-		gameObject1.tag ="empty";
+		foreach (GameObject mesto in GameObject.FindGameObjectsWithTag("hit")){
+		if (!mesto.transform.IsChildOf(golova) && mesto.transform.IsChildOf(transform)){
+		mesto.tag ="empty";
          }
 	}
 	
@@ -150,9 +150,9 @@ void pruka(){
 	/// Clears every "hit" tag under this fighter, leaving the opponent's tags as they are.
 	/// </summary>
 	void nothing(){
-		foreach (GameObject gameObject1 in GameObject.FindGameObjectsWithTag("hit")){
-		if (gameObject1.transform.IsChildOf(transform)){
-		gameObject1.tag ="empty";
+		foreach (GameObject mesto in GameObject.FindGameObjectsWithTag("hit")){
+		if (mesto.transform.IsChildOf(transform)){
+		mesto.tag ="empty";
          }
 	}
 	
