@@ -175,9 +175,9 @@ public class LeeWay : MonoBehaviour
 		if(!sensupravnogi.attach || !sensupravruki.attach){
 			// руку применяет
 			
-			bool cb12=false,cb13 = false;
-			if(anim.GetFloat("vperedfl") < 0.43f ){ cb12=true;}
-			else if(anim.GetFloat("vperedfl") > 0.57f){ cb13=true; }
+			bool nazadb=false,vperedb = false;
+			if(anim.GetFloat("vperedfl") < 0.43f ){ nazadb=true;}
+			else if(anim.GetFloat("vperedfl") > 0.57f){ vperedb=true; }
 
 		 if(!sensupravruki.usl || Input.anyKey){
 		 	if(sensupravruki.right || Input.GetKeyDown(KeyCode.Y)){
@@ -206,19 +206,19 @@ public class LeeWay : MonoBehaviour
 				if(peredvijv2.osx > 0.4f && peredvijv2.osx < 0.6f)muan.ComboAdd("hits2",4);
 			}
 			
-			if(cb12 && sensupravnogi.left || Input.GetKeyDown(KeyCode.H) && Input.GetKey(KeyCode.A)){
+			if(nazadb && sensupravnogi.left || Input.GetKeyDown(KeyCode.H) && Input.GetKey(KeyCode.A)){
 				// Against an opponent in one of these get-up states, or while this fighter is in
 				// an Ulet state, back-kick sets hits2 to 7 directly instead of queuing combo 5.
 				if(animop.GetCurrentAnimatorStateInfo(0).IsName("Base.vstal s jivota v pravo") || animop.GetCurrentAnimatorStateInfo(0).IsName("Base.vstal-s-levogo-boka")|| animop.GetCurrentAnimatorStateInfo(0).IsName("Base.vstal-so-spini-v3")|| state.IsTag("Ulet")) anim.SetInteger("hits2",7);
 				else muan.ComboAdd("hits2",5);
 			}
-			if(cb12 && sensupravnogi.right || Input.GetKeyDown(KeyCode.J) && Input.GetKey(KeyCode.A)){
+			if(nazadb && sensupravnogi.right || Input.GetKeyDown(KeyCode.J) && Input.GetKey(KeyCode.A)){
 				muan.ComboAdd("hits2",6);
 			}
-			if(cb13 && sensupravnogi.right || Input.GetKeyDown(KeyCode.J) && Input.GetKey(KeyCode.D)){
+			if(vperedb && sensupravnogi.right || Input.GetKeyDown(KeyCode.J) && Input.GetKey(KeyCode.D)){
 				muan.ComboAdd("hits2",8);	
 			}
-			if(cb13 && sensupravnogi.left || Input.GetKeyDown(KeyCode.H) && Input.GetKey(KeyCode.D)){
+			if(vperedb && sensupravnogi.left || Input.GetKeyDown(KeyCode.H) && Input.GetKey(KeyCode.D)){
 				muan.ComboAdd("hits2",9);	
 			}
 		 }
