@@ -37,9 +37,9 @@ public class LeeWay : MonoBehaviour
 		muan = GetComponent<MultiAnimInfo>();
 		anim = GetComponent<Animator>();
 		if(anim.name=="player1"){
-			animop = GameObject.Find("player2").GetComponent<Animator>()as Animator;
+			animop = GameObject.Find("player2").GetComponent<Animator>();
 		}else{
-			animop = GameObject.Find("player1").GetComponent<Animator>()as Animator;
+			animop = GameObject.Find("player1").GetComponent<Animator>();
 		}
 		state=anim.GetCurrentAnimatorStateInfo(0);
 		CurrentStateName=state.nameHash;
