@@ -174,7 +174,7 @@ public class Martin : MonoBehaviour {
 		animop.SetBool("front", true);
 	}
 	/// <summary>
-	/// Runs every 0.03 s via InvokeRepeating (line 480) and stops itself with CancelInvoke. Lerp
+	/// Runs every 0.03 s via InvokeRepeating and stops itself with CancelInvoke. Lerp
 	/// with Time.deltaTime*40 at 60 fps gives t≈0.67, so the opponent covers about two thirds of
 	/// the remaining gap per call. Lerp clamps t at 1, so a frame longer than 0.025 s snaps it
 	/// fully.
@@ -197,7 +197,7 @@ public class Martin : MonoBehaviour {
 				catched2 = true;
 				catchtime = 0;
 				// pr5 makes Update send "Catch" once catchtime reaches 0.5 s, unless the opponent
-				// catches or hits first (line 209).
+				// catches or hits first.
 				pr5 = true;
 				CancelInvoke("catches");
 			}
@@ -242,7 +242,7 @@ public class Martin : MonoBehaviour {
 		// locally owned fighter reads input.
 		if(name=="player1"&&Network.isClient==false||Network.isClient==true&&name=="player2") {
 			if(gamemanage_Lite.Lock==false) {
-				// osx rests at 0.5 (see line 248), leaving a dead band of 0.49–0.51. Keyboard keys
+				// osx rests at 0.5, leaving a dead band of 0.49–0.51. Keyboard keys
 				// bypass the usl test. At 60 fps, Time.deltaTime*5 ≈ 0.083 moves vpered about 8%
 				// toward the target each frame.
 				if(peredvijv2.osx > 0.51f&&peredvijv2.usl==true||Input.GetKey(KeyCode.D)==true) { 
@@ -289,7 +289,7 @@ public class Martin : MonoBehaviour {
 				}
 				if(sensupravnogi.attach==false||sensupravruki.attach==false) {
 					if(sensupravruki.usl==false||Input.anyKey==true) {
-						// No new strike is read while the transition named "off" plays. Line 269
+						// No new strike is read while the transition named "off" plays. The test below
 						// clears hits and hits2 during it so a strike does not repeat.
 						if(!anim.GetAnimatorTransitionInfo(0).IsUserName("off")) {
 							if(sensupravruki.right==true || Input.GetKeyDown(KeyCode.Y)==true) {
@@ -311,7 +311,7 @@ public class Martin : MonoBehaviour {
 							if(sensupravnogi.right==true || Input.GetKeyDown(KeyCode.H)==true) {
 								// Later tests can overwrite hits2 in the same frame. With osx at
 								// 0.45 and the left sensor, hits2 is set to 4 here, then to 5 at
-								// line 293.
+								// a test further down.
 								if(peredvijv2.osx > 0.4f&&peredvijv2.osx < 0.6f) {
 									CurrentStateName = anim.GetCurrentAnimatorStateInfo(0).nameHash;
 									anim.SetInteger("hits2", 3);
@@ -353,7 +353,7 @@ public class Martin : MonoBehaviour {
 			}
 		}
 		// Each attack state marks its striking limb and tells the opponent the side of the hit.
-		// Idle and catch states clear the marks (line 431).
+		// Idle and catch states clear the marks.
 		if(anim.GetCurrentAnimatorStateInfo(0).IsName("Base.kork")) {
 			dnoga();
 			right();
