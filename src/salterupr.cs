@@ -45,7 +45,7 @@ public class salterupr : MonoBehaviour {
 	}
 	/// <summary>
 	/// Tags move from empty to hit for the right arm's children. The search covers all objects
-	/// tagged empty, so the opponent's limbs can be retagged too; the second loop touches only this
+	/// tagged empty, but only this arm's are retagged; the second loop touches only this
 	/// character.
 	/// </summary>
 	void pruka(){//Активируем правую руку сразу деактивируем активную кего-либо из активных частей тела
