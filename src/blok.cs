@@ -354,7 +354,7 @@ public class blok : MonoBehaviour {
 	}
 	/// <summary>
 	/// Runs when the cutscene step changes. It adds every block state each active style allows, so
-	/// overlapping styles add the same names more than once.
+	/// overlapping styles add the same names again, which Fist keeps once.
 	/// </summary>
 	void first () {
 

@@ -30,7 +30,7 @@ public class peredvijv2 : MonoBehaviour {
 		empty = GameObject.Find ("sens32").GetComponent<GUITexture> ();
 		scrshir = Screen.width;
 		scrvis = Screen.height;
-		// 0.5 is the neutral horizontal value, and it is restored when a touch ends.
+		// 0.5 is the neutral horizontal value, and it is restored when the stick's finger lifts.
 		osx = .5f;
 		defaultRect = sens3.pixelInset;
 		defaultRect.width  = scrshir/36;
