@@ -91,7 +91,7 @@ public class sensupravdvij : MonoBehaviour {
 						// GUITexture insets are measured from the screen centre, so half the
 						// screen size is subtracted and the knob is clamped to the zone. Example:
 						// at 1280×720, a touch at x=100 gives 100−640−42.7 = −582.7, inside the
-						// range −640 to −213.
+						// range −670.5 to −243.8.
 						pix.x = Mathf.Clamp(touch.position.x - scrshir/2 - sens3.pixelInset.width/2,granica.xMin - scrshir/2,granica.xMax - scrshir/2);
 			    		pix.y = Mathf.Clamp(touch.position.y - scrvis/2 - sens3.pixelInset.height/2,granica.yMin - scrvis/2,granica.yMax - scrvis/2);
 		    			sens3.pixelInset = pix;
