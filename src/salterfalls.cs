@@ -94,10 +94,10 @@ public class salterfalls : MonoBehaviour
     private Transform Headop;
     private Transform Lfootop;
     private Transform Rfootop;
-    private Transform Lthingop;
-    private Transform Rthingop;
+    private Transform Lthighop;
+    private Transform Rthighop;
 
-    private Transform Thing;
+    private Transform Lthigh;
 
     private Vector3 stablePos;
     private bool udar = true;
@@ -189,10 +189,10 @@ public class salterfalls : MonoBehaviour
         Headop = animop.GetBoneTransform(HumanBodyBones.Neck);
         Lfootop = animop.GetBoneTransform(HumanBodyBones.LeftFoot);
         Rfootop = animop.GetBoneTransform(HumanBodyBones.RightFoot);
-        Lthingop = animop.GetBoneTransform(HumanBodyBones.LeftUpperLeg);
-        Rthingop = animop.GetBoneTransform(HumanBodyBones.RightUpperLeg);
+        Lthighop = animop.GetBoneTransform(HumanBodyBones.LeftUpperLeg);
+        Rthighop = animop.GetBoneTransform(HumanBodyBones.RightUpperLeg);
 
-        Thing = anim.GetBoneTransform(HumanBodyBones.LeftUpperLeg);
+        Lthigh = anim.GetBoneTransform(HumanBodyBones.LeftUpperLeg);
 
         my.LookAt(animop.transform);
 
@@ -753,8 +753,8 @@ public class salterfalls : MonoBehaviour
             // Trip is possible when an opponent foot is near the height of this left foot, this
             // thigh is 0.25 above the opponent's thigh, and this neck is 0.7 above the opponent's;
             // or when the opponent is in backstab.
-            if ((((Lfootop.position.y - lnoga.position.y < 0.35f && Thing.position.y - Lthingop.position.y > 0.25f) ||
-              (Rfootop.position.y - lnoga.position.y < 0.35f && Thing.position.y - Rthingop.position.y > 0.25f)) && head.position.y - Headop.position.y > 0.7f &&
+            if ((((Lfootop.position.y - lnoga.position.y < 0.35f && Lthigh.position.y - Lthighop.position.y > 0.25f) ||
+              (Rfootop.position.y - lnoga.position.y < 0.35f && Lthigh.position.y - Rthighop.position.y > 0.25f)) && head.position.y - Headop.position.y > 0.7f &&
                  !state.IsTag("low") && !state.IsTag("Ulet")) || stateop.IsName("backstab"))
             {
                 PodnojkaStateOp = true;
