@@ -170,8 +170,7 @@ public class salterfalls : MonoBehaviour
         // Снимаем тег удара с объектов без Hitter
         foreach (GameObject obj in GameObject.FindGameObjectsWithTag("hit"))
         {
-            Transform objj = obj.transform;
-            if (objj.GetComponent<Hitter>() == null)
+            if (obj.transform.GetComponent<Hitter>() == null)
             {
                 obj.tag = "empty";
             }
