@@ -41,7 +41,7 @@ public class teckcatch : MonoBehaviour {
 		player1 = GameObject.Find("player1/Bip01").transform;
 		player2 = GameObject.Find("player2/Bip01").transform;
 		centre = GameObject.Find("centre").transform;
-		anim = GetComponent<Animator>() as Animator;
+		anim = GetComponent<Animator>();
 		if(anim.name == "player1"){
 			animop = GameObject.Find("player2").GetComponent<Animator>();
 			cutplace = GameObject.Find("cut1").transform;
