@@ -18,8 +18,8 @@ public class playersclam : MonoBehaviour {
 	private float positive;
 	private Transform h1;
 	private Transform h2;
-	private salterfalls dist1;
-	private salterfalls dist2;
+	private salterfalls falls1;
+	private salterfalls falls2;
 	public static bool clamp = true;
 	private Animator anim;
 	private Animator animop;
@@ -68,8 +68,8 @@ public class playersclam : MonoBehaviour {
 		// Fighters and clamps are reparented under centre so every local x below shares one axis.
 		player1.parent = centre;
 		player2.parent = centre;
-		dist1 = player1.GetComponent<salterfalls> ();
-		dist2 = player2.GetComponent<salterfalls> ();
+		falls1 = player1.GetComponent<salterfalls> ();
+		falls2 = player2.GetComponent<salterfalls> ();
 		anim = GameObject.Find ("player1").GetComponent<Animator> ();
 		animop = GameObject.Find ("player2").GetComponent<Animator> ();
 		animpn = anim.GetBoneTransform(HumanBodyBones.RightFoot);
