@@ -102,7 +102,7 @@ public class playersclam : MonoBehaviour {
 			clamp1.localPosition = new Vector3 (Mathf.Clamp (player2.localPosition.x + 2.3f , player2.localPosition.x,clpos1),player2.localPosition.y,player2.localPosition.z);
 			cl = false;
 		}
-		// When the heads come within 0.2, next step the fighters are pushed 0.2 apart each.
+		// When the heads come within 0.2, the fighters are pushed 0.2 apart each.
 		if (Vector3.Distance(animophead.position,animhead.position)< 0.2)
 		{
 			Pulse();
