@@ -18,8 +18,8 @@ public class playersclam : MonoBehaviour {
 	private float positive;
 	private Transform h1;
 	private Transform h2;
-	private salterfalls dist1;
-	private salterfalls dist2;
+	private salterfalls falls1;
+	private salterfalls falls2;
 	public static bool clamp = true;
 	private Animator anim;
 	private Animator animop;
@@ -68,8 +68,8 @@ public class playersclam : MonoBehaviour {
 		// Fighters and clamps are reparented under centre so every local x below shares one axis.
 		player1.parent = centre;
 		player2.parent = centre;
-		dist1 = player1.GetComponent<salterfalls> ();
-		dist2 = player2.GetComponent<salterfalls> ();
+		falls1 = player1.GetComponent<salterfalls> ();
+		falls2 = player2.GetComponent<salterfalls> ();
 		anim = GameObject.Find ("player1").GetComponent<Animator> ();
 		animop = GameObject.Find ("player2").GetComponent<Animator> ();
 		animpn = anim.GetBoneTransform(HumanBodyBones.RightFoot);
@@ -102,7 +102,7 @@ public class playersclam : MonoBehaviour {
 			clamp1.localPosition = new Vector3 (Mathf.Clamp (player2.localPosition.x + 2.3f , player2.localPosition.x,clpos1),player2.localPosition.y,player2.localPosition.z);
 			cl = false;
 		}
-		// When the heads come within 0.2, next step the fighters are pushed 0.2 apart each.
+		// When the heads come within 0.2, the fighters are pushed 0.2 apart each.
 		if (Vector3.Distance(animophead.position,animhead.position)< 0.2)
 		{
 			Pulse();
