@@ -64,16 +64,16 @@ public class startgame : MonoBehaviour {
 		
 		// The static fields mirror the inspector slots so that other scripts can reach the prefabs
 		// without a reference to this component.
-		salt = (GameObject)pers1;
-		br = (GameObject)pers2;
-		secur = (GameObject)pers3;
-		sold = (GameObject)pers4;
-		muay = (GameObject)pers5;
-		teck = (GameObject)pers6;
-		ment = (GameObject)pers7;
-		capo = (GameObject)pers8;
-		under = (GameObject)pers9;
-		cy = (GameObject)pers10;
+		salt = pers1;
+		br = pers2;
+		secur = pers3;
+		sold = pers4;
+		muay = pers5;
+		teck = pers6;
+		ment = pers7;
+		capo = pers8;
+		under = pers9;
+		cy = pers10;
 			
 		// Each key picks a prefab; a key that matches none leaves t1 null, and the Instantiate
 		// call below then fails.
