@@ -167,8 +167,7 @@ public class gamemanage_Lite : MonoBehaviour
 							INGAME_MENU_Lite.menu_active = true;			
 							INGAME_MENU.menu_active = true;
 						}
-						// A large poryadok value keeps the cutscenes.poryadok > 3 gate open and
-						// stops Again from calling startup.
+						// A large poryadok value keeps the cutscenes.poryadok > 3 gate open.
 						cutscenes.poryadok = 10000;
 						curTimeforRest = 30000f;	
 						// Counts one finished fight in the "FN" preference, which starts at zero
