@@ -130,7 +130,7 @@ public class Survive : MonoBehaviour {
 				if (stateop.IsName("DIE") && stateop.normalizedTime > 0.6f && stateop.normalizedTime < 1 && !DownOp && poryadok>0) {					//если папапа снова умер, то загружаем новый рандомный
 					if (SurvCount<8) {
 						// Each win restores three fifths of the previous bonus, so the heal
-						// shrinks: 40, 24, 14.4, 8.64 and so on; after eight wins no heal is given
+						// shrinks: 24, 14.4, 8.64 and so on; after eight wins no heal is given
 						// at all.
 						health = health/5*3;
 						anim.SetFloat("hp", anim.GetFloat("hp")+health);
