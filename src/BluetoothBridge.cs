@@ -9,6 +9,3 @@ public enum BluetoothMultiplayerModes : byte {
     Server,
     Client
 }
-
-internal class UnusedMarker {
-}
