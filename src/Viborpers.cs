@@ -210,7 +210,7 @@ public static int Difficult=2;
 	if (boycint == 5 || boycint == 9) {
 		// Random.Range with int arguments excludes the upper bound, so BC runs from 0 to
 		// boyci.Length-1. With ten cells that covers 0 to 9.
-		BC = Random.Range(0,(int)boyci.Length);
+		BC = Random.Range(0,boyci.Length);
 
 				if (BC == 0) {
 		fi = "salt";
