@@ -777,23 +777,23 @@ public static int Difficult=2;
 
 	 
 	 [RPC]    
-	 void forserver (string level, int ppp) {     
-	  p2 = level;
+	 void forserver (string pers, int vs) {     
+	  p2 = pers;
 	  // The index is bounds-checked before it is stored, because it later indexes vs_boyci in
 	  // create_VS.
-	  if (ppp >= 0 && ppp < vs_boyci.Length) {
-	   Inject = ppp;
+	  if (vs >= 0 && vs < vs_boyci.Length) {
+	   Inject = vs;
 	  }
 	 }
 	 
 	 [RPC]    
-	 void forclient (string level, string Level, int P) {     
+	 void forclient (string pers, string Level, int vs) {     
 	 if (IsLocation(Level)) {
 	  multlevel = Level;
 	 }
-	 p1 = level;
-	 if (P >= 0 && P < vs_boyci.Length) {
-	  p2vs = P;
+	 p1 = pers;
+	 if (vs >= 0 && vs < vs_boyci.Length) {
+	  p2vs = vs;
 	 }
 	 }
 	 

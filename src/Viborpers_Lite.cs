@@ -678,11 +678,11 @@ public class Viborpers_Lite : MonoBehaviour
 	/// on vs_boyci.
 	/// </summary>
 	[RPC]
-	void forserver (string level, int ppp)
+	void forserver (string pers, int vs)
 	{
-		p2 = level;
-		if (ppp >= 0 && ppp < vs_boyci.Length) {
-			Inject = ppp;
+		p2 = pers;
+		if (vs >= 0 && vs < vs_boyci.Length) {
+			Inject = vs;
 		}
 	}
 	/// <summary>
@@ -690,12 +690,12 @@ public class Viborpers_Lite : MonoBehaviour
 	/// range-checked.
 	/// </summary>
 	[RPC]
-	void forclient (string level, string Level, int P)
+	void forclient (string pers, string Level, int vs)
 	{
 		multlevel = Level;
-		p1 = level;
-		if (P >= 0 && P < vs_boyci.Length) {
-			p2vs = P;
+		p1 = pers;
+		if (vs >= 0 && vs < vs_boyci.Length) {
+			p2vs = vs;
 		}
 	}
 	/// <summary>
