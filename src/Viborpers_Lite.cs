@@ -554,18 +554,18 @@ public class Viborpers_Lite : MonoBehaviour
 		GUI.Label(new Rect(Screen.width / 5.5f, Screen.height / 1.35f, Screen.width / 3f, Screen.height / 15f), locatname);
 		// Content width is one page per map, so a 300 px page and 9 maps give 2700 px.
 		scrollPosition = GUI.BeginScrollView (new Rect (Screen.width / 5.5f, Screen.height / 8f, Screen.width / 3f,Screen.height / 2.2f), scrollPosition, new Rect (0, 0, Screen.width / 3f * karti.Count, Screen.height / 4.5f));
-			float Pi = Screen.width / 3f;
+			float page = Screen.width / 3f;
 			// Offset that centres each preview inside its page.
-			float pi = (Screen.width / 3f - (Screen.width / 3.6f)) / 2f;
-		GUI.DrawTexture (new Rect (pi, Screen.height / 30f, Screen.width /3.4f, Screen.height / 2.6f), karti[0]);
-		GUI.DrawTexture (new Rect (pi+Pi, Screen.height / 30f, Screen.width /3.4f, Screen.height / 2.6f), karti[1]);
-		GUI.DrawTexture (new Rect (pi+(Pi*2), Screen.height / 30f, Screen.width /3.4f, Screen.height / 2.6f), karti[2]);
-		GUI.DrawTexture (new Rect (pi+(Pi*3), Screen.height / 30f, Screen.width /3.4f, Screen.height / 2.6f), karti[3]);
-		GUI.DrawTexture (new Rect (pi+(Pi*4), Screen.height / 30f, Screen.width /3.4f, Screen.height / 2.6f), karti[4]);
-		GUI.DrawTexture (new Rect (pi+(Pi*5), Screen.height / 30f, Screen.width /3.4f, Screen.height / 2.6f), karti[5]);
-		GUI.DrawTexture (new Rect (pi+(Pi*6), Screen.height / 30f, Screen.width /3.4f, Screen.height / 2.6f), karti[6]);
-		GUI.DrawTexture (new Rect (pi+(Pi*7), Screen.height / 30f, Screen.width /3.4f, Screen.height / 2.6f), karti[7]);
-		GUI.DrawTexture (new Rect (pi+(Pi*8), Screen.height / 30f, Screen.width /3.4f, Screen.height / 2.6f), karti[8]);
+			float offset = (Screen.width / 3f - (Screen.width / 3.6f)) / 2f;
+		GUI.DrawTexture (new Rect (offset, Screen.height / 30f, Screen.width /3.4f, Screen.height / 2.6f), karti[0]);
+		GUI.DrawTexture (new Rect (offset+page, Screen.height / 30f, Screen.width /3.4f, Screen.height / 2.6f), karti[1]);
+		GUI.DrawTexture (new Rect (offset+(page*2), Screen.height / 30f, Screen.width /3.4f, Screen.height / 2.6f), karti[2]);
+		GUI.DrawTexture (new Rect (offset+(page*3), Screen.height / 30f, Screen.width /3.4f, Screen.height / 2.6f), karti[3]);
+		GUI.DrawTexture (new Rect (offset+(page*4), Screen.height / 30f, Screen.width /3.4f, Screen.height / 2.6f), karti[4]);
+		GUI.DrawTexture (new Rect (offset+(page*5), Screen.height / 30f, Screen.width /3.4f, Screen.height / 2.6f), karti[5]);
+		GUI.DrawTexture (new Rect (offset+(page*6), Screen.height / 30f, Screen.width /3.4f, Screen.height / 2.6f), karti[6]);
+		GUI.DrawTexture (new Rect (offset+(page*7), Screen.height / 30f, Screen.width /3.4f, Screen.height / 2.6f), karti[7]);
+		GUI.DrawTexture (new Rect (offset+(page*8), Screen.height / 30f, Screen.width /3.4f, Screen.height / 2.6f), karti[8]);
 		
 		GUI.EndScrollView ();
 		GUI.Box(new Rect (Screen.width / 5.9f, Screen.height / 8f, Screen.width / 2.7f, Screen.height / 2.2f), string.Empty,box);
