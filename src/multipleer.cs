@@ -15,8 +15,8 @@ public class multipleer : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		style.fontSize = Screen.width / 36;
-		// Multiplayer is reached through viewpoint 5: the camera first glides to view 1, and once
-		// it is further than 5 units from view 5 it goes on to view 2.
+		// In the multiplayer state the camera glides to view 2 while it is within 5 units of view 5,
+		// and to view 1 once it is further away.
 		if(Vector3.Distance(Camerago.trans.position,Camerago.cam5.transform.position) < 5f && prav)
 		{
 			Camerago.pos = Camerago.cam2;
