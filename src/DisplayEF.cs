@@ -50,8 +50,8 @@ public class DisplayEF : MonoBehaviour
             foreach (GameObject go in GameObject.FindGameObjectsWithTag("menuitem"))
             {
 
-                GUITexture tex2 = go.guiTexture;
-                tex2.color = new Color(tex2.color.r, tex2.color.g, tex2.color.b, 1);
+                GUITexture tex = go.guiTexture;
+                tex.color = new Color(tex.color.r, tex.color.g, tex.color.b, 1);
             }
             col.a = Mathf.Lerp(col.a, 0, Time.fixedDeltaTime * 3);
 
