@@ -113,7 +113,7 @@ public class Collapse : MonoBehaviour {
 					vpered=Mathf.Lerp(vpered,-0.5f,Time.deltaTime*15);
 					anim.SetFloat("vperedfl",vpered);
 				}
-				if(yaxis<-0.2f&&xaxis>0.49f&&peredvijv2.usl||Input.GetKey("e")){
+				if(yaxis<-0.2f&&xaxis>0.51f&&peredvijv2.usl||Input.GetKey("e")){
 					vniz=Mathf.Lerp(vniz,-1f,Time.deltaTime*15);
 					anim.SetFloat("vniz",vniz);
 					vpered=Mathf.Lerp(vpered,2f,Time.deltaTime*15);
@@ -137,7 +137,7 @@ public class Collapse : MonoBehaviour {
 				}
 				// vniz relaxes more slowly (rate 5) than it is pushed (rate 15), so crouch and
 				// jump release gradually.
-				if(yaxis==0&&!Input.GetKey("z")&&!Input.GetKey("x")&&!Input.GetKey("c")){
+				if(yaxis==0&&!Input.GetKey("z")&&!Input.GetKey("x")&&!Input.GetKey("c")&&!Input.GetKey("q")&&!Input.GetKey("e")){
 					vniz=Mathf.Lerp(vniz,0,Time.deltaTime*5);
 					anim.SetFloat("vniz",vniz);		
 				}

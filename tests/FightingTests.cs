@@ -291,7 +291,7 @@ public class FightingTests : GameTest
 	[Fact]
 	public void TheStickStraightUpWalksNowhereAndQRaisesAllTheWay()
 	{
-		foreach (string f in new[] { "salt", "sold", "teck" })
+		foreach (string f in new[] { "salt", "sold", "teck", "secur" })
 		{
 			Fight(f, "br");
 			StillOpponent();
