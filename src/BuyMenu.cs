@@ -38,10 +38,10 @@ public class BuyMenu : MonoBehaviour {
         if (Win)
         {
             // Position and size mix width and height: top uses width/15, height uses height/1.2.
-            GUI.Window(21, new Rect(Screen.width / 25, Screen.width / 15, Screen.width / 1.5f, Screen.height / 1.2f), Tutorial, language.ThankYou, wind);
+            GUI.Window(21, new Rect(Screen.width / 25, Screen.width / 15, Screen.width / 1.5f, Screen.height / 1.2f), Buy, language.ThankYou, wind);
         }
     }
-    void Tutorial(int windowID)
+    void Buy(int windowID)
     {
         if (GUI.Button(new Rect(Screen.width / 13, Screen.height / 1.35f, Screen.width / 7f, Screen.height / 15f), language.cancel))
         {

@@ -62,11 +62,11 @@ public class RateUs : MonoBehaviour {
 		GUI.skin = skin;
 		if(Win)
 		{
-		GUI.Window (21,new Rect (Screen.width/25, Screen.width/15 ,Screen.width/1.5f, Screen.height/1.2f),Tutorial,language.ThankYou,wind);
+		GUI.Window (21,new Rect (Screen.width/25, Screen.width/15 ,Screen.width/1.5f, Screen.height/1.2f),Rate,language.ThankYou,wind);
 		}
 	}
 	
-	void Tutorial ( int windowID) 
+	void Rate ( int windowID) 
 	{
 		
 		if(GUI.Button (new Rect (Screen.width/13, Screen.height/1.35f, Screen.width/7f, Screen.height/15f),language.cancel)) 
