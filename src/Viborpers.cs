@@ -117,7 +117,7 @@ public static int Difficult=2;
 		skin6.padding.bottom=Screen.width/250;
 		
 		info.fontSize=Screen.width/50;
-		scrl=Screen.width/3f;
+		scrl=Screen.width/3;
 		
 		ResetDefaults();
 		

@@ -114,7 +114,7 @@ public class Viborpers_Lite : MonoBehaviour
 		info.fontSize = Screen.width / 50;
 		// One map preview is one third of the screen wide, and the map scroller moves exactly one
 		// such page per arrow press.
-		scrl = Screen.width / 3f;
+		scrl = Screen.width / 3;
 		// Every entry to this menu drops any open network or Bluetooth session and resets match
 		// state shared with other scripts.
 		ResetDefaults();

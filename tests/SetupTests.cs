@@ -38,7 +38,10 @@ public class SetupTests : GameTest
 		Arrow(true);
 		Assert.Contains(language.openLocatArcade, Shown());
 		Assert.Null(Player.Find(language.start));
-		Arrow(false);
+		for (int i = 1; i < 8; i++) Arrow(true);
+		Assert.Contains(language.Estars, Shown());
+		Assert.Contains(language.openLocat8Stars, Shown());
+		for (int i = 0; i < 8; i++) Arrow(false);
 		Assert.Contains(language.ruins, Shown());
 		Player.Press(language.start);
 		Assert.True(Player.WaitFor(() => GameObject.FindGameObjectsWithTag("PersVS").Length == 2, 3));
